@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace com.garlator
+{
+	public class PauseGame : MonoBehaviour 
+	{
+		/// <summary>
+		/// Null until AddPausable or the setter runs; Pause and Resume throw on a null list.
+		/// </summary>
+		private List<IPausable> objectsToPause;
+
+		public void Pause()
+		{
+			foreach(IPausable pausableObject in objectsToPause)
+			{
+				pausableObject.OnPauseGame();
+			}
+		}
+
+		public void Resume()
+		{
+			foreach(IPausable pausableObject in objectsToPause)
+			{
+				pausableObject.OnResumeGame();
+			}
+		}
+
+		/// <summary>
+		/// The setter replaces the list, dropping objects added earlier.
+		/// </summary>
+		public List<IPausable> ObjectsToPause 
+		{
+			set
+			{
+				this.objectsToPause = value;
+			}
+			get
+			{
+				return this.objectsToPause;
+			}
+		}
+
+		public void AddPausable(IPausable pausableObject)
+		{
+			if(objectsToPause == null)
+			{
+				objectsToPause = new List<IPausable>();
+			}
+			if(pausableObject != null)
+			{
+				objectsToPause.Add(pausableObject);
+			}
+		}
+	}
+}

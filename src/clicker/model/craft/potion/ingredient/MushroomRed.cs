@@ -1,0 +1,25 @@
+using System;
+using com.garlator.util.languaje;
+
+namespace com.garlator.clicker.model.craft.potion.ingredient
+{
+    [Serializable]
+    public class MushroomRed : Ingredient
+    {
+        /// <summary>
+        /// Factor 15 falls in 11–34, so GetIngredientRarity returns UNCOMMON. Ids must be unique
+        /// because Equals compares ids.
+        /// </summary>
+        public MushroomRed()
+        {
+            ingredientName = LanguajeManager.Instance.GetIngredientText("ingredient.mushroom.4");
+            ingredienId = 23;
+            ingredientRarityFactor = 15;
+        }
+
+        public override double Price()
+        {
+            return 1;
+        }
+    }
+}

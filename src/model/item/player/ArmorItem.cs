@@ -1,0 +1,16 @@
+using UnityEngine;
+using com.garlator.rendering;
+using com.garlator.model;
+using com.garlator.model.item;
+
+namespace com.garlator.model.item.player {
+	/// <summary>
+	/// Armor category item. UpdateFactor looks up the equipped factor by this type.
+	/// </summary>
+	public class ArmorItem : Item {
+		
+		#region Vars
+		public Color spriteColor;
+		#endregion
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+using com.garlator.rendering;
+using com.garlator.model;
+using com.garlator.model.item;
+
+namespace com.garlator.model.item.player {
+	/// <summary>
+	/// Aura category item. UpdateFactor looks up the equipped factor by this type.
+	/// </summary>
+	public class AuraItem : Item {
+		
+		#region Constructors
+		public AuraItem() {
+		}
+		#endregion
+	}
+}

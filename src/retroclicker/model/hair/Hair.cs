@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace com.garlator.retroclicker.model.hair {
+	/// <summary>
+	/// Marker component carrying only hairId.
+	/// </summary>
+	public class Hair : MonoBehaviour {
+		
+		public int hairId;
+		
+	}
+	
+}
