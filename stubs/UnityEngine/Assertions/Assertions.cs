@@ -1,0 +1,7 @@
+// Stands in for the UnityEngine.Assertions namespace, which the game imports but does not use.
+namespace UnityEngine.Assertions
+{
+	internal static class AssertionsNamespace
+	{
+	}
+}
