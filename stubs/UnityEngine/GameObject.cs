@@ -16,7 +16,6 @@ namespace UnityEngine
 		internal bool building;
 		/// <summary>A prefab asset: never active in the scene, not found, not updated.</summary>
 		internal bool isAsset;
-		internal bool keepOnLoad;
 		internal bool registered;
 		private string tagValue = "Untagged";
 		private Transform transformComponent;
@@ -148,16 +147,6 @@ namespace UnityEngine
 				CollectInChildren(child.owner, includeInactive, found);
 			}
 		}
-
-		/// <summary>Calls the named parameterless method on every MonoBehaviour of this object.</summary>
-		public void SendMessage(string methodName)
-		{
-			foreach (Component c in components.ToArray())
-			{
-				MonoBehaviour mb = c as MonoBehaviour;
-				if (mb != null && !mb.destroyed) PlayerLoop.CallMethod(mb, methodName);
-			}
-		}
 	}
 
 	public enum Space
@@ -213,12 +202,6 @@ namespace UnityEngine
 			set { localRotationValue = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles
-		{
-			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value); }
-		}
-
 		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
@@ -267,7 +250,12 @@ namespace UnityEngine
 				Vector3 ps = parent == null ? Vector3.one : parent.lossyScale;
 				localScaleValue = new Vector3(Div(worldScale.x, ps.x), Div(worldScale.y, ps.y), Div(worldScale.z, ps.z));
 			}
-			if (owner != null && !owner.building) PlayerLoop.RefreshActive(owner);
+			if (owner != null && !owner.building)
+			{
+				PlayerLoop.RefreshActive(owner);
+				// Parts put under a prefab asset become part of the asset.
+				if (root.owner.isAsset) PlayerLoop.MakeAsset(owner);
+			}
 		}
 
 		private static float Div(float a, float b) { return b == 0f ? a : a / b; }
@@ -340,14 +328,6 @@ namespace UnityEngine
 			Quaternion q = Quaternion.AngleAxis(angle, axis);
 			position = point + q * (position - point);
 			rotation = q * rotation;
-		}
-
-		public void LookAt(Transform target) { LookAt(target.position); }
-
-		public void LookAt(Vector3 worldPosition)
-		{
-			Vector3 d = worldPosition - position;
-			if (d.sqrMagnitude > 0f) rotation = Quaternion.LookRotation(d, Vector3.up);
 		}
 	}
 }

@@ -128,7 +128,7 @@ namespace UnityEngine
 				}
 				w.WriteEndArray();
 			}
-			else WriteObject(w, value, type, depth + 1);
+			else WriteObject(w, value ?? (depth < MaxDepth ? NewInstance(type) : null), type, depth + 1);
 		}
 
 		private static void WriteFloat(Utf8JsonWriter w, float f)

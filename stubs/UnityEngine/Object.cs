@@ -83,13 +83,6 @@ namespace UnityEngine
 			PlayerLoop.ScheduleDestroy(obj, t);
 		}
 
-		public static void DontDestroyOnLoad(Object target)
-		{
-			GameObject go = target as GameObject;
-			if (go == null && target is Component) go = ((Component)target).gameObject;
-			if (go != null) go.transform.root.gameObject.keepOnLoad = true;
-		}
-
 		/// <summary>First live component of the type on an active GameObject (or an active GameObject when asked for GameObject).</summary>
 		public static Object FindObjectOfType(Type type)
 		{
@@ -145,9 +138,6 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(false); }
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
-
-		/// <summary>Calls the named method on every MonoBehaviour of this GameObject.</summary>
-		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
 	}
 
 	/// <summary>A component that can be enabled or disabled.</summary>
@@ -205,10 +195,6 @@ namespace UnityEngine
 		public void CancelInvoke() { PlayerLoop.CancelInvokes(this, null); }
 
 		public void CancelInvoke(string methodName) { PlayerLoop.CancelInvokes(this, methodName); }
-
-		public bool IsInvoking(string methodName) { return PlayerLoop.IsInvoking(this, methodName); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	/// <summary>Base of what coroutines may yield.</summary>

@@ -15,8 +15,9 @@ namespace UnityEngine
 	/// <list type="bullet">
 	/// <item><c>ResetWorld()</c>: destroy every object (no messages), clear coroutines, invokes, input; reset Time.</item>
 	/// <item><c>LoadScene(int)</c>: destroy the scene and rebuild it now through <c>SceneManager.sceneBuilder</c>.</item>
-	/// <item><c>CreatePrefab(string)</c>: a prefab asset GameObject (never active, updated or found; parent children
-	/// to it before adding their components). <c>Instantiate</c> of it makes a live copy.</item>
+	/// <item><c>CreatePrefab(string)</c>: a prefab asset GameObject (never active, updated or found). GameObjects put
+	/// under it with SetParent become part of the asset (parent them before adding components, or they get Awake).
+	/// <c>Instantiate</c> of it makes a live copy.</item>
 	/// <item><c>Step(float dt)</c>: one frame; <c>Run(float seconds, float dt)</c>: frames for that much game time.</item>
 	/// <item><c>Objects</c>, <c>Find(string)</c>, <c>PathOf(GameObject)</c>: the live scene objects.</item>
 	/// <item><c>SendMouseDown(GameObject)</c>, <c>SendApplicationPause(bool)</c>, <c>Quit()</c>, <c>QuitRequested</c>.</item>
@@ -85,10 +86,24 @@ namespace UnityEngine
 			return path.ToString();
 		}
 
-		/// <summary>A prefab asset: a GameObject that is never part of the running scene.</summary>
+		/// <summary>A prefab asset: a GameObject that is never part of the running scene (nor are objects put under it).</summary>
 		public static GameObject CreatePrefab(string name)
 		{
 			return new GameObject(name, false, true);
+		}
+
+		internal static void MakeAsset(GameObject go)
+		{
+			go.isAsset = true;
+			if (go.registered)
+			{
+				go.registered = false;
+				objects.Remove(go);
+			}
+			foreach (Transform child in go.transform.children)
+			{
+				MakeAsset(child.owner);
+			}
 		}
 
 		/// <summary>Destroys every object without messages and resets Time, Input, coroutines and invokes.</summary>
@@ -116,7 +131,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in objects.ToArray())
 			{
-				if (!go.destroyed && go.transform.parent == null && !go.keepOnLoad) DestroyNow(go);
+				if (!go.destroyed && go.transform.parent == null) DestroyNow(go);
 			}
 			pendingDestroys.Clear();
 			overlaps.Clear();
@@ -352,7 +367,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Calls a parameterless method of the script by name (Invoke, SendMessage).</summary>
+		/// <summary>Calls a parameterless method of the script by name (Invoke, InvokeRepeating).</summary>
 		internal static void CallMethod(MonoBehaviour mb, string methodName)
 		{
 			MethodInfo m = FindMethod(mb.GetType(), methodName, null);
@@ -516,15 +531,6 @@ namespace UnityEngine
 					invokes.Remove(e);
 				}
 			}
-		}
-
-		internal static bool IsInvoking(MonoBehaviour mb, string method)
-		{
-			foreach (InvokeEntry e in invokes)
-			{
-				if (e.target == (object)mb && e.method == method) return true;
-			}
-			return false;
 		}
 
 		private static void RunInvokes()
