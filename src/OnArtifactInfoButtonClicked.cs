@@ -1,0 +1,7 @@
+namespace com.garlator
+{
+    /// <summary>
+    /// The info button of an artifact row was clicked.
+    /// </summary>
+    public delegate void OnArtifactInfoButtonClicked(int artifactId);
+}

@@ -1,0 +1,7 @@
+namespace com.garlator
+{
+    /// <summary>
+    /// The revive button of a mini heroe row was clicked.
+    /// </summary>
+    public delegate void OnMiniHeroeReviveButtonClicked(int miniHeroeId);
+}

@@ -1,0 +1,7 @@
+namespace com.garlator
+{
+    /// <summary>
+    /// The action button of a mini heroe weapon was clicked.
+    /// </summary>
+    public delegate void OnMiniHeroeWeaponActionButtonClicked(int weaponId);
+}

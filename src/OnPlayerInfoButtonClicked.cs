@@ -1,0 +1,7 @@
+namespace com.garlator
+{
+    /// <summary>
+    /// The info button of the player row was clicked.
+    /// </summary>
+    public delegate void OnPlayerInfoButtonClicked(int itemId);
+}

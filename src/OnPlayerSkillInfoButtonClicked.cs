@@ -1,0 +1,7 @@
+namespace com.garlator
+{
+    /// <summary>
+    /// The info button of a player skill row was clicked.
+    /// </summary>
+    public delegate void OnPlayerSkillInfoButtonClicked(int skillId);
+}

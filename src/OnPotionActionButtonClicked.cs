@@ -1,0 +1,7 @@
+namespace com.garlator
+{
+    /// <summary>
+    /// The action button of a potion row was clicked.
+    /// </summary>
+    public delegate void OnPotionActionButtonClicked(int potionId);
+}

@@ -1,0 +1,7 @@
+namespace com.garlator
+{
+    /// <summary>
+    /// The action button of a weapon row was clicked.
+    /// </summary>
+    public delegate void OnWeaponActionButtonClicked(int weaponId);
+}

@@ -1,0 +1,7 @@
+namespace com.garlator
+{
+    /// <summary>
+    /// The image of a weapon row was clicked.
+    /// </summary>
+    public delegate void OnWeaponImageClicked(int weaponId);
+}
