@@ -201,7 +201,7 @@ namespace com.garlator{
 		/// Player.PLAYER_CURRENCY_MAX_VALUE show "max". For example, 1234567 becomes "1.23m" in
 		/// both modes, while 1500 becomes "1.50k" with decimals and "1.5k" without.
 		/// </summary>
-		public string ConvertCurrency(double value,bool showDecimals){
+		public string ConvertCurrency(double value,bool showDecimals = true){
 
 			if (value <= 0) {
 				return "0"; 

@@ -714,7 +714,7 @@ namespace com.garlator {
 			{
 				cellView.name = "Cell " + dataIndex.ToString();
 				// Cells are recycled, so the callback and data are reassigned on every request.
-				cellView.actionButtonClicked =  new OnPlayerItemActionButtonClicked(OnActionButtonClick);
+				cellView.actionButtonClicked =  new PlayerItemInfoPanel.OnPlayerItemActionButtonClicked(OnActionButtonClick);
 				cellView.Data = currentItemList[dataIndex];
 				cellView.UpdateInfoPanel(currentItemList[dataIndex]);
 			}

@@ -82,7 +82,7 @@ namespace com.garlator
                     skillActionButton.interactable = false;
                     skillImage.color = skillTrasnparentColor;
                 }
-                else if (playerSkillScript.SkillState == PlayerSkill.PlayerSkillState.INACTIVE)
+                else if (playerSkillScript.SkillState == PlayerSkill.PlayerSkillState.RELOADING)
                 {
                     skillRechargeTime.enabled = false;
                     skillDurationTime.enabled = false;

@@ -7,6 +7,7 @@ using UnityEngine.UI;
 
 namespace com.garlator.util.file
 {
+	using Path = System.IO.Path; // com.garlator.Path would hide it
 	public class FileManager 
 	{	
 		private string path;

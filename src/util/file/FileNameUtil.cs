@@ -2,6 +2,7 @@ using System.IO;
 
 namespace com.garlator.util.file
 {
+    using Path = System.IO.Path; // com.garlator.Path would hide it
     public class FileNameUtil
     {
         public static string GetGameDataFolderName(bool encripted)

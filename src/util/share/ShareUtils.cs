@@ -6,6 +6,7 @@ using com.garlator.util.languaje;
 
 namespace com.garlator.util.share
 {
+	using Path = System.IO.Path; // com.garlator.Path would hide it
 	public class ShareUtils : MonoBehaviour 
 	{
 		public UnityEngine.UI.RawImage screenShotImage;

@@ -5,6 +5,7 @@ using UnityEngine;
 using com.garlator.util.file;
 
 namespace com.garlator.utils.logger {
+	using Path = System.IO.Path; // com.garlator.Path would hide it
 	public class FileLogger : AbstractLogger {
 
 		private StreamWriter sw;

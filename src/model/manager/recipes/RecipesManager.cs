@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using com.garlator.clicker.model.craft.potion;
 using com.garlator.clicker.model.craft.recipe;
 using com.garlator.model.manager.cooldowngenerator;
 using com.garlator.model.manager.ingredient;

@@ -305,7 +305,7 @@ namespace com.garlator.social.services.googleplay
             {
                 try
                 {
-                    PostClicks(sessionData.TotalClicks);
+                    PostClicks((long)sessionData.TotalClicks);
                 }
                 catch (Exception ex)
                 {
@@ -313,7 +313,7 @@ namespace com.garlator.social.services.googleplay
 
                 try
                 {
-                    PostEnemies(sessionData.DeadEnemies + sessionData.DeadBoss);
+                    PostEnemies((long)(sessionData.DeadEnemies + sessionData.DeadBoss));
                 }
                 catch (Exception ex)
                 {
@@ -329,7 +329,7 @@ namespace com.garlator.social.services.googleplay
 
                 try
                 {
-                    PostChests(sessionData.FairyCount);
+                    PostChests((long)sessionData.FairyCount);
                 }
                 catch (Exception ex)
                 {

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 
 using UnityEngine;
 using UnityEngine.UI;
+using com.garlator.model.enemy;
 
 namespace com.garlator.clicker.space.model.controller.enemy {
     /// <summary>
