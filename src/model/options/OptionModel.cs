@@ -15,7 +15,7 @@ namespace com.garlator.model.options {
 			this.Music = music;
 		}
 		
-		[SQLite4Unity3d.PrimaryKey, SQLite4Unity3d.AutoIncrement]
+		[PrimaryKey, AutoIncrement]
 		public int Id { get; set; }
 		public bool Sound { get; set; }
 		public bool Music { get; set; }

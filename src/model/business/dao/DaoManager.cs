@@ -25,7 +25,7 @@ namespace com.garlator.model.business.dao
         /// Every DAO shares this one connection, so each Commit also covers work done by the other
         /// DAOs. Each implementation must derive from EntityDao, or the cast throws.
         /// </summary>
-        public DaoManager (SQLite4Unity3d.SQLiteConnection theConnection)
+        public DaoManager (SQLiteConnection theConnection)
 		{
 			playerDao = new PlayerDaoDBImpl();
 			((EntityDao)playerDao).Connection = theConnection;
