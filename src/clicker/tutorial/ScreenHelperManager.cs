@@ -1,0 +1,373 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using com.garlator.clicker.tutorial.model;
+using com.garlator.model.business.dao;
+using com.garlator.storage;
+using com.garlator.util.languaje;
+
+namespace com.garlator.clicker.tutorial
+{
+	/// <summary>
+	/// The tutorial: shows on the HelpScreenHUD the help screen of each part of the game, page by
+	/// page (any overlay tap turns the page, the last one closes it), and remembers the screens
+	/// viewed in the TutorialModel kept through the tutorial DAO. Texts come from the Tutorial
+	/// language table.
+	/// </summary>
+	public class ScreenHelperManager : MonoBehaviour, IHelpScreen
+	{
+		// Names of the screens kept in TutorialModel.tutorialScreensViewed.
+		public const string INTRO_SCREEN = "intro";
+		public const string PLAYER_SHOP_SCREEN = "player.shop";
+		public const string PLAYER_INVENTORY_SCREEN = "player.inventory";
+		public const string MINIHEROE_SHOP_SCREEN = "miniheroe.shop";
+		public const string MINIHEROE_FULL_INFO_PANEL_SCREEN = "miniheroe.fullinfo";
+		public const string HELPER_SHOP_SCREEN = "helper.shop";
+		public const string ARTIFACT_SHOP_SCREEN = "artifact.shop";
+		public const string TAP_DAMAGE_MULTIPLIER_SCREEN = "tapdamage";
+		public const string STRATEGY_PANEL_SCREEN = "strategy";
+		public const string QUEST_PANEL_SCREEN = "quest";
+		public const string PLATINUM_COIN_PANEL_SCREEN = "platinumcoin";
+		public const string POTION_SHOP_SCREEN = "potion.shop";
+
+		private enum TextSlot
+		{
+			UPPER,
+			MIDDLE
+		}
+
+		private static ScreenHelperManager instance;
+
+		public HelpScreenHUD helpScreenHUD;
+
+		private TutorialModel tutorialModel;
+		private ITutorialDao tutorialDao;
+
+		// The screen on show: its text keys, the page shown, where the text goes and what else
+		// the screen shows on every page.
+		private string[] currentPages;
+		private int currentPage;
+		private TextSlot currentSlot;
+		private Action currentExtras;
+
+		/// <summary>
+		/// Null when the scene has no tutorial; callers then treat every screen as viewed.
+		/// </summary>
+		public static ScreenHelperManager Instance
+		{
+			get
+			{
+				if (!instance)
+				{
+					instance = FindObjectOfType(typeof(ScreenHelperManager)) as ScreenHelperManager;
+				}
+				return instance;
+			}
+		}
+
+		/// <summary>
+		/// Loads the viewed screens (a first run stores an empty record) and becomes the overlay's
+		/// listener, leaving the overlay hidden.
+		/// </summary>
+		public void Init()
+		{
+			LoadTutorial();
+
+			if (helpScreenHUD != null)
+			{
+				helpScreenHUD.Init();
+				helpScreenHUD.HelpScreenListener = this;
+			}
+		}
+
+		private void LoadTutorial()
+		{
+			tutorialDao = StorageManager.Instance.DaoManager.TutorialDao;
+			try
+			{
+				tutorialModel = tutorialDao.Load();
+			}
+			catch (Exception)
+			{
+				// No stored record yet.
+				tutorialModel = null;
+			}
+
+			if (tutorialModel == null)
+			{
+				tutorialModel = new TutorialModel(0, new List<string>());
+				tutorialDao.Insert(tutorialModel);
+			}
+
+			if (tutorialModel.tutorialScreensViewed == null)
+			{
+				tutorialModel.tutorialScreensViewed = new List<string>();
+			}
+		}
+
+		public void SaveTutorial()
+		{
+			if (tutorialModel != null && tutorialDao != null)
+			{
+				tutorialDao.Update(tutorialModel);
+			}
+		}
+
+		#region Viewed flags
+		/// <summary>
+		/// Loads the record on first use, so a flag read before Init still sees the saved state.
+		/// </summary>
+		private bool IsViewed(string screenName)
+		{
+			if (tutorialModel == null)
+			{
+				LoadTutorial();
+			}
+			return tutorialModel.tutorialScreensViewed.Contains(screenName);
+		}
+
+		/// <summary>
+		/// Records the screen once and saves at once, so a screen is not shown again after a crash.
+		/// </summary>
+		private void MarkAsViewed(string screenName)
+		{
+			if (!IsViewed(screenName))
+			{
+				tutorialModel.tutorialScreensViewed.Add(screenName);
+				SaveTutorial();
+			}
+		}
+
+		public bool PlayerTutorialViewed()
+		{
+			return IsViewed(PLAYER_SHOP_SCREEN);
+		}
+
+		public bool PlayerFullInfoPanelTutorialViewed()
+		{
+			return IsViewed(PLAYER_INVENTORY_SCREEN);
+		}
+
+		public bool MiniHeroesShopTutorialViewed()
+		{
+			return IsViewed(MINIHEROE_SHOP_SCREEN);
+		}
+
+		public bool MiniHeroesFullInfoPanelTutorialViewed()
+		{
+			return IsViewed(MINIHEROE_FULL_INFO_PANEL_SCREEN);
+		}
+
+		public bool HelperShopTutorialViewed()
+		{
+			return IsViewed(HELPER_SHOP_SCREEN);
+		}
+
+		public bool ArtifactShopTutorialViewed()
+		{
+			return IsViewed(ARTIFACT_SHOP_SCREEN);
+		}
+
+		public bool StrategyPanelTutorialViewed()
+		{
+			return IsViewed(STRATEGY_PANEL_SCREEN);
+		}
+
+		public bool QuestTutorialViewed()
+		{
+			return IsViewed(QUEST_PANEL_SCREEN);
+		}
+
+		public bool PotionShopTutorialViewed()
+		{
+			return IsViewed(POTION_SHOP_SCREEN);
+		}
+		#endregion
+
+		#region Screens
+		public void ShowIntro()
+		{
+			ShowScreen(INTRO_SCREEN, TextSlot.MIDDLE, new string[] { "tutorial.intro.1", "tutorial.intro.2", "tutorial.intro.3" },
+				() => helpScreenHUD.ShowMiddleHandUp());
+		}
+
+		public void ShowPlayerShop()
+		{
+			ShowScreen(PLAYER_SHOP_SCREEN, TextSlot.UPPER, new string[] { "tutorial.player.shop.1", "tutorial.player.shop.2" },
+				() => helpScreenHUD.ShowLowerHandDown01());
+		}
+
+		public void ShowPlayerInventory()
+		{
+			ShowScreen(PLAYER_INVENTORY_SCREEN, TextSlot.UPPER, new string[] { "tutorial.player.inventory.1" }, null);
+		}
+
+		public void ShowMiniHeroeShop()
+		{
+			ShowScreen(MINIHEROE_SHOP_SCREEN, TextSlot.UPPER, new string[] { "tutorial.miniheroe.shop.1", "tutorial.miniheroe.shop.2" },
+				() => helpScreenHUD.ShowLowerHandDown02());
+		}
+
+		public void ShowMiniHeroeFullInfoPanel()
+		{
+			ShowScreen(MINIHEROE_FULL_INFO_PANEL_SCREEN, TextSlot.UPPER, new string[] { "tutorial.miniheroe.fullinfo.1" }, null);
+		}
+
+		public void ShowHelperShop()
+		{
+			ShowScreen(HELPER_SHOP_SCREEN, TextSlot.UPPER, new string[] { "tutorial.helper.shop.1" },
+				() => helpScreenHUD.ShowLowerHandDown03());
+		}
+
+		public void ShowArtifactShop()
+		{
+			ShowScreen(ARTIFACT_SHOP_SCREEN, TextSlot.UPPER, new string[] { "tutorial.artifact.shop.1", "tutorial.artifact.shop.2" },
+				() => helpScreenHUD.ShowLowerHandDown04());
+		}
+
+		public void ShowTapDamageMultiplier()
+		{
+			ShowScreen(TAP_DAMAGE_MULTIPLIER_SCREEN, TextSlot.MIDDLE, new string[] { "tutorial.tapdamage.1" },
+				() => helpScreenHUD.ShowTapDamagePanel());
+		}
+
+		public void ShowStrategyPanel()
+		{
+			ShowScreen(STRATEGY_PANEL_SCREEN, TextSlot.MIDDLE, new string[] { "tutorial.strategy.1" },
+				() => helpScreenHUD.ShowStrategyPanel());
+		}
+
+		public void ShowQuestPanel()
+		{
+			ShowScreen(QUEST_PANEL_SCREEN, TextSlot.UPPER, new string[] { "tutorial.quest.1" }, null);
+		}
+
+		public void ShowPlatinumCoinPanel()
+		{
+			ShowScreen(PLATINUM_COIN_PANEL_SCREEN, TextSlot.MIDDLE, new string[] { "tutorial.platinumcoin.1" },
+				() => helpScreenHUD.ShowUpperHandUp04());
+		}
+
+		public void ShowPotionShop()
+		{
+			ShowScreen(POTION_SHOP_SCREEN, TextSlot.UPPER, new string[] { "tutorial.potion.shop.1", "tutorial.potion.shop.2" }, null);
+		}
+
+		/// <summary>
+		/// The screen counts as viewed as soon as it is shown. Without an overlay only the record
+		/// is kept.
+		/// </summary>
+		private void ShowScreen(string screenName, TextSlot slot, string[] pages, Action extras)
+		{
+			MarkAsViewed(screenName);
+
+			if (helpScreenHUD == null)
+			{
+				return;
+			}
+
+			currentPages = pages;
+			currentPage = 0;
+			currentSlot = slot;
+			currentExtras = extras;
+			ShowCurrentPage();
+		}
+
+		private void ShowCurrentPage()
+		{
+			// HideAll clears the previous page's texts, hands and panels.
+			helpScreenHUD.HideAll();
+
+			string pageText = GetText(currentPages[currentPage]);
+			string buttonText = GetText(currentPage < currentPages.Length - 1 ? "tutorial.button.next" : "tutorial.button.ok");
+
+			switch (currentSlot)
+			{
+				case TextSlot.UPPER:
+					SetText(helpScreenHUD.upperText, pageText);
+					SetText(helpScreenHUD.upperButtonText, buttonText);
+					helpScreenHUD.ShowUpperPanelBackground();
+					helpScreenHUD.ShowUpperText();
+					helpScreenHUD.ShowUpperButton();
+					break;
+				case TextSlot.MIDDLE:
+					SetText(helpScreenHUD.middleText, pageText);
+					SetText(helpScreenHUD.middleButtonText, buttonText);
+					helpScreenHUD.ShowMiddlePanelBackground();
+					helpScreenHUD.ShowMiddleText();
+					helpScreenHUD.ShowMiddleButton();
+					break;
+			}
+
+			if (currentExtras != null)
+			{
+				currentExtras();
+			}
+
+			helpScreenHUD.ShowHelpScreenHUD();
+		}
+
+		private string GetText(string key)
+		{
+			if (LanguajeManager.Instance != null)
+			{
+				return LanguajeManager.Instance.GetTutorialText(key);
+			}
+			return string.Empty;
+		}
+
+		private void SetText(UnityEngine.UI.Text theText, string value)
+		{
+			if (theText != null)
+			{
+				theText.text = value;
+			}
+		}
+
+		/// <summary>
+		/// Shows the next page of the screen on show, or closes the overlay after the last one.
+		/// </summary>
+		private void NextPage()
+		{
+			if (currentPages == null)
+			{
+				return;
+			}
+
+			currentPage++;
+			if (currentPage < currentPages.Length)
+			{
+				ShowCurrentPage();
+			}
+			else
+			{
+				currentPages = null;
+				currentExtras = null;
+				helpScreenHUD.HideAll();
+			}
+		}
+		#endregion
+
+		#region IHelpScreen
+		public void OnUpperButtonClicked()
+		{
+			NextPage();
+		}
+
+		public void OnMiddleButtonClicked()
+		{
+			NextPage();
+		}
+
+		public void OnLowerButtonClicked()
+		{
+			NextPage();
+		}
+
+		public void OnBackgroundButtonClicked()
+		{
+			NextPage();
+		}
+		#endregion
+	}
+}
