@@ -158,7 +158,3 @@ namespace com.garlator
 		}
 	}
 }
-
-namespace com.garlator.util.resources
-{
-}
