@@ -1097,7 +1097,7 @@ namespace com.garlator
 		/// </summary>
 		public void ApplyHeroeDamage(double damage)
 		{
-			enemySpawnerScript.HitCurrentEnemy(damage, false);
+			enemySpawnerScript.HitCurrentEnemy(damage, true);
 		}
 
 		private void OnWispAttack()
@@ -1745,7 +1745,7 @@ namespace com.garlator
 		/// </summary>
 		public void OnTapOverCurrency()
 		{
-			LoggerUtils.Instance.LogDebug("GameManager: tap over a currency");
+			LogDebug("GameManager: tap over a currency");
 		}
 
 		/// <summary>
@@ -1753,14 +1753,17 @@ namespace com.garlator
 		/// </summary>
 		public void OnSwipe(Vector3 fingerPosition)
 		{
+			// Nothing to do for the battle: the swipe is theirs.
 		}
 
 		public void OnFingerDown()
 		{
+			// A held finger charges the hero's mega shot through the hand input, not here.
 		}
 
 		public void OnFingerUp()
 		{
+			// Released fingers are handled by the hero and the tap bonus.
 		}
 
 		/// <summary>
@@ -1946,7 +1949,7 @@ namespace com.garlator
 
 		public void OnAllQuestsUnlocked()
 		{
-			LoggerUtils.Instance.LogDebug("GameManager: every quest is complete");
+			LogDebug("GameManager: every quest is complete");
 		}
 
 		/// <summary>
@@ -2003,7 +2006,7 @@ namespace com.garlator
 
 		public void OnSocialAchievementUnlocked(AchievementProperty theAchievementProperty)
 		{
-			LoggerUtils.Instance.LogDebug("GameManager: social achievement unlocked " + theAchievementProperty);
+			LogDebug("GameManager: social achievement unlocked " + theAchievementProperty);
 		}
 
 		/// <summary>
@@ -2079,7 +2082,7 @@ namespace com.garlator
 		/// </summary>
 		public void OnMoreThanADayPassedSinceLastSession(int daysPassed)
 		{
-			LoggerUtils.Instance.LogDebug(string.Format("GameManager: {0} days since the last session", daysPassed));
+			LogDebug(string.Format("GameManager: {0} days since the last session", daysPassed));
 		}
 
 		#endregion
@@ -2313,6 +2316,14 @@ namespace com.garlator
 			SaveGame();
 			quitting = true;
 			Application.Quit();
+		}
+
+		private void LogDebug(string message)
+		{
+			if (LoggerUtils.Instance != null)
+			{
+				LoggerUtils.Instance.LogDebug(message);
+			}
 		}
 
 		#endregion
