@@ -285,6 +285,32 @@ namespace UnityEngine
 	/// <summary>An opaque image; the host gives a blank one wherever art is missing.</summary>
 	public class Sprite : Object
 	{
+		public Texture2D texture { get; private set; }
+		public Rect rect { get; private set; }
+
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
+		{
+			Sprite sprite = new Sprite();
+			sprite.texture = texture;
+			sprite.rect = rect;
+			return sprite;
+		}
+	}
+
+	public struct Rect
+	{
+		public float x;
+		public float y;
+		public float width;
+		public float height;
+
+		public Rect(float x, float y, float width, float height)
+		{
+			this.x = x;
+			this.y = y;
+			this.width = width;
+			this.height = height;
+		}
 	}
 
 	public class TextMesh : Component
