@@ -92,7 +92,7 @@ namespace UnityEngine
 			get
 			{
 				Camera first = null;
-				foreach (GameObject go in PlayerLoop.Snapshot())
+				foreach (GameObject go in PlayerLoop.Registered)
 				{
 					if (!go.activeInHierarchy) continue;
 					Camera c = go.GetComponent<Camera>();

@@ -86,7 +86,7 @@ namespace UnityEngine
 		/// <summary>First live component of the type on an active GameObject (or an active GameObject when asked for GameObject).</summary>
 		public static Object FindObjectOfType(Type type)
 		{
-			foreach (GameObject go in PlayerLoop.Snapshot())
+			foreach (GameObject go in PlayerLoop.Registered)
 			{
 				if (!go.activeInHierarchy) continue;
 				if (type.IsInstanceOfType(go)) return go;

@@ -55,6 +55,9 @@ namespace UnityEngine
 		/// <summary>Live scene GameObjects in creation order (active or not; prefab assets excluded).</summary>
 		public static IReadOnlyList<GameObject> Objects { get { return Snapshot(); } }
 
+		/// <summary>The registry itself (not to be changed while enumerated).</summary>
+		internal static List<GameObject> Registered { get { return objects; } }
+
 		internal static GameObject[] Snapshot()
 		{
 			List<GameObject> live = new List<GameObject>(objects.Count);
@@ -478,16 +481,15 @@ namespace UnityEngine
 					Finish(co);
 					continue;
 				}
-				bool ready;
+				// Anything but WaitForEndOfFrame resumes no earlier than the next frame.
+				bool ready = co.waitKind == WaitEndOfFrame ? endOfFrame : !endOfFrame && Time.frameCount >= co.resumeFrame;
 				switch (co.waitKind)
 				{
-					case WaitEndOfFrame: ready = endOfFrame; break;
-					case WaitTime: ready = !endOfFrame && Time.timeExact + 1e-5 >= co.resumeAt; break;
+					case WaitTime: ready = ready && Time.timeExact + 1e-5 >= co.resumeAt; break;
 					case WaitDone:
-						ready = !endOfFrame && (co.waitObject is WWW ? ((WWW)co.waitObject).isDone : ((AsyncOperation)co.waitObject).isDone);
+						ready = ready && (co.waitObject is WWW ? ((WWW)co.waitObject).isDone : ((AsyncOperation)co.waitObject).isDone);
 						break;
-					case WaitCoroutine: ready = !endOfFrame && ((Coroutine)co.waitObject).finished; break;
-					default: ready = !endOfFrame && Time.frameCount >= co.resumeFrame; break;
+					case WaitCoroutine: ready = ready && ((Coroutine)co.waitObject).finished; break;
 				}
 				if (ready) Advance(co);
 			}
