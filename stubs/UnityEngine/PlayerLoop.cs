@@ -22,6 +22,9 @@ namespace UnityEngine
 	/// <item><c>Objects</c>, <c>Find(string)</c>, <c>PathOf(GameObject)</c>: the live scene objects.</item>
 	/// <item><c>SendMouseDown(GameObject)</c>, <c>SendApplicationPause(bool)</c>, <c>Quit()</c>, <c>QuitRequested</c>.</item>
 	/// </list>
+	/// Other host settings: <c>SceneManager.sceneBuilder</c> (builds scene N), <c>Application.SetPersistentDataPath</c>
+	/// (the save folder), <c>Input.SetKeyDown/SetKeyUp/SetTouches</c> (for the next frame), <c>Random.InitState</c>,
+	/// <c>Debug.verbose</c> / <c>Debug.errorCount</c>.
 	/// Exceptions thrown by scripts are logged through <c>Debug.LogException</c> and the loop goes on.
 	/// </summary>
 	public static class PlayerLoop
