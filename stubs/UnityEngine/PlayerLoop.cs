@@ -22,6 +22,9 @@ namespace UnityEngine
 	/// <item><c>Objects</c>, <c>Find(string)</c>, <c>PathOf(GameObject)</c>: the live scene objects.</item>
 	/// <item><c>SendMouseDown(GameObject)</c>, <c>SendApplicationPause(bool)</c>, <c>Quit()</c>, <c>QuitRequested</c>.</item>
 	/// </list>
+	/// Other host settings: <c>SceneManager.sceneBuilder</c> (builds scene N), <c>Application.SetPersistentDataPath</c>
+	/// (the save folder), <c>Input.SetKeyDown/SetKeyUp/SetTouches</c> (for the next frame), <c>Random.InitState</c>,
+	/// <c>Debug.verbose</c> / <c>Debug.errorCount</c>.
 	/// Exceptions thrown by scripts are logged through <c>Debug.LogException</c> and the loop goes on.
 	/// </summary>
 	public static class PlayerLoop
@@ -54,6 +57,9 @@ namespace UnityEngine
 
 		/// <summary>Live scene GameObjects in creation order (active or not; prefab assets excluded).</summary>
 		public static IReadOnlyList<GameObject> Objects { get { return Snapshot(); } }
+
+		/// <summary>The registry itself (not to be changed while enumerated).</summary>
+		internal static List<GameObject> Registered { get { return objects; } }
 
 		internal static GameObject[] Snapshot()
 		{
@@ -478,16 +484,15 @@ namespace UnityEngine
 					Finish(co);
 					continue;
 				}
-				bool ready;
+				// Anything but WaitForEndOfFrame resumes no earlier than the next frame.
+				bool ready = co.waitKind == WaitEndOfFrame ? endOfFrame : !endOfFrame && Time.frameCount >= co.resumeFrame;
 				switch (co.waitKind)
 				{
-					case WaitEndOfFrame: ready = endOfFrame; break;
-					case WaitTime: ready = !endOfFrame && Time.timeExact + 1e-5 >= co.resumeAt; break;
+					case WaitTime: ready = ready && Time.timeExact + 1e-5 >= co.resumeAt; break;
 					case WaitDone:
-						ready = !endOfFrame && (co.waitObject is WWW ? ((WWW)co.waitObject).isDone : ((AsyncOperation)co.waitObject).isDone);
+						ready = ready && (co.waitObject is WWW ? ((WWW)co.waitObject).isDone : ((AsyncOperation)co.waitObject).isDone);
 						break;
-					case WaitCoroutine: ready = !endOfFrame && ((Coroutine)co.waitObject).finished; break;
-					default: ready = !endOfFrame && Time.frameCount >= co.resumeFrame; break;
+					case WaitCoroutine: ready = ready && ((Coroutine)co.waitObject).finished; break;
 				}
 				if (ready) Advance(co);
 			}
