@@ -1,0 +1,239 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using com.garlator.utils;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Host
+{
+	/// <summary>
+	/// Does the Unity player's part: starts scene 0 (which loads the game scene), runs frames and
+	/// plays the commands read from standard input, one a line:
+	/// wait SECONDS | tap | click OBJECT METHOD [ARGS] | key NAME | show | quit.
+	/// End of input quits; on quit the game gets OnApplicationQuit (and saves).
+	/// Usage: Host [SAVE_DIR] (default ./save). Set HOST_VERBOSE=1 for the game's own log.
+	/// </summary>
+	public static class Program
+	{
+		public static int Main(string[] args)
+		{
+			string saveDir = args.Length > 0 ? args[0] : Path.Combine(Directory.GetCurrentDirectory(), "save");
+			Debug.verbose = Environment.GetEnvironmentVariable("HOST_VERBOSE") == "1";
+			Game game = Game.Start(saveDir);
+			Console.WriteLine("started; save folder " + Path.GetFullPath(saveDir));
+
+			string line;
+			while (!PlayerLoop.QuitRequested && (line = Console.ReadLine()) != null)
+			{
+				line = line.Trim();
+				if (line.Length == 0 || line.StartsWith("#", StringComparison.Ordinal)) continue;
+				if (!game.Run(line, Console.Out)) break;
+			}
+			game.Quit();
+			Console.WriteLine("quit; errors logged: " + Debug.errorCount);
+			return 0;
+		}
+	}
+
+	/// <summary>
+	/// A running game: the start and the commands of the host, also used by the tests.
+	/// </summary>
+	public class Game
+	{
+		/// <summary>Seconds of game time per frame.</summary>
+		public const float FrameTime = 0.05f;
+
+		/// <summary>Where a touch lands on the screen (the hero shoots at the enemy in front).</summary>
+		private static readonly Vector2 TouchPosition = new Vector2(540f, 960f);
+
+		private Game()
+		{
+		}
+
+		/// <summary>
+		/// Starts a fresh world on <paramref name="saveDir"/>: network time is asked of this machine,
+		/// scene 0 is loaded and frames run until the game scene has started.
+		/// </summary>
+		public static Game Start(string saveDir)
+		{
+			Directory.CreateDirectory(saveDir);
+			PlayerLoop.ResetWorld();
+			Application.SetPersistentDataPath(Path.GetFullPath(saveDir));
+			DateUtils.srvs = new string[] { "localhost" };
+			SceneBuilder.Register();
+			PlayerLoop.LoadScene(0);
+			Game game = new Game();
+			// The loader asks for scene 1 in its first frame; the game scene then starts.
+			game.Wait(3f);
+			return game;
+		}
+
+		/// <summary>Runs frames for this much game time.</summary>
+		public void Wait(float seconds)
+		{
+			PlayerLoop.Run(seconds, FrameTime);
+		}
+
+		/// <summary>
+		/// A finger on the enemy: it goes down in one frame and up in the next, which the game's
+		/// touch handler (HandInput) takes as a tap; then the shot flies for a few frames.
+		/// </summary>
+		public void Tap()
+		{
+			Input.SetTouches(new Touch { fingerId = 0, position = TouchPosition, phase = TouchPhase.Began });
+			PlayerLoop.Step(FrameTime);
+			Input.SetTouches(new Touch { fingerId = 0, position = TouchPosition, phase = TouchPhase.Ended });
+			PlayerLoop.Step(FrameTime);
+			PlayerLoop.Run(0.5f, FrameTime);
+		}
+
+		/// <summary>Sends OnApplicationQuit (the game saves) unless the game already quit.</summary>
+		public void Quit()
+		{
+			PlayerLoop.Quit();
+		}
+
+		/// <summary>Runs one command line; false when it asks to quit.</summary>
+		public bool Run(string line, TextWriter output)
+		{
+			string[] words = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+			switch (words[0])
+			{
+				case "wait":
+					float seconds;
+					if (words.Length < 2 || !float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+					{
+						output.WriteLine("error: wait SECONDS");
+						return true;
+					}
+					Wait(seconds);
+					return true;
+				case "tap":
+					Tap();
+					return true;
+				case "click":
+					if (words.Length < 3)
+					{
+						output.WriteLine("error: click OBJECT METHOD [ARGS]");
+						return true;
+					}
+					Click(words[1], words[2], words.Length > 3 ? words[3..] : new string[0], output);
+					return true;
+				case "key":
+					KeyCode key;
+					if (words.Length < 2 || !Enum.TryParse(words[1], true, out key))
+					{
+						output.WriteLine("error: key NAME (e.g. Escape)");
+						return true;
+					}
+					Input.SetKeyDown(key);
+					PlayerLoop.Step(FrameTime);
+					Input.SetKeyUp(key);
+					PlayerLoop.Step(FrameTime);
+					return true;
+				case "show":
+					Show(output);
+					return true;
+				case "quit":
+					return false;
+				default:
+					output.WriteLine("error: unknown command " + words[0] + " (wait, tap, click, key, show, quit)");
+					return true;
+			}
+		}
+
+		/// <summary>
+		/// What a button's onClick does: calls the public METHOD, with ARGS converted to its
+		/// parameter types, on a component of the active object named OBJECT; then a frame runs.
+		/// </summary>
+		public bool Click(string objectName, string methodName, string[] args, TextWriter output)
+		{
+			GameObject target = PlayerLoop.Find(objectName);
+			if (target == null)
+			{
+				output.WriteLine("error: no active object " + objectName);
+				return false;
+			}
+			foreach (MonoBehaviour mb in target.GetComponents<MonoBehaviour>())
+			{
+				foreach (MethodInfo m in mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public))
+				{
+					if (m.Name != methodName || m.GetParameters().Length != args.Length) continue;
+					object[] values;
+					if (!TryConvert(m.GetParameters(), args, out values)) continue;
+					try
+					{
+						m.Invoke(mb, values);
+					}
+					catch (TargetInvocationException e)
+					{
+						Debug.LogException(e.InnerException ?? e);
+					}
+					PlayerLoop.Step(FrameTime);
+					return true;
+				}
+			}
+			output.WriteLine("error: no public method " + methodName + " with " + args.Length + " argument(s) on " + objectName);
+			return false;
+		}
+
+		private static bool TryConvert(ParameterInfo[] parameters, string[] args, out object[] values)
+		{
+			values = new object[args.Length];
+			for (int i = 0; i < args.Length; i++)
+			{
+				Type t = parameters[i].ParameterType;
+				try
+				{
+					if (t.IsEnum) values[i] = Enum.Parse(t, args[i], true);
+					else if (t == typeof(string)) values[i] = args[i];
+					else values[i] = Convert.ChangeType(args[i], t, CultureInfo.InvariantCulture);
+				}
+				catch (Exception)
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+
+		/// <summary>Every active Text with something written on it, in hierarchy order.</summary>
+		public void Show(TextWriter output)
+		{
+			foreach (KeyValuePair<string, string> text in Texts())
+			{
+				output.WriteLine(text.Key + ": " + text.Value);
+			}
+		}
+
+		/// <summary>Path and text of every active, non-empty Text, in hierarchy order.</summary>
+		public List<KeyValuePair<string, string>> Texts()
+		{
+			List<KeyValuePair<string, string>> texts = new List<KeyValuePair<string, string>>();
+			foreach (GameObject go in PlayerLoop.Objects)
+			{
+				if (go.transform.parent == null) CollectTexts(go, texts);
+			}
+			return texts;
+		}
+
+		private static void CollectTexts(GameObject go, List<KeyValuePair<string, string>> texts)
+		{
+			if (!go.activeInHierarchy) return;
+			foreach (Text text in go.GetComponents<Text>())
+			{
+				if (text.enabled && !string.IsNullOrEmpty(text.text))
+				{
+					texts.Add(new KeyValuePair<string, string>(PlayerLoop.PathOf(go), text.text.Replace("\n", " / ")));
+				}
+			}
+			foreach (Transform child in go.transform)
+			{
+				CollectTexts(child.gameObject, texts);
+			}
+		}
+	}
+}

@@ -1,0 +1,239 @@
+using System.Collections.Generic;
+using com.garlator;
+using com.garlator.clicker.tutorial;
+using com.garlator.clicker.ui.panel.help;
+using com.garlator.clicker.ui.panel.moreapp;
+using com.garlator.clicker.ui.panel.session;
+using com.garlator.clicker.ui.panel.units;
+using com.garlator.events;
+using com.garlator.help;
+using com.garlator.model.bank;
+using com.garlator.model.dailydungeon;
+using com.garlator.model.manager;
+using com.garlator.model.reward;
+using com.garlator.model.shop.bank;
+using com.garlator.purchases;
+using com.garlator.social.services;
+using com.garlator.social.services.googleplay;
+using com.garlator.ui;
+using com.garlator.ui.panel;
+using com.garlator.ui.panel.label;
+using com.garlator.util.share;
+using com.zentedor.commons.model.achievements;
+using com.zentedor.commons.model.quest;
+using com.zentedor.commons.model.reward;
+using EnhancedUI.EnhancedScroller;
+using UnityEngine;
+
+namespace Host
+{
+	/// <summary>
+	/// The rest of the game around the battle: the diamond bank with its store, video and special
+	/// events, login rewards, the daily dungeon, quests, achievements, the options panel (sound,
+	/// language, cloud save and restore, help, more apps, share, units, session statistics), the
+	/// tutorial, the tap bonus, the exit-on-back popup and the game manager itself.
+	/// </summary>
+	public partial class SceneBuilder
+	{
+		private DiamondBank diamondBank;
+		private SpecialEventsHUD specialEventsHUD;
+		private ConsecutiveLoginRewards loginRewards;
+		private DailyDungeon dailyDungeon;
+		private QuestManager questManager;
+		private AchievementManager achievementManager;
+		private GameUnitsHUD gameUnitsHUD;
+
+		private void BuildMeta()
+		{
+			BuildBank();
+			BuildSpecialEvents();
+			BuildQuestsAndAchievements();
+			BuildOptions();
+			BuildTutorialAndBonus();
+		}
+
+		private void BuildBank()
+		{
+			diamondBank = Add<DiamondBank>("DiamondBank", managers);
+			Purchaser purchaser = Add<Purchaser>("Purchaser", managers);
+			purchaser.popupScript = confirmationPopup;
+			diamondBank.purchaserScript = purchaser;
+			diamondBank.confirmationPopup = confirmationPopup;
+			diamondBank.buyDiamondsPopupScript = Add<BuyDiamondsPopup>("BuyDiamondsPopup", panels);
+			BuyDiamondsPopup buyPopup = diamondBank.buyDiamondsPopupScript;
+			buyPopup.popupMinimalBuyButton = Add<UnityEngine.UI.Button>("MinimalBuyButton", buyPopup.gameObject);
+			buyPopup.popupMinimalBuyButton.gameObject.AddComponent<BuyDiamondButtonInfoPanel>();
+			buyPopup.popupBestBuyButton = Add<UnityEngine.UI.Button>("BestBuyButton", buyPopup.gameObject);
+			buyPopup.popupBestBuyButton.gameObject.AddComponent<BuyDiamondButtonInfoPanel>();
+
+			DiamondBankInfoPanel bankPanel = Shop<DiamondBankInfoPanel>("BankShop");
+			bankPanel.itemPrefab = Cell<ShopItemInfoPanel>("BankItemCell");
+			bankPanel.scroller = Add<EnhancedScroller>("Scroller", bankPanel.gameObject);
+			bankPanel.items = new List<BankItem>();
+			bankPanel.confirmationPopup = confirmationPopup;
+			diamondBank.bankInfoPanel = bankPanel;
+
+			AdManagerOf().watchAVideoConfirmationPopup = confirmationPopup;
+			AdManagerOf().errorPopUp = confirmationPopup;
+			Find(managers, "StorageManager").GetComponent<com.garlator.storage.StorageManager>().confirmationPopup = confirmationPopup;
+		}
+
+		private com.garlator.advertisement.AdManager AdManagerOf()
+		{
+			return Find(managers, "AdManager").GetComponent<com.garlator.advertisement.AdManager>();
+		}
+
+		private void BuildSpecialEvents()
+		{
+			specialEventsHUD = Add<SpecialEventsHUD>("SpecialEventsHUD", Find(canvas, "HUD"));
+			specialEventsHUD.confirmationPopup = confirmationPopup;
+			gameManagerHUD.specialEventHUDScript = specialEventsHUD;
+
+			loginRewards = Add<ConsecutiveLoginRewards>("ConsecutiveLoginRewards", managers);
+			ConsecutiveLoginRewardHUD loginHUD = Add<ConsecutiveLoginRewardHUD>("LoginRewardPanel", panels);
+			GameObject dayPrefab = Prefab("DayRewardPanel");
+			dayPrefab.AddComponent<CanvasGroup>();
+			dayPrefab.AddComponent<DayRewardPanelHUD>();
+			loginHUD.dayRewardPanelPrefab = dayPrefab;
+			loginRewards.hudScript = loginHUD;
+			loginRewards.specialEventHUDScript = specialEventsHUD;
+			loginRewards.rewardPopup = rewardPopup;
+
+			dailyDungeon = Add<DailyDungeon>("DailyDungeon", managers);
+			DailyDungeonPanelHUD dungeonHUD = Add<DailyDungeonPanelHUD>("DailyDungeonPanel", panels);
+			GameObject rewardItem = Prefab("DailyDungeonRewardItem");
+			rewardItem.AddComponent<CanvasGroup>();
+			rewardItem.AddComponent<RewardItemInfoPanel>();
+			dungeonHUD.itemListPrefab = rewardItem;
+			dailyDungeon.ddHUD = dungeonHUD;
+			dailyDungeon.rewardPopup = confirmationPopup;
+			dailyDungeon.rewards = new List<Reward>
+			{
+				DungeonReward("DiamondsReward", 1, Reward.RewardType.DIAMONDS, 50),
+				DungeonReward("HelperReward", 2, Reward.RewardType.HELPER, 1),
+				DungeonReward("HeroeItemReward", 3, Reward.RewardType.MINIHEROE_ITEM, 1),
+				DungeonReward("HeroeWeaponReward", 4, Reward.RewardType.MINI_HEROE_WEAPON, 1),
+			};
+		}
+
+		private Reward DungeonReward(string name, int id, Reward.RewardType type, double value)
+		{
+			Reward reward = Add<Reward>(name, dailyDungeon.gameObject);
+			Set(reward, "rewardId", id);
+			Set(reward, "rewardName", name);
+			Set(reward, "rewardValue", value);
+			Set(reward, "rewardType", type);
+			return reward;
+		}
+
+		private void BuildQuestsAndAchievements()
+		{
+			questManager = Add<QuestManager>("QuestManager", managers);
+			QuestHUD questHUD = Add<QuestHUD>("QuestPanel", panels);
+			questHUD.cellViewPrefab = Cell<QuestItemHUD>("QuestCell");
+			questHUD.scroller = Add<EnhancedScroller>("Scroller", questHUD.gameObject);
+			questManager.questHUDScript = questHUD;
+
+			achievementManager = Add<AchievementManager>("AchievementManager", managers);
+			AchievementHUD achievementHUD = Add<AchievementHUD>("AchievementPanel", panels);
+			achievementHUD.cellViewPrefab = Cell<AchievementItem>("AchievementCell");
+			achievementHUD.scroller = Add<EnhancedScroller>("Scroller", achievementHUD.gameObject);
+			achievementManager.achievementHUDScript = achievementHUD;
+
+			GPServicesProxy gpProxy = Add<GPServicesProxy>("GPServicesProxy", managers);
+			SocialServices social = Add<SocialServices>("SocialServices", managers);
+			social.gpProxy = gpProxy;
+			Add<GPAnalyticProxy>("GPAnalyticProxy", managers);
+		}
+
+		private void BuildOptions()
+		{
+			OptionHUD optionHUD = Add<OptionHUD>("OptionPanel", panels);
+			options.optionHUD = optionHUD;
+
+			MoreAppsHUD moreApps = Add<MoreAppsHUD>("MoreAppsPanel", optionHUD.gameObject);
+			MoreAppViewRow moreAppRow = Cell<MoreAppViewRow>("MoreAppCell");
+			moreAppRow.gameObject.AddComponent<ImageButton>();
+			moreApps.cellViewPrefab = moreAppRow;
+			moreApps.scroller = Add<EnhancedScroller>("Scroller", moreApps.gameObject);
+			ShareUtils share = Add<ShareUtils>("ShareUtils", managers);
+			moreApps.shareUtils = share;
+			optionHUD.moreAppsPanel = moreApps;
+
+			optionHUD.cloudPanel = Add<CloudHUD>("CloudPanel", optionHUD.gameObject);
+			Help help = Add<Help>("HelpPanel", optionHUD.gameObject);
+			help.cellViewPrefab = Cell<HelpViewRow>("HelpCell");
+			help.scroller = Add<EnhancedScroller>("Scroller", help.gameObject);
+			optionHUD.helpScript = help;
+			optionHUD.sessionData = gameSessionData;
+			optionHUD.saveOnCloudConfirmationPopup = Add<ConfirmationPopup>("SaveOnCloudPopup", optionHUD.gameObject);
+			optionHUD.restoreFromCloudConfirmationPopup = Add<RestoreGamePopup>("RestoreGamePopup", optionHUD.gameObject);
+
+			SessionHUD sessionHUD = Add<SessionHUD>("SessionPanel", panels);
+			sessionHUD.cellViewPrefab = Cell<SessionViewRow>("SessionCell");
+			sessionHUD.scroller = Add<EnhancedScroller>("Scroller", sessionHUD.gameObject);
+			gameSessionData.sessionDataHUD = sessionHUD;
+
+			gameUnitsHUD = Add<GameUnitsHUD>("UnitsPanel", panels);
+			gameUnitsHUD.cellViewPrefab = Cell<UnitViewRow>("UnitCell");
+			gameUnitsHUD.scroller = Add<EnhancedScroller>("Scroller", gameUnitsHUD.gameObject);
+		}
+
+		private void BuildTutorialAndBonus()
+		{
+			ScreenHelperManager screenHelper = Add<ScreenHelperManager>("ScreenHelperManager", managers);
+			screenHelper.helpScreenHUD = Add<HelpScreenHUD>("HelpScreen", panels);
+
+			BonificationManager bonus = Add<BonificationManager>("BonificationManager", managers);
+			bonus.bonificationHUD = Add<BonificationHUD>("BonificationHUD", Find(canvas, "HUD"));
+		}
+
+		/// <summary>Created last: its Start initialises every part above.</summary>
+		private void BuildGameManager()
+		{
+			ConfirmationPopup exitPopup = Add<ConfirmationPopup>("ExitPopup", panels);
+			GameObject gameManagerObject = Root("GameManager");
+			GameManager gm = gameManagerObject.AddComponent<GameManager>();
+			gm.playerScript = player;
+			gm.playerSkillManagerScript = playerSkillManager;
+			gm.stageScript = stage;
+			gm.enemySpawnerScript = enemySpawner;
+			gm.optionsScript = options;
+			gm.currencySprayerScript = currencySprayer;
+			gm.criticalClickManagerScript = criticalClickManager;
+			gm.helperManagerScript = helperManager;
+			gm.fairyScript = fairy;
+			gm.chestScript = chest;
+			gm.dailyDungeonScript = dailyDungeon;
+			gm.diamondBankScript = diamondBank;
+			gm.consecutiveLoginRewardsScript = loginRewards;
+			gm.questManagerScript = questManager;
+			gm.achievementManagerScript = achievementManager;
+			gm.pauseGameScript = pauseGame;
+			gm.gameManagerHUDScript = gameManagerHUD;
+			gm.inGameHUDScript = inGameHUD;
+			gm.shopAndSkillHUDScript = shopAndSkillHUD;
+			gm.gameUnitsHUDScript = gameUnitsHUD;
+			gm.descriptionPanelScript = descriptionPanel;
+			gm.amuletCurrencyHUDScript = amuletHUD;
+			gm.diamondCurrencyHUDScript = diamondHUD;
+			gm.platinumCoinCurrencyHUDScript = platinumHUD;
+			gm.playerShopScript = playerShop;
+			gm.miniHeroesShopScript = miniHeroesShop;
+			gm.weaponShopScript = weaponShop;
+			gm.artifactShopScript = artifactShop;
+			gm.helperShopScript = helperShop;
+			gm.potionShopScript = potionShop;
+			gm.recipesShopScript = recipesShop;
+			gm.ingredientShopScript = ingredientShop;
+			gm.tapControlScript = tapControl;
+			gm.handInputScript = handInput;
+			gm.cameraControllerScript = cameraController;
+
+			// The Back key: closes the top popup or asks to leave (OK calls QuitApplication).
+			ExitOnBack exit = gameManagerObject.AddComponent<ExitOnBack>();
+			exit.exitPopup = exitPopup;
+			exit.gameManagerScript = gm;
+		}
+	}
+}

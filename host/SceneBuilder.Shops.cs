@@ -1,0 +1,357 @@
+using System.Collections.Generic;
+using com.garlator;
+using com.garlator.clicker.model.craft.potion;
+using com.garlator.model.artifact;
+using com.garlator.model.helper;
+using com.garlator.model.item;
+using com.garlator.model.item.miniheroe;
+using com.garlator.model.item.player;
+using com.garlator.model.manager;
+using com.garlator.model.manager.ingredient;
+using com.garlator.model.manager.potion;
+using com.garlator.model.manager.recipes;
+using com.garlator.model.miniheroe;
+using com.garlator.model.shop;
+using com.garlator.model.shop.bank;
+using com.garlator.model.skill.player;
+using com.garlator.ui;
+using EnhancedUI.EnhancedScroller;
+using UnityEngine;
+
+namespace Host
+{
+	/// <summary>
+	/// Progression: the player skills (one object per seed row), the player shop, mini heroes and
+	/// their weapons (33 each), hero items, artifacts (30), player items (15), helpers, potions,
+	/// ingredients and recipes, each shop with its list cell prefab and its info panels. A shop's
+	/// object is named after the shop ("PlayerShop", "MiniHeroesShop", ...); ShopAndSkillHUD holds
+	/// the buttons that open them (ShowPlayerShop, ShowMiniHeroesShop, ShowHelperShop,
+	/// ShowArtifactShop).
+	/// </summary>
+	public partial class SceneBuilder
+	{
+		private GameObject shops;
+		private GameObject panels;
+
+		private HelperManager helperManager;
+		private PlayerShopScrolled playerShop;
+		private MiniHeroesShopScrolled miniHeroesShop;
+		private MiniHeroesWeaponShopScrolled weaponShop;
+		private ArtifactShopScrolled artifactShop;
+		private HelperShopScrolled helperShop;
+		private PotionShopScrolled potionShop;
+		private RecipesShopScrolled recipesShop;
+		private IngredientShopScrolled ingredientShop;
+		private ShopAndSkillHUD shopAndSkillHUD;
+		private DescriptionPanel descriptionPanel;
+		private ConfirmationPopup confirmationPopup;
+		private RewardPopup rewardPopup;
+
+		private void BuildShops()
+		{
+			shops = Child("Shops", canvas);
+			panels = Child("Panels", canvas);
+
+			confirmationPopup = Add<ConfirmationPopup>("ConfirmationPopup", panels);
+			rewardPopup = Add<RewardPopup>("RewardPopup", panels);
+			gameManagerHUD.rewardPopup = rewardPopup;
+
+			BuildDescriptionPanel();
+			BuildPlayerSkills();
+			BuildMiniHeroes();
+			BuildArtifacts();
+			BuildItems();
+			BuildHelpers();
+			BuildCraft();
+			BuildShopAndSkillHUD();
+		}
+
+		/// <summary>A list cell prefab (what an EnhancedScroller instantiates per row).</summary>
+		private T Cell<T>(string name) where T : EnhancedScrollerCellView
+		{
+			GameObject prefab = Prefab(name);
+			prefab.AddComponent<UnityEngine.UI.Image>();
+			prefab.AddComponent<CanvasGroup>();
+			prefab.AddComponent<Animator>();
+			return prefab.AddComponent<T>();
+		}
+
+		/// <summary>A part of a cell prefab (e.g. one recipe of a recipe row).</summary>
+		private static T CellPart<T>(string name, GameObject cell) where T : Component
+		{
+			GameObject part = Child(name, cell);
+			part.AddComponent<UnityEngine.UI.Image>();
+			part.AddComponent<CanvasGroup>();
+			return part.AddComponent<T>();
+		}
+
+		private T Shop<T>(string name) where T : Component
+		{
+			GameObject shopObject = Child(name, shops);
+			shopObject.AddComponent<CanvasGroup>();
+			shopObject.AddComponent<Animator>();
+			return shopObject.AddComponent<T>();
+		}
+
+		private void BuildDescriptionPanel()
+		{
+			descriptionPanel = Add<DescriptionPanel>("DescriptionPanel", panels);
+			GameObject holder = descriptionPanel.gameObject;
+			descriptionPanel.playerSkillInfoPanel = Add<PlayerSkillDescription>("PlayerSkillDescription", holder).gameObject;
+			descriptionPanel.miniHeroeFullInfoPanel = Add<MiniHeroeFullInfoPanel>("MiniHeroeFullInfoPanel", holder).gameObject;
+			descriptionPanel.miniHeroeDeadInfoPanel = Add<MiniHeroeDeadDescriptionPanel>("MiniHeroeDeadPanel", holder).gameObject;
+			descriptionPanel.artifactInfoPanel = Add<ArtifactFullInfoPanel>("ArtifactFullInfoPanel", holder).gameObject;
+			descriptionPanel.restartGamePopup = Add<RestartGamePopup>("RestartGamePopup", holder).gameObject;
+			descriptionPanel.playerFullInfoPanel = Add<PlayerFullInfoPanel>("PlayerFullInfoPanel", holder).gameObject;
+			descriptionPanel.miniHeroesRevivedPanel = Add<MiniHeroesRevivedDescriptionPanel>("MiniHeroesRevivedPanel", holder).gameObject;
+			descriptionPanel.weaponFullInfoPanel = Add<WeaponFullInfoPanel>("WeaponFullInfoPanel", holder).gameObject;
+			descriptionPanel.recipeFullInfoPanel = Add<RecipeFullInfoPanel>("RecipeFullInfoPanel", holder).gameObject;
+
+			MiniHeroeFullInfoPanel heroPanel = descriptionPanel.miniHeroeFullInfoPanel.GetComponent<MiniHeroeFullInfoPanel>();
+			heroPanel.cellViewPrefab = Cell<MiniHeroeSkillHUD>("MiniHeroeSkillCell");
+			heroPanel.scroller = Add<EnhancedScroller>("SkillList", heroPanel.gameObject);
+			MiniHeroeItemList itemList = Add<MiniHeroeItemList>("ItemList", heroPanel.gameObject);
+			itemList.cellViewPrefab = Cell<MiniHeroeItemHUD>("MiniHeroeItemCell");
+			itemList.scroller = Add<EnhancedScroller>("Scroller", itemList.gameObject);
+			heroPanel.itemList = itemList;
+
+			RecipeFullInfoPanel recipePanel = descriptionPanel.recipeFullInfoPanel.GetComponent<RecipeFullInfoPanel>();
+			IngredientRowInfoPanel ingredientRow = Cell<IngredientRowInfoPanel>("IngredientRowCell");
+			ingredientRow.ingredients = new IngredientInfoPanel[]
+			{
+				CellPart<IngredientInfoPanel>("Ingredient0", ingredientRow.gameObject),
+				CellPart<IngredientInfoPanel>("Ingredient1", ingredientRow.gameObject)
+			};
+			recipePanel.cellViewPrefab = ingredientRow;
+			recipePanel.scroller = Add<EnhancedScroller>("Scroller", recipePanel.gameObject);
+
+			PlayerFullInfoPanel playerPanel = descriptionPanel.playerFullInfoPanel.GetComponent<PlayerFullInfoPanel>();
+			ItemHUD itemHUD = Add<ItemHUD>("ItemHUD", playerPanel.gameObject);
+			itemHUD.cellViewPrefab = Cell<PlayerItemInfoPanel>("PlayerItemCell");
+			itemHUD.scroller = Add<EnhancedScroller>("Scroller", itemHUD.gameObject);
+			playerPanel.itemHUD = itemHUD;
+		}
+
+		private void BuildPlayerSkills()
+		{
+			GameObject skillsObject = Child("PlayerSkillManager", managers);
+			playerSkillManager = skillsObject.AddComponent<PlayerSkillManager>();
+			playerSkillManager.playerFullInfoPanel = descriptionPanel.playerFullInfoPanel.GetComponent<PlayerFullInfoPanel>();
+			playerSkillManager.playerSkillDescription = descriptionPanel.playerSkillInfoPanel.GetComponent<PlayerSkillDescription>();
+
+			GameObject skillBar = Child("SkillBar", Find(canvas, "HUD"));
+			playerSkillManager.playerSkills = new List<PlayerSkill>
+			{
+				Skill<MegaHitSkill>("MegaHit", 1, skillsObject, skillBar),
+				Skill<ClonSkill>("Clon", 2, skillsObject, skillBar),
+				Skill<CriticalHitSkill>("CriticalHit", 3, skillsObject, skillBar),
+				Skill<BattleCrySkill>("WarCry", 4, skillsObject, skillBar),
+				Skill<RageSkill>("Rage", 5, skillsObject, skillBar),
+				Skill<StopTimeSkill>("StopTime", 6, skillsObject, skillBar),
+				Skill<GoldenTimeSkill>("GoldenTime", 7, skillsObject, skillBar),
+				Skill<ResetSkill>("Reset", 8, skillsObject, skillBar),
+			};
+
+			playerShop = Shop<PlayerShopScrolled>("PlayerShop");
+			playerShop.skillCellViewPrefab = Cell<PlayerSkillInfoPanel>("PlayerSkillCell");
+			playerShop.scroller = Add<EnhancedScroller>("Scroller", playerShop.gameObject);
+		}
+
+		private static T Skill<T>(string name, int skillId, GameObject parent, GameObject skillBar) where T : PlayerSkill
+		{
+			T skill = Add<T>(name + "Skill", parent);
+			skill.skillId = skillId;
+			GameObject button = Child(name + "SkillButton", skillBar);
+			button.AddComponent<UnityEngine.UI.Image>();
+			skill.skillInfoButton = button.AddComponent<PlayerSkillButtonInfo>();
+			return skill;
+		}
+
+		private void BuildMiniHeroes()
+		{
+			MiniHeroesWeaponManager weaponManager = Add<MiniHeroesWeaponManager>("MiniHeroesWeaponManager", managers);
+			weaponManager.weaponContainer = Child("Weapons", weaponManager.gameObject);
+			MiniHeroesManager heroesManager = Add<MiniHeroesManager>("MiniHeroesManager", managers);
+			heroesManager.miniHeroesContainer = Child("MiniHeroes", world);
+			heroesManager.fullInfoPanel = descriptionPanel.miniHeroeFullInfoPanel.GetComponent<MiniHeroeFullInfoPanel>();
+			heroesManager.dpsHud = dpsHUD;
+			Add<MiniHeroeItemLoader>("MiniHeroeItemLoader", managers);
+
+			weaponManager.weaponScripts = new List<MiniHeroeWeapon>();
+			heroesManager.miniHeroesScripts = new List<MiniHeroe>();
+			for (int id = 1; id <= 33; id++)
+			{
+				MiniHeroeWeapon weapon = Add<MiniHeroeWeapon>("Weapon" + id, weaponManager.weaponContainer);
+				weapon.weaponId = id;
+				weaponManager.weaponScripts.Add(weapon);
+				MiniHeroe hero = Add<MiniHeroe>("MiniHeroe" + id, heroesManager.miniHeroesContainer);
+				hero.miniHeroeId = id;
+				hero.weapon = weapon;
+				heroesManager.miniHeroesScripts.Add(hero);
+			}
+
+			miniHeroesShop = Shop<MiniHeroesShopScrolled>("MiniHeroesShop");
+			miniHeroesShop.cellViewPrefab = Cell<MinHeroeInfoPanel>("MiniHeroeCell");
+			miniHeroesShop.scroller = Add<EnhancedScroller>("Scroller", miniHeroesShop.gameObject);
+
+			weaponShop = Shop<MiniHeroesWeaponShopScrolled>("WeaponShop");
+			MiniHeroeWeaponRowPanel weaponRow = Cell<MiniHeroeWeaponRowPanel>("WeaponRowCell");
+			weaponRow.weapons = new MiniHeroeWeaponInfoPanel[weaponShop.numberOfCellsPerRow];
+			for (int i = 0; i < weaponRow.weapons.Length; i++)
+			{
+				weaponRow.weapons[i] = CellPart<MiniHeroeWeaponInfoPanel>("Weapon" + i, weaponRow.gameObject);
+			}
+			weaponShop.cellViewPrefab = weaponRow;
+			weaponShop.scroller = Add<EnhancedScroller>("Scroller", weaponShop.gameObject);
+			miniHeroesShop.weaponShop = weaponShop;
+
+			weaponManager.fullInfoPanel = descriptionPanel.weaponFullInfoPanel.GetComponent<WeaponFullInfoPanel>();
+			weaponManager.weaponShop = weaponShop;
+			weaponManager.heroesShop = miniHeroesShop;
+		}
+
+		private void BuildArtifacts()
+		{
+			ArtifactManager artifactManager = Add<ArtifactManager>("ArtifactManager", managers);
+			artifactManager.fullInfoPanel = descriptionPanel.artifactInfoPanel.GetComponent<ArtifactFullInfoPanel>();
+			artifactManager.artifactsScripts = new List<Artifact>();
+			artifactManager.artifactBuyedScripts = new List<Artifact>();
+			artifactManager.lockedArtifactScripts = new List<Artifact>();
+			GameObject artifacts = Child("Artifacts", artifactManager.gameObject);
+			for (int id = 1; id <= 30; id++)
+			{
+				Artifact artifact = Add<Artifact>("Artifact" + id, artifacts);
+				artifact.artifactId = id;
+				artifactManager.artifactsScripts.Add(artifact);
+			}
+
+			artifactShop = Shop<ArtifactShopScrolled>("ArtifactShop");
+			artifactShop.cellViewPrefab = Cell<ArtifactInfoPanel>("ArtifactCell");
+			artifactShop.scroller = Add<EnhancedScroller>("Scroller", artifactShop.gameObject);
+			artifactShop.sellArtifactConfirmationPopup = Add<ConfirmationPopup>("SellArtifactPopup", panels);
+		}
+
+		private void BuildItems()
+		{
+			ItemManager itemManager = Add<ItemManager>("ItemManager", managers);
+			itemManager.dpsHud = dpsHUD;
+			GameObject items = Child("PlayerItems", itemManager.gameObject);
+			itemManager.hairItems = Items<HairItem>(items, 1);
+			itemManager.armorItems = Items<ArmorItem>(items, 4);
+			itemManager.spiritItems = Items<SpiritItem>(items, 7);
+			itemManager.attackItems = Items<PawItem>(items, 10);
+			itemManager.auraItems = Items<AuraItem>(items, 13);
+		}
+
+		/// <summary>Three items of one slot, ids from <paramref name="firstId"/> (PlayerItem seed rows).</summary>
+		private static List<Item> Items<T>(GameObject parent, int firstId) where T : Item
+		{
+			List<Item> list = new List<Item>();
+			for (int id = firstId; id < firstId + 3; id++)
+			{
+				T item = Add<T>("Item" + id, parent);
+				item.itemId = id;
+				list.Add(item);
+			}
+			return list;
+		}
+
+		private void BuildHelpers()
+		{
+			helperManager = Add<HelperManager>("HelperManager", managers);
+			GameObject helpers = helperManager.gameObject;
+			helperManager.helperList = new Helper[]
+			{
+				Helper<KillEnemyHelper>("KillEnemyHelper", 1, helpers),
+				Helper<GoldHelper>("GoldHelper", 2, helpers),
+				Helper<ResetSkillHelper>("ResetSkillHelper", 3, helpers),
+				Helper<ShieldHelper>("ShieldHelper", 4, helpers),
+			};
+
+			helperShop = Shop<HelperShopScrolled>("HelperShop");
+			helperShop.cellViewPrefab = Cell<ShopItemInfoPanel>("HelperCell");
+			helperShop.scroller = Add<EnhancedScroller>("Scroller", helperShop.gameObject);
+		}
+
+		private static T Helper<T>(string name, int helperId, GameObject parent) where T : Helper
+		{
+			T helper = Add<T>(name, parent);
+			helper.helperId = helperId;
+			return helper;
+		}
+
+		private void BuildCraft()
+		{
+			PotionManager potionManager = Add<PotionManager>("PotionManager", managers);
+			PotionExecutor executor = Add<PotionExecutor>("PotionExecutor", potionManager.gameObject);
+			executor.potionExecutorHUD = Add<PotionExecutorHUD>("PotionExecutorHUD", Find(canvas, "HUD"));
+			potionManager.potionExecutor = executor;
+			IngredientManager ingredientManager = Add<IngredientManager>("IngredientManager", managers);
+			RecipesManager recipesManager = Add<RecipesManager>("RecipesManager", managers);
+
+			potionShop = Shop<PotionShopScrolled>("PotionShop");
+			potionShop.cellViewPrefab = Cell<ShopItemInfoPanel>("PotionCell");
+			potionShop.scroller = Add<EnhancedScroller>("Scroller", potionShop.gameObject);
+
+			ingredientShop = Shop<IngredientShopScrolled>("IngredientShop");
+			ingredientShop.cellViewPrefab = Cell<IngredientInfoPanel>("IngredientCell");
+			ingredientShop.scroller = Add<EnhancedScroller>("Scroller", ingredientShop.gameObject);
+
+			recipesShop = Shop<RecipesShopScrolled>("RecipesShop");
+			RecipesRowInfoPanel recipeRow = Cell<RecipesRowInfoPanel>("RecipeRowCell");
+			recipeRow.recipes = new RecipeInfoPanel[recipesShop.numberOfCellsPerRow];
+			for (int i = 0; i < recipeRow.recipes.Length; i++)
+			{
+				recipeRow.recipes[i] = CellPart<RecipeInfoPanel>("Recipe" + i, recipeRow.gameObject);
+			}
+			recipesShop.cellViewPrefab = recipeRow;
+			recipesShop.scroller = Add<EnhancedScroller>("Scroller", recipesShop.gameObject);
+			recipesShop.recipeFullInfoPanel = descriptionPanel.recipeFullInfoPanel.GetComponent<RecipeFullInfoPanel>();
+			recipesShop.ingredientsShop = ingredientShop;
+
+			ingredientManager.potionShop = potionShop;
+			ingredientManager.gameHUD = gameManagerHUD;
+			ingredientManager.currencySprayer = currencySprayer;
+			recipesManager.potionShop = potionShop;
+			recipesManager.potionCreatedPopup = confirmationPopup;
+			recipesManager.potionRewardPopup = rewardPopup;
+		}
+
+		private void BuildShopAndSkillHUD()
+		{
+			foreach (ScrolledShop shop in new ScrolledShop[] { playerShop, miniHeroesShop, weaponShop, artifactShop, helperShop, potionShop, recipesShop })
+			{
+				shop.helperManager = helperManager;
+				shop.cameraController = cameraController;
+				shop.diamondBankItemList = new List<BankItem>();
+			}
+
+			shopAndSkillHUD = Add<ShopAndSkillHUD>("ShopAndSkillHUD", Find(canvas, "HUD"));
+			shopAndSkillHUD.gameObject.AddComponent<ShopButtonLabels>();
+			shopAndSkillHUD.playerSkillManagerScript = playerSkillManager;
+			shopAndSkillHUD.artifactManagerScript = ArtifactManagerOf();
+			shopAndSkillHUD.itemWearedPanelHUDScript = Add<ItemWearedPanelHUD>("ItemWearedPanel", shopAndSkillHUD.gameObject);
+			shopAndSkillHUD.playerShop = playerShop;
+			shopAndSkillHUD.miniheroesShop = miniHeroesShop;
+			shopAndSkillHUD.helpersShop = helperShop;
+			shopAndSkillHUD.artifactsShop = artifactShop;
+			shopAndSkillHUD.weaponsShop = weaponShop;
+			shopAndSkillHUD.potionShop = potionShop;
+			shopAndSkillHUD.presentPanelScript = presentPanel;
+
+			ActionButtonActivator activator = Add<ActionButtonActivator>("ActionButtonActivator", managers);
+			activator.playerShop = playerShop;
+			activator.miniheroesShop = miniHeroesShop;
+			activator.helpersShop = helperShop;
+			activator.artifactsShop = artifactShop;
+			activator.weaponsShop = weaponShop;
+			activator.potionShop = potionShop;
+			activator.sessionData = gameSessionData;
+		}
+
+		private ArtifactManager ArtifactManagerOf()
+		{
+			return Find(managers, "ArtifactManager").GetComponent<ArtifactManager>();
+		}
+	}
+}
