@@ -9,10 +9,9 @@ using com.garlator.util.languaje;
 namespace com.garlator.clicker.tutorial
 {
 	/// <summary>
-	/// The tutorial: shows on the HelpScreenHUD the help screen of each part of the game, page by
-	/// page (any overlay tap turns the page, the last one closes it), and remembers the screens
-	/// viewed in the TutorialModel kept through the tutorial DAO. Texts come from the Tutorial
-	/// language table.
+	/// The tutorial: shows on the HelpScreenHUD the help screen of each part of the game (any tap
+	/// on the overlay closes it), and remembers the screens viewed in the TutorialModel kept
+	/// through the tutorial DAO. Texts come from the Tutorial language table.
 	/// </summary>
 	public class ScreenHelperManager : MonoBehaviour, IHelpScreen
 	{
@@ -43,12 +42,7 @@ namespace com.garlator.clicker.tutorial
 		private TutorialModel tutorialModel;
 		private ITutorialDao tutorialDao;
 
-		// The screen on show: its text keys, the page shown, where the text goes and what else
-		// the screen shows on every page.
-		private string[] currentPages;
-		private int currentPage;
-		private TextSlot currentSlot;
-		private Action currentExtras;
+		private bool screenOnShow;
 
 		/// <summary>
 		/// Null when the scene has no tutorial; callers then treat every screen as viewed.
@@ -187,77 +181,78 @@ namespace com.garlator.clicker.tutorial
 		#region Screens
 		public void ShowIntro()
 		{
-			ShowScreen(INTRO_SCREEN, TextSlot.MIDDLE, new string[] { "tutorial.intro.1", "tutorial.intro.2", "tutorial.intro.3" },
+			ShowScreen(INTRO_SCREEN, TextSlot.MIDDLE, "tutorial.intro",
 				() => helpScreenHUD.ShowMiddleHandUp());
 		}
 
 		public void ShowPlayerShop()
 		{
-			ShowScreen(PLAYER_SHOP_SCREEN, TextSlot.UPPER, new string[] { "tutorial.player.shop.1", "tutorial.player.shop.2" },
+			ShowScreen(PLAYER_SHOP_SCREEN, TextSlot.UPPER, "tutorial.player.shop",
 				() => helpScreenHUD.ShowLowerHandDown01());
 		}
 
 		public void ShowPlayerInventory()
 		{
-			ShowScreen(PLAYER_INVENTORY_SCREEN, TextSlot.UPPER, new string[] { "tutorial.player.inventory.1" }, null);
+			ShowScreen(PLAYER_INVENTORY_SCREEN, TextSlot.UPPER, "tutorial.player.inventory", null);
 		}
 
 		public void ShowMiniHeroeShop()
 		{
-			ShowScreen(MINIHEROE_SHOP_SCREEN, TextSlot.UPPER, new string[] { "tutorial.miniheroe.shop.1", "tutorial.miniheroe.shop.2" },
+			ShowScreen(MINIHEROE_SHOP_SCREEN, TextSlot.UPPER, "tutorial.miniheroe.shop",
 				() => helpScreenHUD.ShowLowerHandDown02());
 		}
 
 		public void ShowMiniHeroeFullInfoPanel()
 		{
-			ShowScreen(MINIHEROE_FULL_INFO_PANEL_SCREEN, TextSlot.UPPER, new string[] { "tutorial.miniheroe.fullinfo.1" }, null);
+			ShowScreen(MINIHEROE_FULL_INFO_PANEL_SCREEN, TextSlot.UPPER, "tutorial.miniheroe.full.info", null);
 		}
 
 		public void ShowHelperShop()
 		{
-			ShowScreen(HELPER_SHOP_SCREEN, TextSlot.UPPER, new string[] { "tutorial.helper.shop.1" },
+			ShowScreen(HELPER_SHOP_SCREEN, TextSlot.UPPER, "tutorial.helper.shop",
 				() => helpScreenHUD.ShowLowerHandDown03());
 		}
 
 		public void ShowArtifactShop()
 		{
-			ShowScreen(ARTIFACT_SHOP_SCREEN, TextSlot.UPPER, new string[] { "tutorial.artifact.shop.1", "tutorial.artifact.shop.2" },
+			ShowScreen(ARTIFACT_SHOP_SCREEN, TextSlot.UPPER, "tutorial.artifact.shop",
 				() => helpScreenHUD.ShowLowerHandDown04());
 		}
 
 		public void ShowTapDamageMultiplier()
 		{
-			ShowScreen(TAP_DAMAGE_MULTIPLIER_SCREEN, TextSlot.MIDDLE, new string[] { "tutorial.tapdamage.1" },
+			ShowScreen(TAP_DAMAGE_MULTIPLIER_SCREEN, TextSlot.MIDDLE, "tutorial.tap.damage",
 				() => helpScreenHUD.ShowTapDamagePanel());
 		}
 
 		public void ShowStrategyPanel()
 		{
-			ShowScreen(STRATEGY_PANEL_SCREEN, TextSlot.MIDDLE, new string[] { "tutorial.strategy.1" },
+			ShowScreen(STRATEGY_PANEL_SCREEN, TextSlot.MIDDLE, "tutorial.strategy",
 				() => helpScreenHUD.ShowStrategyPanel());
 		}
 
 		public void ShowQuestPanel()
 		{
-			ShowScreen(QUEST_PANEL_SCREEN, TextSlot.UPPER, new string[] { "tutorial.quest.1" }, null);
+			ShowScreen(QUEST_PANEL_SCREEN, TextSlot.UPPER, "tutorial.quest", null);
 		}
 
 		public void ShowPlatinumCoinPanel()
 		{
-			ShowScreen(PLATINUM_COIN_PANEL_SCREEN, TextSlot.MIDDLE, new string[] { "tutorial.platinumcoin.1" },
+			ShowScreen(PLATINUM_COIN_PANEL_SCREEN, TextSlot.MIDDLE, "tutorial.platinum.coin",
 				() => helpScreenHUD.ShowUpperHandUp04());
 		}
 
 		public void ShowPotionShop()
 		{
-			ShowScreen(POTION_SHOP_SCREEN, TextSlot.UPPER, new string[] { "tutorial.potion.shop.1", "tutorial.potion.shop.2" }, null);
+			ShowScreen(POTION_SHOP_SCREEN, TextSlot.UPPER, "tutorial.potion.shop", null);
 		}
 
 		/// <summary>
 		/// The screen counts as viewed as soon as it is shown. Without an overlay only the record
-		/// is kept.
+		/// is kept. The text goes to the chosen slot with its close button; extras shows what else
+		/// the screen points at.
 		/// </summary>
-		private void ShowScreen(string screenName, TextSlot slot, string[] pages, Action extras)
+		private void ShowScreen(string screenName, TextSlot slot, string textKey, Action extras)
 		{
 			MarkAsViewed(screenName);
 
@@ -266,32 +261,23 @@ namespace com.garlator.clicker.tutorial
 				return;
 			}
 
-			currentPages = pages;
-			currentPage = 0;
-			currentSlot = slot;
-			currentExtras = extras;
-			ShowCurrentPage();
-		}
-
-		private void ShowCurrentPage()
-		{
-			// HideAll clears the previous page's texts, hands and panels.
+			// HideAll clears the texts, hands and panels of the previous screen.
 			helpScreenHUD.HideAll();
 
-			string pageText = GetText(currentPages[currentPage]);
-			string buttonText = GetText(currentPage < currentPages.Length - 1 ? "tutorial.button.next" : "tutorial.button.ok");
+			string screenText = GetText(textKey);
+			string buttonText = GetText("tutorial.button.ok");
 
-			switch (currentSlot)
+			switch (slot)
 			{
 				case TextSlot.UPPER:
-					SetText(helpScreenHUD.upperText, pageText);
+					SetText(helpScreenHUD.upperText, screenText);
 					SetText(helpScreenHUD.upperButtonText, buttonText);
 					helpScreenHUD.ShowUpperPanelBackground();
 					helpScreenHUD.ShowUpperText();
 					helpScreenHUD.ShowUpperButton();
 					break;
 				case TextSlot.MIDDLE:
-					SetText(helpScreenHUD.middleText, pageText);
+					SetText(helpScreenHUD.middleText, screenText);
 					SetText(helpScreenHUD.middleButtonText, buttonText);
 					helpScreenHUD.ShowMiddlePanelBackground();
 					helpScreenHUD.ShowMiddleText();
@@ -299,12 +285,13 @@ namespace com.garlator.clicker.tutorial
 					break;
 			}
 
-			if (currentExtras != null)
+			if (extras != null)
 			{
-				currentExtras();
+				extras();
 			}
 
 			helpScreenHUD.ShowHelpScreenHUD();
+			screenOnShow = true;
 		}
 
 		private string GetText(string key)
@@ -324,25 +311,11 @@ namespace com.garlator.clicker.tutorial
 			}
 		}
 
-		/// <summary>
-		/// Shows the next page of the screen on show, or closes the overlay after the last one.
-		/// </summary>
-		private void NextPage()
+		private void CloseScreen()
 		{
-			if (currentPages == null)
+			if (screenOnShow)
 			{
-				return;
-			}
-
-			currentPage++;
-			if (currentPage < currentPages.Length)
-			{
-				ShowCurrentPage();
-			}
-			else
-			{
-				currentPages = null;
-				currentExtras = null;
+				screenOnShow = false;
 				helpScreenHUD.HideAll();
 			}
 		}
@@ -351,22 +324,22 @@ namespace com.garlator.clicker.tutorial
 		#region IHelpScreen
 		public void OnUpperButtonClicked()
 		{
-			NextPage();
+			CloseScreen();
 		}
 
 		public void OnMiddleButtonClicked()
 		{
-			NextPage();
+			CloseScreen();
 		}
 
 		public void OnLowerButtonClicked()
 		{
-			NextPage();
+			CloseScreen();
 		}
 
 		public void OnBackgroundButtonClicked()
 		{
-			NextPage();
+			CloseScreen();
 		}
 		#endregion
 	}
