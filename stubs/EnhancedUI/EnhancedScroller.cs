@@ -35,6 +35,9 @@ namespace EnhancedUI.EnhancedScroller
         /// <summary>Whether the row is in use (false while it waits to be reused).</summary>
         [System.NonSerialized] public bool active;
 
+        /// <summary>The prefab the scroller made this row from (null for a prefab itself).</summary>
+        [System.NonSerialized] internal EnhancedScrollerCellView sourcePrefab;
+
         /// <summary>
         /// Called by EnhancedScroller.RefreshActiveCellViews; rows override it to redraw.
         /// </summary>
@@ -51,8 +54,6 @@ namespace EnhancedUI.EnhancedScroller
         private IEnhancedScrollerDelegate mDelegate;
         private readonly List<EnhancedScrollerCellView> activeCellViews = new List<EnhancedScrollerCellView>();
         private readonly List<EnhancedScrollerCellView> recycledCellViews = new List<EnhancedScrollerCellView>();
-        private readonly Dictionary<EnhancedScrollerCellView, EnhancedScrollerCellView> prefabOf =
-            new Dictionary<EnhancedScrollerCellView, EnhancedScrollerCellView>();
         private int mJumpDataIndex = -1;
 
         /// <summary>
@@ -110,8 +111,7 @@ namespace EnhancedUI.EnhancedScroller
             for (int i = 0; i < recycledCellViews.Count; i++)
             {
                 EnhancedScrollerCellView each = recycledCellViews[i];
-                EnhancedScrollerCellView from;
-                if (each != null && prefabOf.TryGetValue(each, out from) && from == cellPrefab)
+                if (each != null && each.sourcePrefab == cellPrefab)
                 {
                     cellView = each;
                     recycledCellViews.RemoveAt(i);
@@ -123,7 +123,7 @@ namespace EnhancedUI.EnhancedScroller
             {
                 GameObject go = Instantiate(cellPrefab.gameObject);
                 cellView = go.GetComponent<EnhancedScrollerCellView>();
-                prefabOf[cellView] = cellPrefab;
+                cellView.sourcePrefab = cellPrefab;
             }
 
             cellView.transform.SetParent(transform);
@@ -154,7 +154,6 @@ namespace EnhancedUI.EnhancedScroller
                 DestroyCellView(each);
             activeCellViews.Clear();
             recycledCellViews.Clear();
-            prefabOf.Clear();
         }
 
         /// <summary>
@@ -169,13 +168,9 @@ namespace EnhancedUI.EnhancedScroller
         {
             foreach (EnhancedScrollerCellView each in activeCellViews)
             {
+                // A row destroyed by someone else is forgotten.
                 if (each == null)
-                {
-                    // Destroyed by someone else: forget it.
-                    if ((object)each != null)
-                        prefabOf.Remove(each);
                     continue;
-                }
                 each.active = false;
                 each.gameObject.SetActive(false);
                 recycledCellViews.Add(each);
