@@ -4,67 +4,67 @@ using System;
 
 namespace UnityEngine.Advertisements
 {
-    /// <summary>
-    /// How a shown ad ended.
-    /// </summary>
-    public enum ShowResult
-    {
-        Failed,
-        Skipped,
-        Finished
-    }
+	/// <summary>
+	/// How a shown ad ended.
+	/// </summary>
+	public enum ShowResult
+	{
+		Failed,
+		Skipped,
+		Finished
+	}
 
-    /// <summary>
-    /// Options of one Show call.
-    /// </summary>
-    public class ShowOptions
-    {
-        /// <summary>Called with the result when the ad has ended.</summary>
-        public Action<ShowResult> resultCallback { get; set; }
-    }
+	/// <summary>
+	/// Options of one Show call.
+	/// </summary>
+	public class ShowOptions
+	{
+		/// <summary>Called with the result when the ad has ended.</summary>
+		public Action<ShowResult> resultCallback { get; set; }
+	}
 
-    /// <summary>
-    /// The ads service. Ads are ready once it is initialized.
-    /// </summary>
-    public static class Advertisement
-    {
-        /// <summary>
-        /// The result every shown ad reports; Finished (watched to the end) unless a test chooses
-        /// otherwise.
-        /// </summary>
-        public static ShowResult ShowResultStandIn = ShowResult.Finished;
+	/// <summary>
+	/// The ads service. Ads are ready once it is initialized.
+	/// </summary>
+	public static class Advertisement
+	{
+		/// <summary>
+		/// The result every shown ad reports; Finished (watched to the end) unless a test chooses
+		/// otherwise.
+		/// </summary>
+		public static ShowResult ShowResultStandIn = ShowResult.Finished;
 
-        private static bool initialized;
+		private static bool initialized;
 
-        public static bool isSupported
-        {
-            get { return true; }
-        }
+		public static bool isSupported
+		{
+			get { return true; }
+		}
 
-        public static bool isInitialized
-        {
-            get { return initialized; }
-        }
+		public static bool isInitialized
+		{
+			get { return initialized; }
+		}
 
-        public static void Initialize(string gameId, bool testMode)
-        {
-            initialized = true;
-        }
+		public static void Initialize(string gameId, bool testMode)
+		{
+			initialized = true;
+		}
 
-        public static bool IsReady()
-        {
-            return initialized;
-        }
+		public static bool IsReady()
+		{
+			return initialized;
+		}
 
-        /// <summary>
-        /// Shows an ad of the placement (null: the default one). When none is ready the result is
-        /// Failed; otherwise it is <see cref="ShowResultStandIn"/>.
-        /// </summary>
-        public static void Show(string placementId, ShowOptions showOptions)
-        {
-            ShowResult result = IsReady() ? ShowResultStandIn : ShowResult.Failed;
-            if (showOptions != null && showOptions.resultCallback != null)
-                showOptions.resultCallback(result);
-        }
-    }
+		/// <summary>
+		/// Shows an ad of the placement (null: the default one). When none is ready the result is
+		/// Failed; otherwise it is <see cref="ShowResultStandIn"/>.
+		/// </summary>
+		public static void Show(string placementId, ShowOptions showOptions)
+		{
+			ShowResult result = IsReady() ? ShowResultStandIn : ShowResult.Failed;
+			if (showOptions != null && showOptions.resultCallback != null)
+				showOptions.resultCallback(result);
+		}
+	}
 }

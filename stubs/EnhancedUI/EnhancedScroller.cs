@@ -6,182 +6,182 @@ using UnityEngine;
 
 namespace EnhancedUI.EnhancedScroller
 {
-    /// <summary>
-    /// What a scroller asks its data source.
-    /// </summary>
-    public interface IEnhancedScrollerDelegate
-    {
-        int GetNumberOfCells(EnhancedScroller scroller);
+	/// <summary>
+	/// What a scroller asks its data source.
+	/// </summary>
+	public interface IEnhancedScrollerDelegate
+	{
+		int GetNumberOfCells(EnhancedScroller scroller);
 
-        float GetCellViewSize(EnhancedScroller scroller, int dataIndex);
+		float GetCellViewSize(EnhancedScroller scroller, int dataIndex);
 
-        EnhancedScrollerCellView GetCellView(EnhancedScroller scroller, int dataIndex, int cellIndex);
-    }
+		EnhancedScrollerCellView GetCellView(EnhancedScroller scroller, int dataIndex, int cellIndex);
+	}
 
-    /// <summary>
-    /// Base of a list row. The delegate fills it; RefreshCellView redraws it from its data.
-    /// </summary>
-    public class EnhancedScrollerCellView : MonoBehaviour
-    {
-        /// <summary>Rows with the same identifier come from the same prefab and can be reused.</summary>
-        public string cellIdentifier;
+	/// <summary>
+	/// Base of a list row. The delegate fills it; RefreshCellView redraws it from its data.
+	/// </summary>
+	public class EnhancedScrollerCellView : MonoBehaviour
+	{
+		/// <summary>Rows with the same identifier come from the same prefab and can be reused.</summary>
+		public string cellIdentifier;
 
-        /// <summary>Position of the row among the scroller's cells.</summary>
-        [System.NonSerialized] public int cellIndex;
+		/// <summary>Position of the row among the scroller's cells.</summary>
+		[System.NonSerialized] public int cellIndex;
 
-        /// <summary>Index of the data the row shows.</summary>
-        [System.NonSerialized] public int dataIndex;
+		/// <summary>Index of the data the row shows.</summary>
+		[System.NonSerialized] public int dataIndex;
 
-        /// <summary>Whether the row is in use (false while it waits to be reused).</summary>
-        [System.NonSerialized] public bool active;
+		/// <summary>Whether the row is in use (false while it waits to be reused).</summary>
+		[System.NonSerialized] public bool active;
 
-        /// <summary>The prefab the scroller made this row from (null for a prefab itself).</summary>
-        [System.NonSerialized] internal EnhancedScrollerCellView sourcePrefab;
+		/// <summary>The prefab the scroller made this row from (null for a prefab itself).</summary>
+		[System.NonSerialized] internal EnhancedScrollerCellView sourcePrefab;
 
-        /// <summary>
-        /// Called by EnhancedScroller.RefreshActiveCellViews; rows override it to redraw.
-        /// </summary>
-        public virtual void RefreshCellView()
-        {
-        }
-    }
+		/// <summary>
+		/// Called by EnhancedScroller.RefreshActiveCellViews; rows override it to redraw.
+		/// </summary>
+		public virtual void RefreshCellView()
+		{
+		}
+	}
 
-    /// <summary>
-    /// A list of rows built by a delegate.
-    /// </summary>
-    public class EnhancedScroller : MonoBehaviour
-    {
-        private IEnhancedScrollerDelegate mDelegate;
-        private readonly List<EnhancedScrollerCellView> activeCellViews = new List<EnhancedScrollerCellView>();
-        private readonly List<EnhancedScrollerCellView> recycledCellViews = new List<EnhancedScrollerCellView>();
-        private int mJumpDataIndex = -1;
+	/// <summary>
+	/// A list of rows built by a delegate.
+	/// </summary>
+	public class EnhancedScroller : MonoBehaviour
+	{
+		private IEnhancedScrollerDelegate mDelegate;
+		private readonly List<EnhancedScrollerCellView> activeCellViews = new List<EnhancedScrollerCellView>();
+		private readonly List<EnhancedScrollerCellView> recycledCellViews = new List<EnhancedScrollerCellView>();
+		private int mJumpDataIndex = -1;
 
-        /// <summary>
-        /// The data source, asked by ReloadData.
-        /// </summary>
-        public IEnhancedScrollerDelegate Delegate
-        {
-            get { return mDelegate; }
-            set { mDelegate = value; }
-        }
+		/// <summary>
+		/// The data source, asked by ReloadData.
+		/// </summary>
+		public IEnhancedScrollerDelegate Delegate
+		{
+			get { return mDelegate; }
+			set { mDelegate = value; }
+		}
 
-        /// <summary>The cell views in use, in data order.</summary>
-        public IList<EnhancedScrollerCellView> ActiveCellViews
-        {
-            get { return activeCellViews.AsReadOnly(); }
-        }
+		/// <summary>The cell views in use, in data order.</summary>
+		public IList<EnhancedScrollerCellView> ActiveCellViews
+		{
+			get { return activeCellViews.AsReadOnly(); }
+		}
 
-        /// <summary>The data index of the last JumpToDataIndex call (-1: none yet).</summary>
-        public int JumpDataIndex
-        {
-            get { return mJumpDataIndex; }
-        }
+		/// <summary>The data index of the last JumpToDataIndex call (-1: none yet).</summary>
+		public int JumpDataIndex
+		{
+			get { return mJumpDataIndex; }
+		}
 
-        /// <summary>
-        /// Rebuilds the rows: the current ones are set aside for reuse, then the delegate builds
-        /// one cell view per data index. The scroll position does not matter here.
-        /// </summary>
-        public void ReloadData(float scrollPositionFactor = 0)
-        {
-            RecycleAll();
-            if (mDelegate == null)
-                return;
+		/// <summary>
+		/// Rebuilds the rows: the current ones are set aside for reuse, then the delegate builds
+		/// one cell view per data index. The scroll position does not matter here.
+		/// </summary>
+		public void ReloadData(float scrollPositionFactor = 0)
+		{
+			RecycleAll();
+			if (mDelegate == null)
+				return;
 
-            int count = mDelegate.GetNumberOfCells(this);
-            for (int i = 0; i < count; i++)
-            {
-                EnhancedScrollerCellView cellView = mDelegate.GetCellView(this, i, i);
-                if (cellView == null)
-                    continue;
-                cellView.dataIndex = i;
-                cellView.cellIndex = i;
-                cellView.active = true;
-                recycledCellViews.Remove(cellView);
-                activeCellViews.Add(cellView);
-            }
-        }
+			int count = mDelegate.GetNumberOfCells(this);
+			for (int i = 0; i < count; i++)
+			{
+				EnhancedScrollerCellView cellView = mDelegate.GetCellView(this, i, i);
+				if (cellView == null)
+					continue;
+				cellView.dataIndex = i;
+				cellView.cellIndex = i;
+				cellView.active = true;
+				recycledCellViews.Remove(cellView);
+				activeCellViews.Add(cellView);
+			}
+		}
 
-        /// <summary>
-        /// A cell view made from the prefab: a set-aside one from the same prefab, else a new copy
-        /// of the prefab. Either way it is active and under this scroller.
-        /// </summary>
-        public EnhancedScrollerCellView GetCellView(EnhancedScrollerCellView cellPrefab)
-        {
-            EnhancedScrollerCellView cellView = null;
-            for (int i = 0; i < recycledCellViews.Count; i++)
-            {
-                EnhancedScrollerCellView each = recycledCellViews[i];
-                if (each != null && each.sourcePrefab == cellPrefab)
-                {
-                    cellView = each;
-                    recycledCellViews.RemoveAt(i);
-                    break;
-                }
-            }
+		/// <summary>
+		/// A cell view made from the prefab: a set-aside one from the same prefab, else a new copy
+		/// of the prefab. Either way it is active and under this scroller.
+		/// </summary>
+		public EnhancedScrollerCellView GetCellView(EnhancedScrollerCellView cellPrefab)
+		{
+			EnhancedScrollerCellView cellView = null;
+			for (int i = 0; i < recycledCellViews.Count; i++)
+			{
+				EnhancedScrollerCellView each = recycledCellViews[i];
+				if (each != null && each.sourcePrefab == cellPrefab)
+				{
+					cellView = each;
+					recycledCellViews.RemoveAt(i);
+					break;
+				}
+			}
 
-            if (cellView == null)
-            {
-                GameObject go = Instantiate(cellPrefab.gameObject);
-                cellView = go.GetComponent<EnhancedScrollerCellView>();
-                cellView.sourcePrefab = cellPrefab;
-            }
+			if (cellView == null)
+			{
+				GameObject go = Instantiate(cellPrefab.gameObject);
+				cellView = go.GetComponent<EnhancedScrollerCellView>();
+				cellView.sourcePrefab = cellPrefab;
+			}
 
-            cellView.transform.SetParent(transform);
-            cellView.gameObject.SetActive(true);
-            return cellView;
-        }
+			cellView.transform.SetParent(transform);
+			cellView.gameObject.SetActive(true);
+			return cellView;
+		}
 
-        /// <summary>
-        /// Calls RefreshCellView on each row in use.
-        /// </summary>
-        public void RefreshActiveCellViews()
-        {
-            foreach (EnhancedScrollerCellView each in activeCellViews.ToArray())
-            {
-                if (each != null)
-                    each.RefreshCellView();
-            }
-        }
+		/// <summary>
+		/// Calls RefreshCellView on each row in use.
+		/// </summary>
+		public void RefreshActiveCellViews()
+		{
+			foreach (EnhancedScrollerCellView each in activeCellViews.ToArray())
+			{
+				if (each != null)
+					each.RefreshCellView();
+			}
+		}
 
-        /// <summary>
-        /// Destroys every row, in use or set aside.
-        /// </summary>
-        public void ClearAll()
-        {
-            foreach (EnhancedScrollerCellView each in activeCellViews)
-                DestroyCellView(each);
-            foreach (EnhancedScrollerCellView each in recycledCellViews)
-                DestroyCellView(each);
-            activeCellViews.Clear();
-            recycledCellViews.Clear();
-        }
+		/// <summary>
+		/// Destroys every row, in use or set aside.
+		/// </summary>
+		public void ClearAll()
+		{
+			foreach (EnhancedScrollerCellView each in activeCellViews)
+				DestroyCellView(each);
+			foreach (EnhancedScrollerCellView each in recycledCellViews)
+				DestroyCellView(each);
+			activeCellViews.Clear();
+			recycledCellViews.Clear();
+		}
 
-        /// <summary>
-        /// Would scroll to the row of this data index; here it only records the index.
-        /// </summary>
-        public void JumpToDataIndex(int dataIndex, float scrollerOffset = 0, float cellOffset = 0, bool useSpacing = true)
-        {
-            mJumpDataIndex = dataIndex;
-        }
+		/// <summary>
+		/// Would scroll to the row of this data index; here it only records the index.
+		/// </summary>
+		public void JumpToDataIndex(int dataIndex, float scrollerOffset = 0, float cellOffset = 0, bool useSpacing = true)
+		{
+			mJumpDataIndex = dataIndex;
+		}
 
-        private void RecycleAll()
-        {
-            foreach (EnhancedScrollerCellView each in activeCellViews)
-            {
-                // A row destroyed by someone else is forgotten.
-                if (each == null)
-                    continue;
-                each.active = false;
-                each.gameObject.SetActive(false);
-                recycledCellViews.Add(each);
-            }
-            activeCellViews.Clear();
-        }
+		private void RecycleAll()
+		{
+			foreach (EnhancedScrollerCellView each in activeCellViews)
+			{
+				// A row destroyed by someone else is forgotten.
+				if (each == null)
+					continue;
+				each.active = false;
+				each.gameObject.SetActive(false);
+				recycledCellViews.Add(each);
+			}
+			activeCellViews.Clear();
+		}
 
-        private void DestroyCellView(EnhancedScrollerCellView cellView)
-        {
-            if (cellView != null)
-                Destroy(cellView.gameObject);
-        }
-    }
+		private void DestroyCellView(EnhancedScrollerCellView cellView)
+		{
+			if (cellView != null)
+				Destroy(cellView.gameObject);
+		}
+	}
 }

@@ -4,32 +4,32 @@ using System.Collections.Generic;
 
 namespace EnhancedUI
 {
-    /// <summary>
-    /// A growing list with an indexer.
-    /// </summary>
-    public class SmallList<T>
-    {
-        private readonly List<T> items = new List<T>();
+	/// <summary>
+	/// A growing list with an indexer.
+	/// </summary>
+	public class SmallList<T>
+	{
+		private readonly List<T> items = new List<T>();
 
-        public int Count
-        {
-            get { return items.Count; }
-        }
+		public int Count
+		{
+			get { return items.Count; }
+		}
 
-        public T this[int i]
-        {
-            get { return items[i]; }
-            set { items[i] = value; }
-        }
+		public T this[int i]
+		{
+			get { return items[i]; }
+			set { items[i] = value; }
+		}
 
-        public void Add(T item)
-        {
-            items.Add(item);
-        }
+		public void Add(T item)
+		{
+			items.Add(item);
+		}
 
-        public void Clear()
-        {
-            items.Clear();
-        }
-    }
+		public void Clear()
+		{
+			items.Clear();
+		}
+	}
 }

@@ -1,38 +1,38 @@
 // Stand-in for Unity's UI package: the pointer and drag handler interfaces of UnityEngine.EventSystems.
 namespace UnityEngine.EventSystems
 {
-    /// <summary>Base of every interface the EventSystem sends events to.</summary>
-    public interface IEventSystemHandler
-    {
-    }
+	/// <summary>Base of every interface the EventSystem sends events to.</summary>
+	public interface IEventSystemHandler
+	{
+	}
 
-    public interface IPointerClickHandler : IEventSystemHandler
-    {
-        void OnPointerClick(PointerEventData eventData);
-    }
+	public interface IPointerClickHandler : IEventSystemHandler
+	{
+		void OnPointerClick(PointerEventData eventData);
+	}
 
-    public interface IPointerDownHandler : IEventSystemHandler
-    {
-        void OnPointerDown(PointerEventData eventData);
-    }
+	public interface IPointerDownHandler : IEventSystemHandler
+	{
+		void OnPointerDown(PointerEventData eventData);
+	}
 
-    public interface IPointerUpHandler : IEventSystemHandler
-    {
-        void OnPointerUp(PointerEventData eventData);
-    }
+	public interface IPointerUpHandler : IEventSystemHandler
+	{
+		void OnPointerUp(PointerEventData eventData);
+	}
 
-    public interface IBeginDragHandler : IEventSystemHandler
-    {
-        void OnBeginDrag(PointerEventData eventData);
-    }
+	public interface IBeginDragHandler : IEventSystemHandler
+	{
+		void OnBeginDrag(PointerEventData eventData);
+	}
 
-    public interface IDragHandler : IEventSystemHandler
-    {
-        void OnDrag(PointerEventData eventData);
-    }
+	public interface IDragHandler : IEventSystemHandler
+	{
+		void OnDrag(PointerEventData eventData);
+	}
 
-    public interface IEndDragHandler : IEventSystemHandler
-    {
-        void OnEndDrag(PointerEventData eventData);
-    }
+	public interface IEndDragHandler : IEventSystemHandler
+	{
+		void OnEndDrag(PointerEventData eventData);
+	}
 }

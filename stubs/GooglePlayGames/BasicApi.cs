@@ -3,70 +3,70 @@
 // own CommonTypesUtil reads.
 namespace GooglePlayGames.BasicApi
 {
-    /// <summary>
-    /// What the Play Games client is set up to offer.
-    /// </summary>
-    public struct PlayGamesClientConfiguration
-    {
-        public static readonly PlayGamesClientConfiguration DefaultConfiguration = new Builder().Build();
+	/// <summary>
+	/// What the Play Games client is set up to offer.
+	/// </summary>
+	public struct PlayGamesClientConfiguration
+	{
+		public static readonly PlayGamesClientConfiguration DefaultConfiguration = new Builder().Build();
 
-        private readonly bool mEnableSavedGames;
+		private readonly bool mEnableSavedGames;
 
-        private PlayGamesClientConfiguration(Builder builder)
-        {
-            mEnableSavedGames = builder.HasEnableSaveGames();
-        }
+		private PlayGamesClientConfiguration(Builder builder)
+		{
+			mEnableSavedGames = builder.HasEnableSaveGames();
+		}
 
-        public bool IsSavedGamesEnabled
-        {
-            get { return mEnableSavedGames; }
-        }
+		public bool IsSavedGamesEnabled
+		{
+			get { return mEnableSavedGames; }
+		}
 
-        public class Builder
-        {
-            private bool mEnableSaveGames;
+		public class Builder
+		{
+			private bool mEnableSaveGames;
 
-            public Builder EnableSavedGames()
-            {
-                mEnableSaveGames = true;
-                return this;
-            }
+			public Builder EnableSavedGames()
+			{
+				mEnableSaveGames = true;
+				return this;
+			}
 
-            public PlayGamesClientConfiguration Build()
-            {
-                return new PlayGamesClientConfiguration(this);
-            }
+			public PlayGamesClientConfiguration Build()
+			{
+				return new PlayGamesClientConfiguration(this);
+			}
 
-            internal bool HasEnableSaveGames()
-            {
-                return mEnableSaveGames;
-            }
-        }
-    }
+			internal bool HasEnableSaveGames()
+			{
+				return mEnableSaveGames;
+			}
+		}
+	}
 
-    /// <summary>
-    /// Where data may be read from.
-    /// </summary>
-    public enum DataSource
-    {
-        ReadCacheOrNetwork,
-        ReadNetworkOnly
-    }
+	/// <summary>
+	/// Where data may be read from.
+	/// </summary>
+	public enum DataSource
+	{
+		ReadCacheOrNetwork,
+		ReadNetworkOnly
+	}
 }
 
 namespace GooglePlayGames.BasicApi.Multiplayer
 {
-    /// <summary>
-    /// Status of an online service call: greater than 0 is success.
-    /// </summary>
-    public enum ResponseStatus
-    {
-        Success = 1,
-        SuccessWithStale = 2,
-        LicenseCheckFailed = -1,
-        InternalError = -2,
-        NotAuthorized = -3,
-        VersionUpdateRequired = -4,
-        Timeout = -5
-    }
+	/// <summary>
+	/// Status of an online service call: greater than 0 is success.
+	/// </summary>
+	public enum ResponseStatus
+	{
+		Success = 1,
+		SuccessWithStale = 2,
+		LicenseCheckFailed = -1,
+		InternalError = -2,
+		NotAuthorized = -3,
+		VersionUpdateRequired = -4,
+		Timeout = -5
+	}
 }

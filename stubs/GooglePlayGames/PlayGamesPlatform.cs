@@ -13,228 +13,228 @@ using UnityEngine.SocialPlatforms;
 
 namespace GooglePlayGames
 {
-    /// <summary>
-    /// The Play Games platform. One instance, made by InitializeInstance (or by Activate with the
-    /// default configuration).
-    /// </summary>
-    public class PlayGamesPlatform : ISocialPlatform
-    {
-        private const string LeaderboardsFile = "leaderboards.txt";
-        private const string AchievementsFile = "achievements.txt";
+	/// <summary>
+	/// The Play Games platform. One instance, made by InitializeInstance (or by Activate with the
+	/// default configuration).
+	/// </summary>
+	public class PlayGamesPlatform : ISocialPlatform
+	{
+		private const string LeaderboardsFile = "leaderboards.txt";
+		private const string AchievementsFile = "achievements.txt";
 
-        private static PlayGamesPlatform sInstance;
+		private static PlayGamesPlatform sInstance;
 
-        private readonly PlayGamesLocalUser mLocalUser;
-        private readonly ISavedGameClient mSavedGameClient;
-        private Dictionary<string, long> mScores;
-        private Dictionary<string, double> mProgress;
-        private int mLeaderboardUIShown;
-        private int mAchievementsUIShown;
+		private readonly PlayGamesLocalUser mLocalUser;
+		private readonly ISavedGameClient mSavedGameClient;
+		private Dictionary<string, long> mScores;
+		private Dictionary<string, double> mProgress;
+		private int mLeaderboardUIShown;
+		private int mAchievementsUIShown;
 
-        private PlayGamesPlatform(PlayGamesClientConfiguration configuration)
-        {
-            mLocalUser = new PlayGamesLocalUser();
-            if (configuration.IsSavedGamesEnabled)
-                mSavedGameClient = new LocalSavedGameClient(mLocalUser);
-        }
+		private PlayGamesPlatform(PlayGamesClientConfiguration configuration)
+		{
+			mLocalUser = new PlayGamesLocalUser();
+			if (configuration.IsSavedGamesEnabled)
+				mSavedGameClient = new LocalSavedGameClient(mLocalUser);
+		}
 
-        /// <summary>
-        /// Creates the platform with this configuration. A second call keeps the first platform.
-        /// </summary>
-        public static void InitializeInstance(PlayGamesClientConfiguration configuration)
-        {
-            if (sInstance == null)
-                sInstance = new PlayGamesPlatform(configuration);
-        }
+		/// <summary>
+		/// Creates the platform with this configuration. A second call keeps the first platform.
+		/// </summary>
+		public static void InitializeInstance(PlayGamesClientConfiguration configuration)
+		{
+			if (sInstance == null)
+				sInstance = new PlayGamesPlatform(configuration);
+		}
 
-        public static PlayGamesPlatform Instance
-        {
-            get
-            {
-                if (sInstance == null)
-                    InitializeInstance(PlayGamesClientConfiguration.DefaultConfiguration);
-                return sInstance;
-            }
-        }
+		public static PlayGamesPlatform Instance
+		{
+			get
+			{
+				if (sInstance == null)
+					InitializeInstance(PlayGamesClientConfiguration.DefaultConfiguration);
+				return sInstance;
+			}
+		}
 
-        /// <summary>
-        /// Makes this platform UnityEngine.Social.Active.
-        /// </summary>
-        public static PlayGamesPlatform Activate()
-        {
-            Social.Active = Instance;
-            return Instance;
-        }
+		/// <summary>
+		/// Makes this platform UnityEngine.Social.Active.
+		/// </summary>
+		public static PlayGamesPlatform Activate()
+		{
+			Social.Active = Instance;
+			return Instance;
+		}
 
-        public ILocalUser localUser
-        {
-            get { return mLocalUser; }
-        }
+		public ILocalUser localUser
+		{
+			get { return mLocalUser; }
+		}
 
-        /// <summary>
-        /// Saved games; only there when the configuration enabled them.
-        /// </summary>
-        public ISavedGameClient SavedGame
-        {
-            get
-            {
-                if (mSavedGameClient == null)
-                    throw new InvalidOperationException("Saved games were not enabled in the PlayGamesClientConfiguration");
-                return mSavedGameClient;
-            }
-        }
+		/// <summary>
+		/// Saved games; only there when the configuration enabled them.
+		/// </summary>
+		public ISavedGameClient SavedGame
+		{
+			get
+			{
+				if (mSavedGameClient == null)
+					throw new InvalidOperationException("Saved games were not enabled in the PlayGamesClientConfiguration");
+				return mSavedGameClient;
+			}
+		}
 
-        public void SignOut()
-        {
-            mLocalUser.SignOut();
-        }
+		public void SignOut()
+		{
+			mLocalUser.SignOut();
+		}
 
-        /// <summary>
-        /// Records the score on the board (a board keeps the best score) and answers whether the
-        /// player is signed in.
-        /// </summary>
-        public void ReportScore(long score, string board, Action<bool> callback)
-        {
-            bool success = mLocalUser.authenticated && !string.IsNullOrEmpty(board);
-            if (success)
-            {
-                Dictionary<string, long> scores = Scores();
-                long best;
-                if (!scores.TryGetValue(board, out best) || score > best)
-                {
-                    scores[board] = score;
-                    Save(LeaderboardsFile, scores, v => v.ToString(CultureInfo.InvariantCulture));
-                }
-            }
-            if (callback != null)
-                callback(success);
-        }
+		/// <summary>
+		/// Records the score on the board (a board keeps the best score) and answers whether the
+		/// player is signed in.
+		/// </summary>
+		public void ReportScore(long score, string board, Action<bool> callback)
+		{
+			bool success = mLocalUser.authenticated && !string.IsNullOrEmpty(board);
+			if (success)
+			{
+				Dictionary<string, long> scores = Scores();
+				long best;
+				if (!scores.TryGetValue(board, out best) || score > best)
+				{
+					scores[board] = score;
+					Save(LeaderboardsFile, scores, v => v.ToString(CultureInfo.InvariantCulture));
+				}
+			}
+			if (callback != null)
+				callback(success);
+		}
 
-        /// <summary>
-        /// Records the achievement's progress (in percent, never going back) and answers whether
-        /// the player is signed in.
-        /// </summary>
-        public void ReportProgress(string achievementID, double progress, Action<bool> callback)
-        {
-            bool success = mLocalUser.authenticated && !string.IsNullOrEmpty(achievementID);
-            if (success)
-            {
-                Dictionary<string, double> all = Progress();
-                double old;
-                if (!all.TryGetValue(achievementID, out old) || progress > old)
-                {
-                    all[achievementID] = progress;
-                    Save(AchievementsFile, all, v => v.ToString("R", CultureInfo.InvariantCulture));
-                }
-            }
-            if (callback != null)
-                callback(success);
-        }
+		/// <summary>
+		/// Records the achievement's progress (in percent, never going back) and answers whether
+		/// the player is signed in.
+		/// </summary>
+		public void ReportProgress(string achievementID, double progress, Action<bool> callback)
+		{
+			bool success = mLocalUser.authenticated && !string.IsNullOrEmpty(achievementID);
+			if (success)
+			{
+				Dictionary<string, double> all = Progress();
+				double old;
+				if (!all.TryGetValue(achievementID, out old) || progress > old)
+				{
+					all[achievementID] = progress;
+					Save(AchievementsFile, all, v => v.ToString("R", CultureInfo.InvariantCulture));
+				}
+			}
+			if (callback != null)
+				callback(success);
+		}
 
-        public void ShowAchievementsUI()
-        {
-            mAchievementsUIShown++;
-        }
+		public void ShowAchievementsUI()
+		{
+			mAchievementsUIShown++;
+		}
 
-        public void ShowLeaderboardUI()
-        {
-            mLeaderboardUIShown++;
-        }
+		public void ShowLeaderboardUI()
+		{
+			mLeaderboardUIShown++;
+		}
 
-        /// <summary>How many times the achievements UI was asked for.</summary>
-        public int AchievementsUIShown
-        {
-            get { return mAchievementsUIShown; }
-        }
+		/// <summary>How many times the achievements UI was asked for.</summary>
+		public int AchievementsUIShown
+		{
+			get { return mAchievementsUIShown; }
+		}
 
-        /// <summary>How many times the leaderboard UI was asked for.</summary>
-        public int LeaderboardUIShown
-        {
-            get { return mLeaderboardUIShown; }
-        }
+		/// <summary>How many times the leaderboard UI was asked for.</summary>
+		public int LeaderboardUIShown
+		{
+			get { return mLeaderboardUIShown; }
+		}
 
-        /// <summary>Best score recorded per board.</summary>
-        public IReadOnlyDictionary<string, long> ReportedScores
-        {
-            get { return Scores(); }
-        }
+		/// <summary>Best score recorded per board.</summary>
+		public IReadOnlyDictionary<string, long> ReportedScores
+		{
+			get { return Scores(); }
+		}
 
-        /// <summary>Progress recorded per achievement.</summary>
-        public IReadOnlyDictionary<string, double> ReportedProgress
-        {
-            get { return Progress(); }
-        }
+		/// <summary>Progress recorded per achievement.</summary>
+		public IReadOnlyDictionary<string, double> ReportedProgress
+		{
+			get { return Progress(); }
+		}
 
-        private Dictionary<string, long> Scores()
-        {
-            if (mScores == null)
-                mScores = Load(LeaderboardsFile, s => long.Parse(s, CultureInfo.InvariantCulture));
-            return mScores;
-        }
+		private Dictionary<string, long> Scores()
+		{
+			if (mScores == null)
+				mScores = Load(LeaderboardsFile, s => long.Parse(s, CultureInfo.InvariantCulture));
+			return mScores;
+		}
 
-        private Dictionary<string, double> Progress()
-        {
-            if (mProgress == null)
-                mProgress = Load(AchievementsFile, s => double.Parse(s, CultureInfo.InvariantCulture));
-            return mProgress;
-        }
+		private Dictionary<string, double> Progress()
+		{
+			if (mProgress == null)
+				mProgress = Load(AchievementsFile, s => double.Parse(s, CultureInfo.InvariantCulture));
+			return mProgress;
+		}
 
-        private static string SocialFolder()
-        {
-            return System.IO.Path.Combine(Application.persistentDataPath, "social");
-        }
+		private static string SocialFolder()
+		{
+			return System.IO.Path.Combine(Application.persistentDataPath, "social");
+		}
 
-        /// <summary>
-        /// Reads "id TAB value" lines; a missing file means nothing recorded yet.
-        /// </summary>
-        private static Dictionary<string, T> Load<T>(string fileName, Func<string, T> parse)
-        {
-            var values = new Dictionary<string, T>();
-            string path = System.IO.Path.Combine(SocialFolder(), fileName);
-            if (File.Exists(path))
-            {
-                foreach (string line in File.ReadAllLines(path))
-                {
-                    int tab = line.LastIndexOf('\t');
-                    if (tab > 0)
-                        values[line.Substring(0, tab)] = parse(line.Substring(tab + 1));
-                }
-            }
-            return values;
-        }
+		/// <summary>
+		/// Reads "id TAB value" lines; a missing file means nothing recorded yet.
+		/// </summary>
+		private static Dictionary<string, T> Load<T>(string fileName, Func<string, T> parse)
+		{
+			var values = new Dictionary<string, T>();
+			string path = System.IO.Path.Combine(SocialFolder(), fileName);
+			if (File.Exists(path))
+			{
+				foreach (string line in File.ReadAllLines(path))
+				{
+					int tab = line.LastIndexOf('\t');
+					if (tab > 0)
+						values[line.Substring(0, tab)] = parse(line.Substring(tab + 1));
+				}
+			}
+			return values;
+		}
 
-        private static void Save<T>(string fileName, Dictionary<string, T> values, Func<T, string> format)
-        {
-            Directory.CreateDirectory(SocialFolder());
-            var lines = new List<string>();
-            foreach (KeyValuePair<string, T> each in values)
-                lines.Add(each.Key + "\t" + format(each.Value));
-            File.WriteAllLines(System.IO.Path.Combine(SocialFolder(), fileName), lines);
-        }
-    }
+		private static void Save<T>(string fileName, Dictionary<string, T> values, Func<T, string> format)
+		{
+			Directory.CreateDirectory(SocialFolder());
+			var lines = new List<string>();
+			foreach (KeyValuePair<string, T> each in values)
+				lines.Add(each.Key + "\t" + format(each.Value));
+			File.WriteAllLines(System.IO.Path.Combine(SocialFolder(), fileName), lines);
+		}
+	}
 
-    /// <summary>
-    /// The player on this device. Signing in always succeeds.
-    /// </summary>
-    public class PlayGamesLocalUser : ILocalUser
-    {
-        private bool mAuthenticated;
+	/// <summary>
+	/// The player on this device. Signing in always succeeds.
+	/// </summary>
+	public class PlayGamesLocalUser : ILocalUser
+	{
+		private bool mAuthenticated;
 
-        public bool authenticated
-        {
-            get { return mAuthenticated; }
-        }
+		public bool authenticated
+		{
+			get { return mAuthenticated; }
+		}
 
-        public void Authenticate(Action<bool> callback)
-        {
-            mAuthenticated = true;
-            if (callback != null)
-                callback(true);
-        }
+		public void Authenticate(Action<bool> callback)
+		{
+			mAuthenticated = true;
+			if (callback != null)
+				callback(true);
+		}
 
-        internal void SignOut()
-        {
-            mAuthenticated = false;
-        }
-    }
+		internal void SignOut()
+		{
+			mAuthenticated = false;
+		}
+	}
 }

@@ -7,305 +7,305 @@ using UnityEngine.Purchasing.Extension;
 
 namespace UnityEngine.Purchasing.Extension
 {
-    /// <summary>
-    /// A module that brings stores to the purchasing system.
-    /// </summary>
-    public interface IPurchasingModule
-    {
-    }
+	/// <summary>
+	/// A module that brings stores to the purchasing system.
+	/// </summary>
+	public interface IPurchasingModule
+	{
+	}
 }
 
 namespace UnityEngine.Purchasing
 {
-    public enum ProductType
-    {
-        Consumable,
-        NonConsumable,
-        Subscription
-    }
+	public enum ProductType
+	{
+		Consumable,
+		NonConsumable,
+		Subscription
+	}
 
-    public enum PurchaseProcessingResult
-    {
-        Complete,
-        Pending
-    }
+	public enum PurchaseProcessingResult
+	{
+		Complete,
+		Pending
+	}
 
-    public enum InitializationFailureReason
-    {
-        PurchasingUnavailable,
-        NoProductsAvailable,
-        AppNotKnown
-    }
+	public enum InitializationFailureReason
+	{
+		PurchasingUnavailable,
+		NoProductsAvailable,
+		AppNotKnown
+	}
 
-    public enum PurchaseFailureReason
-    {
-        PurchasingUnavailable,
-        ExistingPurchasePending,
-        ProductUnavailable,
-        SignatureInvalid,
-        UserCancelled,
-        PaymentDeclined,
-        DuplicateTransaction,
-        Unknown
-    }
+	public enum PurchaseFailureReason
+	{
+		PurchasingUnavailable,
+		ExistingPurchasePending,
+		ProductUnavailable,
+		SignatureInvalid,
+		UserCancelled,
+		PaymentDeclined,
+		DuplicateTransaction,
+		Unknown
+	}
 
-    /// <summary>
-    /// Store names.
-    /// </summary>
-    public static class GooglePlay
-    {
-        public const string Name = "GooglePlay";
-    }
+	/// <summary>
+	/// Store names.
+	/// </summary>
+	public static class GooglePlay
+	{
+		public const string Name = "GooglePlay";
+	}
 
-    /// <summary>
-    /// The module of the platform's standard stores; here, the local StoreStandIn.
-    /// </summary>
-    public class StandardPurchasingModule : IPurchasingModule
-    {
-        private static StandardPurchasingModule instance;
+	/// <summary>
+	/// The module of the platform's standard stores; here, the local StoreStandIn.
+	/// </summary>
+	public class StandardPurchasingModule : IPurchasingModule
+	{
+		private static StandardPurchasingModule instance;
 
-        private StandardPurchasingModule()
-        {
-        }
+		private StandardPurchasingModule()
+		{
+		}
 
-        public static StandardPurchasingModule Instance()
-        {
-            if (instance == null)
-                instance = new StandardPurchasingModule();
-            return instance;
-        }
-    }
+		public static StandardPurchasingModule Instance()
+		{
+			if (instance == null)
+				instance = new StandardPurchasingModule();
+			return instance;
+		}
+	}
 
-    /// <summary>
-    /// A product's store-specific ids, by store name. Written as a collection initializer:
-    /// <c>new IDs{{ id, GooglePlay.Name }}</c>.
-    /// </summary>
-    public class IDs : IEnumerable<KeyValuePair<string, string>>
-    {
-        private readonly Dictionary<string, string> storeIds = new Dictionary<string, string>();
+	/// <summary>
+	/// A product's store-specific ids, by store name. Written as a collection initializer:
+	/// <c>new IDs{{ id, GooglePlay.Name }}</c>.
+	/// </summary>
+	public class IDs : IEnumerable<KeyValuePair<string, string>>
+	{
+		private readonly Dictionary<string, string> storeIds = new Dictionary<string, string>();
 
-        public void Add(string id, params string[] stores)
-        {
-            foreach (string store in stores)
-                storeIds[store] = id;
-        }
+		public void Add(string id, params string[] stores)
+		{
+			foreach (string store in stores)
+				storeIds[store] = id;
+		}
 
-        internal string SpecificTo(string store)
-        {
-            string id;
-            return storeIds.TryGetValue(store, out id) ? id : null;
-        }
+		internal string SpecificTo(string store)
+		{
+			string id;
+			return storeIds.TryGetValue(store, out id) ? id : null;
+		}
 
-        public IEnumerator<KeyValuePair<string, string>> GetEnumerator()
-        {
-            return storeIds.GetEnumerator();
-        }
+		public IEnumerator<KeyValuePair<string, string>> GetEnumerator()
+		{
+			return storeIds.GetEnumerator();
+		}
 
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return GetEnumerator();
-        }
-    }
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			return GetEnumerator();
+		}
+	}
 
-    /// <summary>
-    /// The products to register with the store.
-    /// </summary>
-    public class ConfigurationBuilder
-    {
-        private readonly List<ProductDefinition> products = new List<ProductDefinition>();
+	/// <summary>
+	/// The products to register with the store.
+	/// </summary>
+	public class ConfigurationBuilder
+	{
+		private readonly List<ProductDefinition> products = new List<ProductDefinition>();
 
-        private ConfigurationBuilder()
-        {
-        }
+		private ConfigurationBuilder()
+		{
+		}
 
-        public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest)
-        {
-            if (first == null)
-                throw new ArgumentNullException("first");
-            return new ConfigurationBuilder();
-        }
+		public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest)
+		{
+			if (first == null)
+				throw new ArgumentNullException("first");
+			return new ConfigurationBuilder();
+		}
 
-        /// <summary>
-        /// Adds a product; a second product with the same id replaces the first.
-        /// </summary>
-        public ConfigurationBuilder AddProduct(string id, ProductType type, IDs storeIDs)
-        {
-            if (string.IsNullOrEmpty(id))
-                throw new ArgumentException("Product id must not be empty", "id");
-            string storeSpecificId = storeIDs == null ? null : storeIDs.SpecificTo(GooglePlay.Name);
-            products.RemoveAll(p => p.id == id);
-            products.Add(new ProductDefinition(id, storeSpecificId == null ? id : storeSpecificId, type));
-            return this;
-        }
+		/// <summary>
+		/// Adds a product; a second product with the same id replaces the first.
+		/// </summary>
+		public ConfigurationBuilder AddProduct(string id, ProductType type, IDs storeIDs)
+		{
+			if (string.IsNullOrEmpty(id))
+				throw new ArgumentException("Product id must not be empty", "id");
+			string storeSpecificId = storeIDs == null ? null : storeIDs.SpecificTo(GooglePlay.Name);
+			products.RemoveAll(p => p.id == id);
+			products.Add(new ProductDefinition(id, storeSpecificId == null ? id : storeSpecificId, type));
+			return this;
+		}
 
-        internal List<ProductDefinition> Products
-        {
-            get { return products; }
-        }
-    }
+		internal List<ProductDefinition> Products
+		{
+			get { return products; }
+		}
+	}
 
-    /// <summary>
-    /// What a product is: its id, its id in the store, its type.
-    /// </summary>
-    public class ProductDefinition
-    {
-        private readonly string mId;
-        private readonly string mStoreSpecificId;
-        private readonly ProductType mType;
+	/// <summary>
+	/// What a product is: its id, its id in the store, its type.
+	/// </summary>
+	public class ProductDefinition
+	{
+		private readonly string mId;
+		private readonly string mStoreSpecificId;
+		private readonly ProductType mType;
 
-        public ProductDefinition(string id, string storeSpecificId, ProductType type)
-        {
-            mId = id;
-            mStoreSpecificId = storeSpecificId;
-            mType = type;
-        }
+		public ProductDefinition(string id, string storeSpecificId, ProductType type)
+		{
+			mId = id;
+			mStoreSpecificId = storeSpecificId;
+			mType = type;
+		}
 
-        public string id
-        {
-            get { return mId; }
-        }
+		public string id
+		{
+			get { return mId; }
+		}
 
-        public string storeSpecificId
-        {
-            get { return mStoreSpecificId; }
-        }
+		public string storeSpecificId
+		{
+			get { return mStoreSpecificId; }
+		}
 
-        public ProductType type
-        {
-            get { return mType; }
-        }
-    }
+		public ProductType type
+		{
+			get { return mType; }
+		}
+	}
 
-    /// <summary>
-    /// A product as the store knows it, with the receipt of its last purchase (none when the
-    /// purchase was not paid).
-    /// </summary>
-    public class Product
-    {
-        private readonly ProductDefinition mDefinition;
-        private readonly bool mAvailableToPurchase;
+	/// <summary>
+	/// A product as the store knows it, with the receipt of its last purchase (none when the
+	/// purchase was not paid).
+	/// </summary>
+	public class Product
+	{
+		private readonly ProductDefinition mDefinition;
+		private readonly bool mAvailableToPurchase;
 
-        internal Product(ProductDefinition definition, bool availableToPurchase)
-        {
-            mDefinition = definition;
-            mAvailableToPurchase = availableToPurchase;
-        }
+		internal Product(ProductDefinition definition, bool availableToPurchase)
+		{
+			mDefinition = definition;
+			mAvailableToPurchase = availableToPurchase;
+		}
 
-        public ProductDefinition definition
-        {
-            get { return mDefinition; }
-        }
+		public ProductDefinition definition
+		{
+			get { return mDefinition; }
+		}
 
-        public bool availableToPurchase
-        {
-            get { return mAvailableToPurchase; }
-        }
+		public bool availableToPurchase
+		{
+			get { return mAvailableToPurchase; }
+		}
 
-        public string receipt { get; internal set; }
+		public string receipt { get; internal set; }
 
-        public bool hasReceipt
-        {
-            get { return !string.IsNullOrEmpty(receipt); }
-        }
-    }
+		public bool hasReceipt
+		{
+			get { return !string.IsNullOrEmpty(receipt); }
+		}
+	}
 
-    /// <summary>
-    /// The products the store has.
-    /// </summary>
-    public class ProductCollection
-    {
-        private readonly Dictionary<string, Product> byId = new Dictionary<string, Product>();
+	/// <summary>
+	/// The products the store has.
+	/// </summary>
+	public class ProductCollection
+	{
+		private readonly Dictionary<string, Product> byId = new Dictionary<string, Product>();
 
-        internal ProductCollection(IEnumerable<Product> products)
-        {
-            foreach (Product each in products)
-                byId[each.definition.id] = each;
-        }
+		internal ProductCollection(IEnumerable<Product> products)
+		{
+			foreach (Product each in products)
+				byId[each.definition.id] = each;
+		}
 
-        /// <summary>
-        /// The product with this id, or null.
-        /// </summary>
-        public Product WithID(string id)
-        {
-            Product product;
-            if (id != null && byId.TryGetValue(id, out product))
-                return product;
-            return null;
-        }
-    }
+		/// <summary>
+		/// The product with this id, or null.
+		/// </summary>
+		public Product WithID(string id)
+		{
+			Product product;
+			if (id != null && byId.TryGetValue(id, out product))
+				return product;
+			return null;
+		}
+	}
 
-    /// <summary>
-    /// A purchase to process.
-    /// </summary>
-    public class PurchaseEventArgs
-    {
-        private readonly Product mPurchasedProduct;
+	/// <summary>
+	/// A purchase to process.
+	/// </summary>
+	public class PurchaseEventArgs
+	{
+		private readonly Product mPurchasedProduct;
 
-        internal PurchaseEventArgs(Product purchasedProduct)
-        {
-            mPurchasedProduct = purchasedProduct;
-        }
+		internal PurchaseEventArgs(Product purchasedProduct)
+		{
+			mPurchasedProduct = purchasedProduct;
+		}
 
-        public Product purchasedProduct
-        {
-            get { return mPurchasedProduct; }
-        }
-    }
+		public Product purchasedProduct
+		{
+			get { return mPurchasedProduct; }
+		}
+	}
 
-    /// <summary>
-    /// Store extensions (none here).
-    /// </summary>
-    public interface IExtensionProvider
-    {
-    }
+	/// <summary>
+	/// Store extensions (none here).
+	/// </summary>
+	public interface IExtensionProvider
+	{
+	}
 
-    /// <summary>
-    /// The store connection handed to the listener once initialized.
-    /// </summary>
-    public interface IStoreController
-    {
-        ProductCollection products { get; }
+	/// <summary>
+	/// The store connection handed to the listener once initialized.
+	/// </summary>
+	public interface IStoreController
+	{
+		ProductCollection products { get; }
 
-        void InitiatePurchase(Product product);
-    }
+		void InitiatePurchase(Product product);
+	}
 
-    /// <summary>
-    /// Receives the store's answers.
-    /// </summary>
-    public interface IStoreListener
-    {
-        void OnInitialized(IStoreController controller, IExtensionProvider extensions);
+	/// <summary>
+	/// Receives the store's answers.
+	/// </summary>
+	public interface IStoreListener
+	{
+		void OnInitialized(IStoreController controller, IExtensionProvider extensions);
 
-        void OnInitializeFailed(InitializationFailureReason error);
+		void OnInitializeFailed(InitializationFailureReason error);
 
-        PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e);
+		PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e);
 
-        void OnPurchaseFailed(Product i, PurchaseFailureReason p);
-    }
+		void OnPurchaseFailed(Product i, PurchaseFailureReason p);
+	}
 
-    /// <summary>
-    /// Connects a listener to the store.
-    /// </summary>
-    public static class UnityPurchasing
-    {
-        /// <summary>
-        /// Registers the builder's products with the local store and answers at once:
-        /// OnInitialized with a controller for those products, or OnInitializeFailed
-        /// (NoProductsAvailable) when there are none.
-        /// </summary>
-        public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
-        {
-            if (listener == null)
-                throw new ArgumentNullException("listener");
-            if (builder == null)
-                throw new ArgumentNullException("builder");
-            if (builder.Products.Count == 0)
-            {
-                listener.OnInitializeFailed(InitializationFailureReason.NoProductsAvailable);
-                return;
-            }
-            var controller = new StoreStandIn.Controller(listener, builder.Products);
-            listener.OnInitialized(controller, controller);
-        }
-    }
+	/// <summary>
+	/// Connects a listener to the store.
+	/// </summary>
+	public static class UnityPurchasing
+	{
+		/// <summary>
+		/// Registers the builder's products with the local store and answers at once:
+		/// OnInitialized with a controller for those products, or OnInitializeFailed
+		/// (NoProductsAvailable) when there are none.
+		/// </summary>
+		public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
+		{
+			if (listener == null)
+				throw new ArgumentNullException("listener");
+			if (builder == null)
+				throw new ArgumentNullException("builder");
+			if (builder.Products.Count == 0)
+			{
+				listener.OnInitializeFailed(InitializationFailureReason.NoProductsAvailable);
+				return;
+			}
+			var controller = new StoreStandIn.Controller(listener, builder.Products);
+			listener.OnInitialized(controller, controller);
+		}
+	}
 }
