@@ -199,7 +199,7 @@ namespace Host
 				Zone zone = Add<Zone>("Zone" + i, zonesObject);
 				Set(zone, "zoneId", i);
 				Set(zone, "zoneNumber", i);
-				Set(zone, "zoneName", "zone." + i);
+				Set(zone, "zoneName", "zone.name." + i);
 				stage.zones.Add(zone.gameObject);
 			}
 			Zone dailyDungeonZone = Add<Zone>("DailyDungeonZone", zonesObject);

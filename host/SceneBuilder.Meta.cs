@@ -186,6 +186,9 @@ namespace Host
 
 			BonificationManager bonus = Add<BonificationManager>("BonificationManager", managers);
 			bonus.bonificationHUD = Add<BonificationHUD>("BonificationHUD", Find(canvas, "HUD"));
+			bonus.bonificationHUD.gameObject.AddComponent<Animator>();
+			// One bar colour per bonus level.
+			Set(bonus, "bonificationColors", new Color[] { Color.white, Color.green, Color.blue, Color.yellow, Color.red });
 		}
 
 		/// <summary>Created last: its Start initialises every part above.</summary>

@@ -262,10 +262,10 @@ namespace Host
 			GameObject helpers = helperManager.gameObject;
 			helperManager.helperList = new Helper[]
 			{
-				Helper<KillEnemyHelper>("KillEnemyHelper", 1, helpers),
-				Helper<GoldHelper>("GoldHelper", 2, helpers),
-				Helper<ResetSkillHelper>("ResetSkillHelper", 3, helpers),
-				Helper<ShieldHelper>("ShieldHelper", 4, helpers),
+				Helper<KillEnemyHelper>("KillEnemyHelper", 1, HelperManager.KILL_ENEMY_HELPER_NAME, helpers),
+				Helper<GoldHelper>("GoldHelper", 2, HelperManager.GOLD_HELPER_NAME, helpers),
+				Helper<ResetSkillHelper>("ResetSkillHelper", 3, HelperManager.RESET_SKILL_HELPER_NAME, helpers),
+				Helper<ShieldHelper>("ShieldHelper", 4, HelperManager.SHIELD_HELPER_NAME, helpers),
 			};
 
 			helperShop = Shop<HelperShopScrolled>("HelperShop");
@@ -273,10 +273,11 @@ namespace Host
 			helperShop.scroller = Add<EnhancedScroller>("Scroller", helperShop.gameObject);
 		}
 
-		private static T Helper<T>(string name, int helperId, GameObject parent) where T : Helper
+		private static T Helper<T>(string name, int helperId, string helperName, GameObject parent) where T : Helper
 		{
 			T helper = Add<T>(name, parent);
 			helper.helperId = helperId;
+			Set(helper, "helperName", helperName);
 			return helper;
 		}
 
