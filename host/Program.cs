@@ -12,7 +12,7 @@ namespace Host
 	/// <summary>
 	/// Does the Unity player's part: starts scene 0 (which loads the game scene), runs frames and
 	/// plays the commands read from standard input, one a line:
-	/// wait SECONDS | tap | click OBJECT METHOD [ARGS] | key NAME | show | quit.
+	/// wait SECONDS | tap | hold SECONDS | click OBJECT METHOD [ARGS] | key NAME | show | quit.
 	/// End of input quits; on quit the game gets OnApplicationQuit (and saves).
 	/// Usage: Host [SAVE_DIR] (default ./save). Set HOST_VERBOSE=1 for the game's own log.
 	/// </summary>
@@ -90,6 +90,25 @@ namespace Host
 			PlayerLoop.Run(0.5f, FrameTime);
 		}
 
+		/// <summary>
+		/// A finger held still on the enemy for this long, then lifted: the game's touch handler
+		/// (HandInput) takes 0.5 s of stillness as a press (the hero charges) and the lift as a
+		/// release (a charge past 0.5 s fires the mega shot); then the shot flies for a few frames.
+		/// </summary>
+		public void Hold(float seconds)
+		{
+			Input.SetTouches(new Touch { fingerId = 0, position = TouchPosition, phase = TouchPhase.Began });
+			PlayerLoop.Step(FrameTime);
+			for (float held = 0f; held < seconds; held += FrameTime)
+			{
+				Input.SetTouches(new Touch { fingerId = 0, position = TouchPosition, phase = TouchPhase.Stationary });
+				PlayerLoop.Step(FrameTime);
+			}
+			Input.SetTouches(new Touch { fingerId = 0, position = TouchPosition, phase = TouchPhase.Ended });
+			PlayerLoop.Step(FrameTime);
+			PlayerLoop.Run(0.5f, FrameTime);
+		}
+
 		/// <summary>Sends OnApplicationQuit (the game saves) unless the game already quit.</summary>
 		public void Quit()
 		{
@@ -113,6 +132,15 @@ namespace Host
 					return true;
 				case "tap":
 					Tap();
+					return true;
+				case "hold":
+					float held;
+					if (words.Length < 2 || !float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out held))
+					{
+						output.WriteLine("error: hold SECONDS");
+						return true;
+					}
+					Hold(held);
 					return true;
 				case "click":
 					if (words.Length < 3)
@@ -140,7 +168,7 @@ namespace Host
 				case "quit":
 					return false;
 				default:
-					output.WriteLine("error: unknown command " + words[0] + " (wait, tap, click, key, show, quit)");
+					output.WriteLine("error: unknown command " + words[0] + " (wait, tap, hold, click, key, show, quit)");
 					return true;
 			}
 		}

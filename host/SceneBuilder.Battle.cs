@@ -159,6 +159,12 @@ namespace Host
 			// The boss round buttons' onClick handlers.
 			gameManagerHUD.fightStageBossButton = Add<UnityEngine.UI.Button>("FightButton", gameManagerHUD.gameObject);
 			gameManagerHUD.quitFightStageBossButton = Add<UnityEngine.UI.Button>("RetreatButton", gameManagerHUD.gameObject);
+			// The labels sit on their buttons and the timer text in its panel, so they go with them.
+			gameManagerHUD.figthButtonLabel = Add<UnityEngine.UI.Text>("Label", gameManagerHUD.fightStageBossButton.gameObject);
+			gameManagerHUD.retreatButtonLabel = Add<UnityEngine.UI.Text>("Label", gameManagerHUD.quitFightStageBossButton.gameObject);
+			gameManagerHUD.timerPanel = Child("TimerPanel", gameManagerHUD.gameObject);
+			gameManagerHUD.timerPanel.AddComponent<CanvasGroup>();
+			gameManagerHUD.stageBossTimerText = Add<UnityEngine.UI.Text>("TimerText", gameManagerHUD.timerPanel);
 			presentPanel = Add<PresentPanel>("PresentPanel", hud);
 			gameManagerHUD.presentPanelScript = presentPanel;
 
