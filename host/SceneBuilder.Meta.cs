@@ -155,7 +155,17 @@ namespace Host
 			MoreAppViewRow moreAppRow = Cell<MoreAppViewRow>("MoreAppCell");
 			moreAppRow.gameObject.AddComponent<ImageButton>();
 			moreApps.cellViewPrefab = moreAppRow;
-			moreApps.scroller = Add<EnhancedScroller>("Scroller", moreApps.gameObject);
+			// The studio's other games and its website, as the inspector list would hold them.
+			moreApps.moreApps = new List<MoreAppsData>
+			{
+				new MoreAppsData { productUrl = ZENTEDORProducts.CUTE_BLOCK_CRUSH_GP_URL, productImage = BlankSprite },
+				new MoreAppsData { productUrl = ZENTEDORProducts.SURVIVE_THE_TEMPLE_OF_DOOM_GP_URL, productImage = BlankSprite },
+				new MoreAppsData { productUrl = ZENTEDORProducts.SCARY_PRANK_BUTTON_GP_URL, productImage = BlankSprite },
+				new MoreAppsData { productUrl = ZENTEDORProducts.ZENTEDOR_WEBSITE, productImage = BlankSprite },
+			};
+			// The lists sit inside the panels that their Show/Hide methods switch.
+			moreApps.cloudPanel = Child("cloudPanel", moreApps.gameObject);
+			moreApps.scroller = Add<EnhancedScroller>("Scroller", moreApps.cloudPanel);
 			ShareUtils share = Add<ShareUtils>("ShareUtils", managers);
 			moreApps.shareUtils = share;
 			optionHUD.moreAppsPanel = moreApps;
@@ -163,7 +173,8 @@ namespace Host
 			optionHUD.cloudPanel = Add<CloudHUD>("CloudPanel", optionHUD.gameObject);
 			Help help = Add<Help>("HelpPanel", optionHUD.gameObject);
 			help.cellViewPrefab = Cell<HelpViewRow>("HelpCell");
-			help.scroller = Add<EnhancedScroller>("Scroller", help.gameObject);
+			help.helpPanel = Child("helpPanel", help.gameObject);
+			help.scroller = Add<EnhancedScroller>("Scroller", help.helpPanel);
 			optionHUD.helpScript = help;
 			optionHUD.sessionData = gameSessionData;
 			optionHUD.saveOnCloudConfirmationPopup = Add<ConfirmationPopup>("SaveOnCloudPopup", optionHUD.gameObject);
@@ -171,7 +182,9 @@ namespace Host
 
 			SessionHUD sessionHUD = Add<SessionHUD>("SessionPanel", panels);
 			sessionHUD.cellViewPrefab = Cell<SessionViewRow>("SessionCell");
-			sessionHUD.scroller = Add<EnhancedScroller>("Scroller", sessionHUD.gameObject);
+			sessionHUD.sessionDataPanel = Child("sessionDataPanel", sessionHUD.gameObject);
+			sessionHUD.scroller = Add<EnhancedScroller>("Scroller", sessionHUD.sessionDataPanel);
+			sessionHUD.currentTimePlayed = Add<UnityEngine.UI.Text>("currentTimePlayed", sessionHUD.sessionDataPanel);
 			gameSessionData.sessionDataHUD = sessionHUD;
 
 			gameUnitsHUD = Add<GameUnitsHUD>("UnitsPanel", panels);

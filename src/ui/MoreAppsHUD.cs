@@ -34,6 +34,7 @@ namespace com.garlator.ui {
 		public void ShowPanel(){
 			if (cloudPanel != null) {
 				cloudPanel.SetActive (true);
+				LoadData ();
 				PopupManager.Instance.AddPopup (this);
 			}
 		}

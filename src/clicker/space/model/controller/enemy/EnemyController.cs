@@ -161,7 +161,7 @@ namespace com.garlator.clicker.space.model.controller.enemy {
                 }
                 ApplyDamage(dmgDone, true, isCriticalHit);
                 ComboHelper.instance.UpdateCombo();
-                if (GameSessionData.Instance != null)
+                if (isCriticalHit && GameSessionData.Instance != null)
                 {
                     GameSessionData.Instance.OnCriticalHit();
                 }
