@@ -34,7 +34,6 @@ namespace com.garlator.ui {
 		public void ShowPanel(){
 			if (cloudPanel != null) {
 				cloudPanel.SetActive (true);
-				LoadData ();
 				PopupManager.Instance.AddPopup (this);
 			}
 		}

@@ -55,6 +55,7 @@ namespace EnhancedUI.EnhancedScroller
 		private readonly List<EnhancedScrollerCellView> activeCellViews = new List<EnhancedScrollerCellView>();
 		private readonly List<EnhancedScrollerCellView> recycledCellViews = new List<EnhancedScrollerCellView>();
 		private int mJumpDataIndex = -1;
+		private bool reloadPending;
 
 		/// <summary>
 		/// The data source, asked by ReloadData.
@@ -62,7 +63,7 @@ namespace EnhancedUI.EnhancedScroller
 		public IEnhancedScrollerDelegate Delegate
 		{
 			get { return mDelegate; }
-			set { mDelegate = value; }
+			set { mDelegate = value; reloadPending = true; }
 		}
 
 		/// <summary>The cell views in use, in data order.</summary>
@@ -81,8 +82,18 @@ namespace EnhancedUI.EnhancedScroller
 		/// Rebuilds the rows: the current ones are set aside for reuse, then the delegate builds
 		/// one cell view per data index. The scroll position does not matter here.
 		/// </summary>
+		/// <summary>
+		/// A new delegate's cells are built on the scroller's next frame, unless ReloadData runs first.
+		/// </summary>
+		private void Update()
+		{
+			if (reloadPending)
+				ReloadData();
+		}
+
 		public void ReloadData(float scrollPositionFactor = 0)
 		{
+			reloadPending = false;
 			RecycleAll();
 			if (mDelegate == null)
 				return;
