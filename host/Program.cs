@@ -4,7 +4,9 @@ using System.Globalization;
 using System.IO;
 using System.Reflection;
 using com.garlator.utils;
+using com.garlator.model.controller.tap;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 namespace Host
@@ -78,14 +80,23 @@ namespace Host
 		}
 
 		/// <summary>
-		/// A finger on the enemy: it goes down in one frame and up in the next, which the game's
-		/// touch handler (HandInput) takes as a tap; then the shot flies for a few frames.
+		/// A finger on the enemy: it goes down in one frame and up in the next. Like a touch on the
+		/// device, it reaches both the touch input (HandInput reads it as a tap) and, through the event
+		/// system, the pointer handlers of the tap area under it (TapControl); then the shot flies.
 		/// </summary>
 		public void Tap()
 		{
+			TapControl tapArea = UnityEngine.Object.FindObjectOfType<TapControl>();
+			PointerEventData pointer = new PointerEventData(EventSystem.current) { position = TouchPosition, pressPosition = TouchPosition };
 			Input.SetTouches(new Touch { fingerId = 0, position = TouchPosition, phase = TouchPhase.Began });
+			if (tapArea != null) tapArea.OnPointerDown(pointer);
 			PlayerLoop.Step(FrameTime);
 			Input.SetTouches(new Touch { fingerId = 0, position = TouchPosition, phase = TouchPhase.Ended });
+			if (tapArea != null)
+			{
+				tapArea.OnPointerUp(pointer);
+				tapArea.OnPointerClick(pointer);
+			}
 			PlayerLoop.Step(FrameTime);
 			PlayerLoop.Run(0.5f, FrameTime);
 		}

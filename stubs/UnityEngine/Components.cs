@@ -182,12 +182,12 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>What Physics2D.Raycast returns; the stand-in never hits, so every field is empty.</summary>
+	/// <summary>What Physics2D.Raycast returns: the collider hit, its transform and the point (all empty on a miss).</summary>
 	public struct RaycastHit2D
 	{
-		public Collider2D collider { get { return null; } }
-		public Transform transform { get { return null; } }
-		public Vector2 point { get { return Vector2.zero; } }
+		public Collider2D collider { get; internal set; }
+		public Transform transform { get { return collider != null ? collider.transform : null; } }
+		public Vector2 point { get; internal set; }
 	}
 
 	public struct RaycastHit
@@ -196,8 +196,23 @@ namespace UnityEngine
 
 	public static class Physics2D
 	{
-		/// <summary>No physics scene: never hits.</summary>
-		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) { return new RaycastHit2D(); }
+		/// <summary>A ray with no direction tests the point itself: the first active 2D collider whose box holds
+		/// it. Any other ray finds nothing (nothing in the game casts one).</summary>
+		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction)
+		{
+			if (direction.x != 0f || direction.y != 0f) return new RaycastHit2D();
+			foreach (GameObject go in PlayerLoop.Registered)
+			foreach (Component component in go.components)
+			{
+				Collider2D c = component as Collider2D;
+				if (c == null || c.destroyed || !c.enabled || !go.activeInHierarchy) continue;
+				Vector3 center, size;
+				((IBoxShape)c).GetBox(out center, out size);
+				if (Math.Abs(origin.x - center.x) <= size.x / 2f && Math.Abs(origin.y - center.y) <= size.y / 2f)
+					return new RaycastHit2D { collider = c, point = origin };
+			}
+			return new RaycastHit2D();
+		}
 	}
 
 	public class Renderer : Component
