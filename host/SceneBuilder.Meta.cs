@@ -50,6 +50,23 @@ namespace Host
 			BuildQuestsAndAchievements();
 			BuildOptions();
 			BuildTutorialAndBonus();
+			BuildMessages();
+		}
+
+		/// <summary>The fading HUD messages the pooler shows in turn ("potion.cant.use", "quest.reset", ...).</summary>
+		private void BuildMessages()
+		{
+			MessageTextPoolerScript pooler = Find(managers, "MessageTextPooler").GetComponent<MessageTextPoolerScript>();
+			if (pooler.messages != null) return;
+			pooler.messages = new FadingMessage[3];
+			for (int i = 0; i < pooler.messages.Length; i++)
+			{
+				FadingMessage message = Add<FadingMessage>("Message" + i, Find(canvas, "HUD"));
+				message.gameObject.AddComponent<Animator>();
+				message.fadePanel = Child("fadePanel", message.gameObject);
+				message.fadeText = Add<UnityEngine.UI.Text>("fadeText", message.fadePanel);
+				pooler.messages[i] = message;
+			}
 		}
 
 		private void BuildBank()

@@ -127,12 +127,11 @@ namespace com.garlator.model.manager.potion
 		}
 
 		/// <summary>
-		/// Nothing is written when the stock is empty. Using up the last potion therefore leaves
-		/// the previous save on disk.
+		/// An empty stock is written too, so the last potion used stays used.
 		/// </summary>
 		public void SavePotions()
 		{
-			if(availablePotions != null && availablePotions.Count > 0)
+			if(availablePotions != null)
 			{
 				try
 				{

@@ -630,9 +630,9 @@ namespace com.zentedor.commons.model.quest
         }
 
         /// <summary>
-        /// The quest is completed by adding exactly the missing progress. Diamonds are taken only
-        /// when something was actually added, so a quest already at or past its target costs
-        /// nothing.
+        /// The quest is completed by adding the missing progress plus one, since a quest completes
+        /// only once its value passes the target. Diamonds are taken only when something was
+        /// added.
         /// </summary>
         public void EndQuest(AchievementProperty.AchievementPropertyType theQuestType)
         {
@@ -648,7 +648,7 @@ namespace com.zentedor.commons.model.quest
                         {
                             if (property != null)
                             {
-                                double valueToAdd = property.ActivationValue - property.AchievementCurrentValue;
+                                double valueToAdd = property.ActivationValue - property.AchievementCurrentValue + 1;
 
                                 if (valueToAdd > 0)
                                 {

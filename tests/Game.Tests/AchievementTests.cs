@@ -1,0 +1,51 @@
+using System.IO;
+using com.garlator;
+using com.zentedor.commons.model.achievements;
+using GooglePlayGames;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Achievements: unlock and claim, the Google Play achievement, the Google Play screens.</summary>
+    public class AchievementTests
+    {
+        [Fact]
+        public void LevelAchievementIsClaimedForDiamondsAndTapsReportTheGooglePlayAchievement()
+        {
+            GameFixture game = new GameFixture();
+            AchievementManager achievements = (AchievementManager)UnityEngine.Object.FindObjectOfType(typeof(AchievementManager));
+
+            // "Reach player level 10": levels bought in the player shop; it unlocks past 10.
+            game.Player.AddCoins(1e9);
+            game.Click("PlayerShop", "UpgradePlayer", "10");
+            Assert.False(achievements.HasUnclaimedReward(AchievementProperty.AchievementPropertyType.PLAYER));
+            game.Click("PlayerShop", "UpgradePlayer", "1");
+            Assert.True(achievements.HasUnclaimedReward(AchievementProperty.AchievementPropertyType.PLAYER), "level achievement not unlocked");
+            double jewels = game.Player.Jewels;
+            game.Click("AchievementPanel", "OnClaimRewardButtonClicked", "PLAYER");
+            Assert.Equal(jewels + 5, game.Player.Jewels);
+            Assert.False(achievements.HasUnclaimedReward(AchievementProperty.AchievementPropertyType.PLAYER));
+
+            // The Google Play achievement for 100 taps: what a tap on the battle area reaches (TapControl -> GameManager.OnTap).
+            GameManager gameManager = (GameManager)UnityEngine.Object.FindObjectOfType(typeof(GameManager));
+            for (int i = 0; i < 101; i++)
+            {
+                gameManager.OnTap();
+            }
+            game.Run(0.1f);
+            string reported = System.IO.Path.Combine(game.SaveFolder, "social", "achievements.txt");
+            Assert.True(File.Exists(reported), "no achievement reported to Google Play");
+            Assert.Contains("ACHIEVEMENT_ID_CLICKS_1\t100", File.ReadAllText(reported));
+
+            int leaderboards = PlayGamesPlatform.Instance.LeaderboardUIShown;
+            int achievementScreens = PlayGamesPlatform.Instance.AchievementsUIShown;
+            game.Click("OptionPanel", "ShowSocialLeaderBoards");
+            game.Click("OptionPanel", "ShowSocialAchievements");
+            Assert.Equal(leaderboards + 1, PlayGamesPlatform.Instance.LeaderboardUIShown);
+            Assert.Equal(achievementScreens + 1, PlayGamesPlatform.Instance.AchievementsUIShown);
+            Assert.Equal(0, UnityEngine.Debug.errorCount);
+            game.Quit();
+        }
+    }
+}
