@@ -67,6 +67,8 @@ namespace Game.Tests
             game.Run(16f);
             Assert.Equal(0, PotionManager.Instance.AllDamageFactor, 6);
 
+            // Saved with one potion left (the game went to the background), then the last one is drunk.
+            game.Click("GameManager", "SaveGame");
             game.Click("PotionShop", "ShowShop");
             game.Click("PotionShop", "OnPotionActionButtonClicked", "1");
             Assert.Equal(0, Potions());
