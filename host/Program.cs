@@ -14,7 +14,7 @@ namespace Host
 	/// <summary>
 	/// Does the Unity player's part: starts scene 0 (which loads the game scene), runs frames and
 	/// plays the commands read from standard input, one a line:
-	/// wait SECONDS | tap | hold SECONDS | click OBJECT METHOD [ARGS] | key NAME | show | quit.
+	/// wait SECONDS | tap | hold SECONDS | touch OBJECT | click OBJECT METHOD [ARGS] | key NAME | show | quit.
 	/// End of input quits; on quit the game gets OnApplicationQuit (and saves).
 	/// Usage: Host [SAVE_DIR] (default ./save). Set HOST_VERBOSE=1 for the game's own log.
 	/// </summary>
@@ -104,11 +104,15 @@ namespace Host
 		/// <summary>
 		/// A finger held still on the enemy for this long, then lifted: the game's touch handler
 		/// (HandInput) takes 0.5 s of stillness as a press (the hero charges) and the lift as a
-		/// release (a charge past 0.5 s fires the mega shot); then the shot flies for a few frames.
+		/// release (a charge past 0.5 s fires the mega shot). As with a tap, the tap area's pointer
+		/// handlers get the finger down, up and the click; then the shots fly for a few frames.
 		/// </summary>
 		public void Hold(float seconds)
 		{
+			TapControl tapArea = UnityEngine.Object.FindObjectOfType<TapControl>();
+			PointerEventData pointer = new PointerEventData(EventSystem.current) { position = TouchPosition, pressPosition = TouchPosition };
 			Input.SetTouches(new Touch { fingerId = 0, position = TouchPosition, phase = TouchPhase.Began });
+			if (tapArea != null) tapArea.OnPointerDown(pointer);
 			PlayerLoop.Step(FrameTime);
 			for (float held = 0f; held < seconds; held += FrameTime)
 			{
@@ -116,8 +120,38 @@ namespace Host
 				PlayerLoop.Step(FrameTime);
 			}
 			Input.SetTouches(new Touch { fingerId = 0, position = TouchPosition, phase = TouchPhase.Ended });
+			if (tapArea != null)
+			{
+				tapArea.OnPointerUp(pointer);
+				tapArea.OnPointerClick(pointer);
+			}
 			PlayerLoop.Step(FrameTime);
 			PlayerLoop.Run(0.5f, FrameTime);
+		}
+
+		/// <summary>
+		/// A finger on the active object named OBJECT (the fairy, the falling chest, a critical-click
+		/// target): the event system's click reaches its pointer handlers and, when its collider is
+		/// enabled, the object gets OnMouseDown; then a frame runs.
+		/// </summary>
+		public bool Touch(string objectName, TextWriter output)
+		{
+			GameObject target = PlayerLoop.Find(objectName);
+			if (target == null)
+			{
+				output.WriteLine("error: no active object " + objectName);
+				return false;
+			}
+			PointerEventData pointer = new PointerEventData(EventSystem.current) { position = TouchPosition, pressPosition = TouchPosition };
+			foreach (IPointerClickHandler handler in target.GetComponents<IPointerClickHandler>())
+			{
+				handler.OnPointerClick(pointer);
+			}
+			// OnMouseDown comes only through an enabled collider.
+			Collider collider = target.GetComponent<Collider>();
+			if (collider != null && collider.enabled) PlayerLoop.SendMouseDown(target);
+			PlayerLoop.Step(FrameTime);
+			return true;
 		}
 
 		/// <summary>Sends OnApplicationQuit (the game saves) unless the game already quit.</summary>
@@ -153,6 +187,14 @@ namespace Host
 					}
 					Hold(held);
 					return true;
+				case "touch":
+					if (words.Length < 2)
+					{
+						output.WriteLine("error: touch OBJECT");
+						return true;
+					}
+					Touch(words[1], output);
+					return true;
 				case "click":
 					if (words.Length < 3)
 					{
@@ -179,7 +221,7 @@ namespace Host
 				case "quit":
 					return false;
 				default:
-					output.WriteLine("error: unknown command " + words[0] + " (wait, tap, hold, click, key, show, quit)");
+					output.WriteLine("error: unknown command " + words[0] + " (wait, tap, hold, touch, click, key, show, quit)");
 					return true;
 			}
 		}

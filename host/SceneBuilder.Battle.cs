@@ -475,6 +475,8 @@ namespace Host
 			GameObject prefab = Prefab(name.Replace("Pool", ""));
 			prefab.AddComponent<TextMesh>();
 			prefab.AddComponent<Animator>();
+			// A damage text goes back to its pool once its float-up is over.
+			prefab.AddComponent<InactiveByTime>().lifeTime = 1f;
 			pool.pooledGameObject = prefab;
 			pool.container = pool.transform;
 			return pool;
@@ -493,6 +495,8 @@ namespace Host
 			GameObject prefab = Prefab(name);
 			prefab.AddComponent<ParticleSystem>();
 			prefab.AddComponent<AudioSource>();
+			// An explosion goes back to its pool once it has played.
+			prefab.AddComponent<InactiveByTime>().lifeTime = 1f;
 			return prefab;
 		}
 

@@ -148,6 +148,12 @@ namespace com.garlator.model.player
                 string platinumText = CurrencyHelper.instance.ConvertCurrency(playerModel.platinumCoins, false);
                 platinumCurrencyHUD.UpdateCurrencyText(platinumText);
             }
+
+            if (dpsHUD != null)
+            {
+                dpsHUD.UpdatePlayerDPS(CurrencyHelper.instance.ConvertCurrency(GetCurrentDamage(), false));
+                dpsHUD.UpdateMiniHeroesDPS(CurrencyHelper.instance.ConvertCurrency(MiniHeroesManager.Instance.TotalDamageMadeByMiniHeroes, false));
+            }
         }
 
         public void Init()
