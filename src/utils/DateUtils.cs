@@ -83,8 +83,11 @@ namespace com.garlator.utils {
 				// without shared fields.
 				ea.UserToken = theSocket;
 				
-				// Async connection.
-				theSocket.ConnectAsync(ea);
+				// Async connection. A false return means it finished synchronously and no Completed
+				// event will fire, so the next step is called directly.
+				if (!theSocket.ConnectAsync(ea)) {
+					ProcessConnect(ea);
+				}
 
 			} catch (Exception ) {
 				CloseSocket(theSocket);
