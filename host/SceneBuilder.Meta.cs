@@ -91,6 +91,14 @@ namespace Host
 
 			loginRewards = Add<ConsecutiveLoginRewards>("ConsecutiveLoginRewards", managers);
 			ConsecutiveLoginRewardHUD loginHUD = Add<ConsecutiveLoginRewardHUD>("LoginRewardPanel", panels);
+			// The calendar and its clock sit in the panel, hidden until it is shown.
+			GameObject loginPanel = Child("consecutiveLoginRewardPanel", loginHUD.gameObject);
+			loginPanel.SetActive(false);
+			loginHUD.consecutiveLoginRewardPanel = loginPanel;
+			loginHUD.timeLeftText = Add<UnityEngine.UI.Text>("timeLeftText", loginPanel);
+			loginHUD.rewardListPanel01 = Child("rewardListPanel01", loginPanel).transform;
+			loginHUD.rewardListPanel02 = Child("rewardListPanel02", loginPanel).transform;
+			loginHUD.rewardListPanel03 = Child("rewardListPanel03", loginPanel).transform;
 			GameObject dayPrefab = Prefab("DayRewardPanel");
 			dayPrefab.AddComponent<CanvasGroup>();
 			dayPrefab.AddComponent<DayRewardPanelHUD>();
@@ -101,18 +109,30 @@ namespace Host
 
 			dailyDungeon = Add<DailyDungeon>("DailyDungeon", managers);
 			DailyDungeonPanelHUD dungeonHUD = Add<DailyDungeonPanelHUD>("DailyDungeonPanel", panels);
+			// Texts, enter button and reward list sit in the panel, hidden until it is shown.
+			GameObject dungeonPanel = Child("thePanel", dungeonHUD.gameObject);
+			dungeonPanel.SetActive(false);
+			dungeonHUD.thePanel = dungeonPanel;
+			dungeonHUD.dungeonTitle = Add<UnityEngine.UI.Text>("dungeonTitle", dungeonPanel);
+			dungeonHUD.dungeonNameText = Add<UnityEngine.UI.Text>("dungeonNameText", dungeonPanel);
+			dungeonHUD.timeLeftText = Add<UnityEngine.UI.Text>("timeLeftText", dungeonPanel);
+			dungeonHUD.enemyNameText = Add<UnityEngine.UI.Text>("enemyNameText", dungeonPanel);
+			dungeonHUD.enterDungeonButton = Add<UnityEngine.UI.Button>("enterDungeonButton", dungeonPanel);
+			dungeonHUD.itemContainer = Child("itemContainer", dungeonPanel).transform;
 			GameObject rewardItem = Prefab("DailyDungeonRewardItem");
 			rewardItem.AddComponent<CanvasGroup>();
 			rewardItem.AddComponent<RewardItemInfoPanel>();
 			dungeonHUD.itemListPrefab = rewardItem;
 			dailyDungeon.ddHUD = dungeonHUD;
 			dailyDungeon.rewardPopup = confirmationPopup;
+			// One row per boss, as DailyDungeon.GiveDailyDungeonReward pays them.
 			dailyDungeon.rewards = new List<Reward>
 			{
-				DungeonReward("DiamondsReward", 1, Reward.RewardType.DIAMONDS, 50),
-				DungeonReward("HelperReward", 2, Reward.RewardType.HELPER, 1),
-				DungeonReward("HeroeItemReward", 3, Reward.RewardType.MINIHEROE_ITEM, 1),
-				DungeonReward("HeroeWeaponReward", 4, Reward.RewardType.MINI_HEROE_WEAPON, 1),
+				DungeonReward("DiamondsReward1", 1, Reward.RewardType.DIAMONDS, 10),
+				DungeonReward("DiamondsReward2", 2, Reward.RewardType.DIAMONDS, 20),
+				DungeonReward("DiamondsReward3", 3, Reward.RewardType.DIAMONDS, 30),
+				DungeonReward("HelperReward", 4, Reward.RewardType.HELPER, 1),
+				DungeonReward("HeroeItemReward", 5, Reward.RewardType.MINIHEROE_ITEM, 1),
 			};
 		}
 

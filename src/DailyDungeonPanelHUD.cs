@@ -36,9 +36,9 @@ namespace com.garlator{
 			// seconds only, so days are dropped: 90061 s shows as 1, 1, 1.
 			timeLeft = TimeSpan.FromSeconds (dailyDungeonScript.AcceptDungeonTimer);
 			if (timeLeft.TotalSeconds > 0) {
-				dungeonNameText.text = string.Format(LanguajeManager.Instance.GetText ("dailydungeon.panel.timeLeft"), timeLeft.Hours, timeLeft.Minutes, timeLeft.Seconds);
+				timeLeftText.text = string.Format(LanguajeManager.Instance.GetText ("dailydungeon.panel.timeLeft"), timeLeft.Hours, timeLeft.Minutes, timeLeft.Seconds);
 			} else {
-				dungeonNameText.text = LanguajeManager.Instance.GetText ("dailydungeon.panel.dungeon.closed");
+				timeLeftText.text = LanguajeManager.Instance.GetText ("dailydungeon.panel.dungeon.closed");
 			}
 
 			// The button is disabled only in the CLOSED_FOR_TODAY state, even when the timer has

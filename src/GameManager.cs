@@ -1504,12 +1504,8 @@ namespace com.garlator
 			string[] helperNames = (helperManagerScript != null) ? helperManagerScript.GetHelperNamesForReward()
 				: new string[]{HelperManager.GOLD_HELPER_NAME, HelperManager.RESET_SKILL_HELPER_NAME, HelperManager.KILL_ENEMY_HELPER_NAME, HelperManager.SHIELD_HELPER_NAME};
 			string helperName = helperNames[UnityEngine.Random.Range(0, helperNames.Length)];
+			// The helper shop shows the new count on its own (it refreshes its rows every frame).
 			playerScript.AddHelper(helperName, 1);
-
-			if (helperManagerScript != null)
-			{
-				helperManagerScript.UpdateHelpersInfoPanel();
-			}
 
 			if (gameManagerHUDScript != null)
 			{
@@ -1907,10 +1903,6 @@ namespace com.garlator
 		public void OnKillEnemyLoginReward()
 		{
 			playerScript.AddHelper(typeof(KillEnemyHelper), 1);
-			if (helperManagerScript != null)
-			{
-				helperManagerScript.UpdateHelpersInfoPanel();
-			}
 		}
 
 		public void OnAmuletLoginReward(double amuletCount)

@@ -61,10 +61,9 @@ namespace com.garlator.model.present{
 		{
 			if (presentState == PresentState.OPENED) {
 				elapsedTime = TimeSpan.FromSeconds ((double)presentDurationTimeInternal);
-				// The clock shows hours and seconds, not minutes; a 15 s duration reads 00:15.
 				presentTextLabel.text = string.Format ("{0} {1}{2}:{3}{4}", 
 					presentDescription,
-					elapsedTime.Hours > 9 ? "" : "0" ,elapsedTime.Hours, 
+					elapsedTime.Minutes > 9 ? "" : "0" ,elapsedTime.Minutes, 
 					elapsedTime.Seconds > 9 ? "" : "0", elapsedTime.Seconds);
 			}
 		}
