@@ -138,13 +138,13 @@ namespace Game.Tests
 
             // Golden time: x2 tap gold while its clock (minutes:seconds) runs.
             VideoGoldenTimePresent goldenTime = FairyPresent<VideoGoldenTimePresent>();
-            goldenTime.PresentDurationTime = 90f;
+            goldenTime.PresentDurationTime = 62f;
             double tapGold = skills.PlayerTapGoldMultiplier;
             OpenVideoPresent(goldenTime);
             game.Run(2f);
             Assert.Equal(tapGold + 2d, skills.PlayerTapGoldMultiplier, 6);
-            Assert.StartsWith("Golden time 01:2", goldenTime.presentTextLabel.text);
-            game.Run(90f);
+            Assert.StartsWith("Golden time 01:0", goldenTime.presentTextLabel.text);
+            game.Run(62f);
             Assert.Equal(tapGold, skills.PlayerTapGoldMultiplier, 6);
             Assert.Equal(0, UnityEngine.Debug.errorCount);
         }
