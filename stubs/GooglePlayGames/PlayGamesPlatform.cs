@@ -26,8 +26,6 @@ namespace GooglePlayGames
 
 		private readonly PlayGamesLocalUser mLocalUser;
 		private readonly ISavedGameClient mSavedGameClient;
-		private Dictionary<string, long> mScores;
-		private Dictionary<string, double> mProgress;
 		private int mLeaderboardUIShown;
 		private int mAchievementsUIShown;
 
@@ -165,18 +163,15 @@ namespace GooglePlayGames
 			get { return Progress(); }
 		}
 
+		/// <summary>The scores kept in the save folder (read each time: the folder may change between games).</summary>
 		private Dictionary<string, long> Scores()
 		{
-			if (mScores == null)
-				mScores = Load(LeaderboardsFile, s => long.Parse(s, CultureInfo.InvariantCulture));
-			return mScores;
+			return Load(LeaderboardsFile, s => long.Parse(s, CultureInfo.InvariantCulture));
 		}
 
 		private Dictionary<string, double> Progress()
 		{
-			if (mProgress == null)
-				mProgress = Load(AchievementsFile, s => double.Parse(s, CultureInfo.InvariantCulture));
-			return mProgress;
+			return Load(AchievementsFile, s => double.Parse(s, CultureInfo.InvariantCulture));
 		}
 
 		private static string SocialFolder()
