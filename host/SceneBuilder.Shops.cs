@@ -130,6 +130,8 @@ namespace Host
 			itemHUD.cellViewPrefab = Cell<PlayerItemInfoPanel>("PlayerItemCell");
 			itemHUD.scroller = Add<EnhancedScroller>("Scroller", itemHUD.gameObject);
 			playerPanel.itemHUD = itemHUD;
+			// The panel DescriptionPanel hides at the start is the one ShowPanel shows.
+			playerPanel.infoPanel = descriptionPanel.playerFullInfoPanel;
 		}
 
 		private void BuildPlayerSkills()
@@ -214,6 +216,8 @@ namespace Host
 		{
 			ArtifactManager artifactManager = Add<ArtifactManager>("ArtifactManager", managers);
 			artifactManager.fullInfoPanel = descriptionPanel.artifactInfoPanel.GetComponent<ArtifactFullInfoPanel>();
+			// The panel DescriptionPanel hides at the start is the one the full info shows and hides.
+			artifactManager.fullInfoPanel.artifactInfoPanel = descriptionPanel.artifactInfoPanel;
 			artifactManager.artifactsScripts = new List<Artifact>();
 			artifactManager.artifactBuyedScripts = new List<Artifact>();
 			artifactManager.lockedArtifactScripts = new List<Artifact>();
@@ -269,7 +273,13 @@ namespace Host
 			};
 
 			helperShop = Shop<HelperShopScrolled>("HelperShop");
-			helperShop.cellViewPrefab = Cell<ShopItemInfoPanel>("HelperCell");
+			ShopItemInfoPanel helperCell = Cell<ShopItemInfoPanel>("HelperCell");
+			// The stock count and the price sit in the panels the cell shows one at a time.
+			helperCell.countPanel = Child("countPanel", helperCell.gameObject);
+			helperCell.actionButtonCountText = Add<UnityEngine.UI.Text>("actionButtonCountText", helperCell.countPanel);
+			helperCell.pricePanel = Child("pricePanel", helperCell.gameObject);
+			helperCell.actionButtonCurrencyText = Add<UnityEngine.UI.Text>("actionButtonCurrencyText", helperCell.pricePanel);
+			helperShop.cellViewPrefab = helperCell;
 			helperShop.scroller = Add<EnhancedScroller>("Scroller", helperShop.gameObject);
 		}
 
@@ -339,6 +349,9 @@ namespace Host
 			shopAndSkillHUD.weaponsShop = weaponShop;
 			shopAndSkillHUD.potionShop = potionShop;
 			shopAndSkillHUD.presentPanelScript = presentPanel;
+			shopAndSkillHUD.playerShopButton = ShopButton("playerShopButton", playerShop);
+			shopAndSkillHUD.miniHeroesButton = ShopButton("miniHeroesButton", miniHeroesShop);
+			shopAndSkillHUD.artifactButton = ShopButton("artifactButton", artifactShop);
 
 			ActionButtonActivator activator = Add<ActionButtonActivator>("ActionButtonActivator", managers);
 			activator.playerShop = playerShop;
@@ -348,6 +361,16 @@ namespace Host
 			activator.weaponsShop = weaponShop;
 			activator.potionShop = potionShop;
 			activator.sessionData = gameSessionData;
+		}
+
+		/// <summary>A HUD button that opens a shop; the shop shows and hides it as the game goes on.</summary>
+		private UnityEngine.UI.Button ShopButton(string name, ScrolledShop shop)
+		{
+			GameObject buttonObject = Child(name, shopAndSkillHUD.gameObject);
+			buttonObject.AddComponent<UnityEngine.UI.Image>();
+			buttonObject.AddComponent<CanvasGroup>();
+			shop.shopButton = buttonObject.AddComponent<UnityEngine.UI.Button>();
+			return shop.shopButton;
 		}
 
 		private ArtifactManager ArtifactManagerOf()

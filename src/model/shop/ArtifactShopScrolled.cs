@@ -285,11 +285,10 @@ namespace com.garlator.model.shop
 		/// </summary>
 		public void JumpToLastItem()
 		{
-			// With two or fewer items the list is short, so it doesn't scroll; data.Count, one
-			// past the last index, is passed as the jump target.
+			// With two or fewer items the list is short, so it doesn't scroll.
 			if (data.Count > 2)
 			{
-                scroller.JumpToDataIndex(data.Count);
+                scroller.JumpToDataIndex(data.Count - 1);
 			}
 		}
 
