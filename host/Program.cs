@@ -99,7 +99,7 @@ namespace Host
 		/// <summary>Runs one command line; false when it asks to quit.</summary>
 		public bool Run(string line, TextWriter output)
 		{
-			string[] words = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+			string[] words = Words(line);
 			switch (words[0])
 			{
 				case "wait":
@@ -145,13 +145,26 @@ namespace Host
 			}
 		}
 
+		/// <summary>The words of a command line; a word in double quotes may hold spaces ("Cell 0").</summary>
+		private static string[] Words(string line)
+		{
+			List<string> words = new List<string>();
+			foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(line, "\"([^\"]*)\"|\\S+"))
+			{
+				words.Add(m.Groups[1].Success ? m.Groups[1].Value : m.Value);
+			}
+			return words.ToArray();
+		}
+
 		/// <summary>
 		/// What a button's onClick does: calls the public METHOD, with ARGS converted to its
 		/// parameter types, on a component of the active object named OBJECT; then a frame runs.
+		/// OBJECT may also be the end of an object's path ("PlayerShop/Scroller/Cell 0"), for names
+		/// that repeat.
 		/// </summary>
 		public bool Click(string objectName, string methodName, string[] args, TextWriter output)
 		{
-			GameObject target = PlayerLoop.Find(objectName);
+			GameObject target = objectName.Contains("/") ? FindByPath(objectName) : PlayerLoop.Find(objectName);
 			if (target == null)
 			{
 				output.WriteLine("error: no active object " + objectName);
@@ -178,6 +191,18 @@ namespace Host
 			}
 			output.WriteLine("error: no public method " + methodName + " with " + args.Length + " argument(s) on " + objectName);
 			return false;
+		}
+
+		/// <summary>The first active object whose path is, or ends with, <paramref name="path"/>.</summary>
+		private static GameObject FindByPath(string path)
+		{
+			foreach (GameObject go in PlayerLoop.Objects)
+			{
+				if (!go.activeInHierarchy) continue;
+				string goPath = PlayerLoop.PathOf(go);
+				if (goPath == path || goPath.EndsWith("/" + path, StringComparison.Ordinal)) return go;
+			}
+			return null;
 		}
 
 		private static bool TryConvert(ParameterInfo[] parameters, string[] args, out object[] values)

@@ -138,7 +138,16 @@ namespace Host
 			gameSessionData = Add<GameSessionData>("GameSessionData", managers);
 			pauseGame = Add<PauseGame>("PauseGame", managers);
 			Add<AdManager>("AdManager", managers);
-			Add<MessageTextPoolerScript>("MessageTextPooler", managers);
+			MessageTextPoolerScript messagePooler = Add<MessageTextPoolerScript>("MessageTextPooler", managers);
+			messagePooler.messages = new FadingMessage[3];
+			for (int i = 0; i < messagePooler.messages.Length; i++)
+			{
+				FadingMessage message = Add<FadingMessage>("Message" + i, messagePooler.gameObject);
+				message.gameObject.AddComponent<Animator>();
+				message.fadePanel = Child("fadePanel", message.gameObject);
+				message.fadeText = Add<UnityEngine.UI.Text>("fadeText", message.fadePanel);
+				messagePooler.messages[i] = message;
+			}
 		}
 
 		private static List<Sprite> Sprites(int count)

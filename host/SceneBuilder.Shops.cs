@@ -107,6 +107,14 @@ namespace Host
 			descriptionPanel.weaponFullInfoPanel = Add<WeaponFullInfoPanel>("WeaponFullInfoPanel", holder).gameObject;
 			descriptionPanel.recipeFullInfoPanel = Add<RecipeFullInfoPanel>("RecipeFullInfoPanel", holder).gameObject;
 
+			// Each panel shows and hides its own object (the one DescriptionPanel hides at the start).
+			descriptionPanel.playerSkillInfoPanel.GetComponent<PlayerSkillDescription>().descriptionPanel = descriptionPanel.playerSkillInfoPanel;
+			descriptionPanel.playerFullInfoPanel.GetComponent<PlayerFullInfoPanel>().infoPanel = descriptionPanel.playerFullInfoPanel;
+			descriptionPanel.miniHeroeFullInfoPanel.GetComponent<MiniHeroeFullInfoPanel>().infoPanel = descriptionPanel.miniHeroeFullInfoPanel;
+			descriptionPanel.miniHeroeDeadInfoPanel.GetComponent<MiniHeroeDeadDescriptionPanel>().thePanel = descriptionPanel.miniHeroeDeadInfoPanel;
+			descriptionPanel.miniHeroesRevivedPanel.GetComponent<MiniHeroesRevivedDescriptionPanel>().descriptionPanel = descriptionPanel.miniHeroesRevivedPanel;
+			descriptionPanel.weaponFullInfoPanel.GetComponent<WeaponFullInfoPanel>().infoPanel = descriptionPanel.weaponFullInfoPanel;
+
 			MiniHeroeFullInfoPanel heroPanel = descriptionPanel.miniHeroeFullInfoPanel.GetComponent<MiniHeroeFullInfoPanel>();
 			heroPanel.cellViewPrefab = Cell<MiniHeroeSkillHUD>("MiniHeroeSkillCell");
 			heroPanel.scroller = Add<EnhancedScroller>("SkillList", heroPanel.gameObject);
