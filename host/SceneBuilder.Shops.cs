@@ -107,6 +107,15 @@ namespace Host
 			descriptionPanel.weaponFullInfoPanel = Add<WeaponFullInfoPanel>("WeaponFullInfoPanel", holder).gameObject;
 			descriptionPanel.recipeFullInfoPanel = Add<RecipeFullInfoPanel>("RecipeFullInfoPanel", holder).gameObject;
 
+			// Each panel shows and hides its own object (the one DescriptionPanel hides at the start).
+			descriptionPanel.playerSkillInfoPanel.GetComponent<PlayerSkillDescription>().descriptionPanel = descriptionPanel.playerSkillInfoPanel;
+			descriptionPanel.playerFullInfoPanel.GetComponent<PlayerFullInfoPanel>().infoPanel = descriptionPanel.playerFullInfoPanel;
+			descriptionPanel.miniHeroeFullInfoPanel.GetComponent<MiniHeroeFullInfoPanel>().infoPanel = descriptionPanel.miniHeroeFullInfoPanel;
+			descriptionPanel.miniHeroeDeadInfoPanel.GetComponent<MiniHeroeDeadDescriptionPanel>().thePanel = descriptionPanel.miniHeroeDeadInfoPanel;
+			descriptionPanel.miniHeroesRevivedPanel.GetComponent<MiniHeroesRevivedDescriptionPanel>().descriptionPanel = descriptionPanel.miniHeroesRevivedPanel;
+			descriptionPanel.weaponFullInfoPanel.GetComponent<WeaponFullInfoPanel>().infoPanel = descriptionPanel.weaponFullInfoPanel;
+			descriptionPanel.artifactInfoPanel.GetComponent<ArtifactFullInfoPanel>().artifactInfoPanel = descriptionPanel.artifactInfoPanel;
+
 			MiniHeroeFullInfoPanel heroPanel = descriptionPanel.miniHeroeFullInfoPanel.GetComponent<MiniHeroeFullInfoPanel>();
 			heroPanel.cellViewPrefab = Cell<MiniHeroeSkillHUD>("MiniHeroeSkillCell");
 			heroPanel.scroller = Add<EnhancedScroller>("SkillList", heroPanel.gameObject);
@@ -130,8 +139,6 @@ namespace Host
 			itemHUD.cellViewPrefab = Cell<PlayerItemInfoPanel>("PlayerItemCell");
 			itemHUD.scroller = Add<EnhancedScroller>("Scroller", itemHUD.gameObject);
 			playerPanel.itemHUD = itemHUD;
-			// The panel DescriptionPanel hides at the start is the one ShowPanel shows.
-			playerPanel.infoPanel = descriptionPanel.playerFullInfoPanel;
 		}
 
 		private void BuildPlayerSkills()
@@ -216,8 +223,6 @@ namespace Host
 		{
 			ArtifactManager artifactManager = Add<ArtifactManager>("ArtifactManager", managers);
 			artifactManager.fullInfoPanel = descriptionPanel.artifactInfoPanel.GetComponent<ArtifactFullInfoPanel>();
-			// The panel DescriptionPanel hides at the start is the one the full info shows and hides.
-			artifactManager.fullInfoPanel.artifactInfoPanel = descriptionPanel.artifactInfoPanel;
 			artifactManager.artifactsScripts = new List<Artifact>();
 			artifactManager.artifactBuyedScripts = new List<Artifact>();
 			artifactManager.lockedArtifactScripts = new List<Artifact>();
