@@ -107,6 +107,15 @@ namespace Host
 			descriptionPanel.weaponFullInfoPanel = Add<WeaponFullInfoPanel>("WeaponFullInfoPanel", holder).gameObject;
 			descriptionPanel.recipeFullInfoPanel = Add<RecipeFullInfoPanel>("RecipeFullInfoPanel", holder).gameObject;
 
+			// Each panel shows and hides its own object (the one DescriptionPanel hides at the start).
+			descriptionPanel.playerSkillInfoPanel.GetComponent<PlayerSkillDescription>().descriptionPanel = descriptionPanel.playerSkillInfoPanel;
+			descriptionPanel.playerFullInfoPanel.GetComponent<PlayerFullInfoPanel>().infoPanel = descriptionPanel.playerFullInfoPanel;
+			descriptionPanel.miniHeroeFullInfoPanel.GetComponent<MiniHeroeFullInfoPanel>().infoPanel = descriptionPanel.miniHeroeFullInfoPanel;
+			descriptionPanel.miniHeroeDeadInfoPanel.GetComponent<MiniHeroeDeadDescriptionPanel>().thePanel = descriptionPanel.miniHeroeDeadInfoPanel;
+			descriptionPanel.miniHeroesRevivedPanel.GetComponent<MiniHeroesRevivedDescriptionPanel>().descriptionPanel = descriptionPanel.miniHeroesRevivedPanel;
+			descriptionPanel.weaponFullInfoPanel.GetComponent<WeaponFullInfoPanel>().infoPanel = descriptionPanel.weaponFullInfoPanel;
+			descriptionPanel.artifactInfoPanel.GetComponent<ArtifactFullInfoPanel>().artifactInfoPanel = descriptionPanel.artifactInfoPanel;
+
 			MiniHeroeFullInfoPanel heroPanel = descriptionPanel.miniHeroeFullInfoPanel.GetComponent<MiniHeroeFullInfoPanel>();
 			heroPanel.cellViewPrefab = Cell<MiniHeroeSkillHUD>("MiniHeroeSkillCell");
 			heroPanel.scroller = Add<EnhancedScroller>("SkillList", heroPanel.gameObject);
@@ -269,7 +278,13 @@ namespace Host
 			};
 
 			helperShop = Shop<HelperShopScrolled>("HelperShop");
-			helperShop.cellViewPrefab = Cell<ShopItemInfoPanel>("HelperCell");
+			ShopItemInfoPanel helperCell = Cell<ShopItemInfoPanel>("HelperCell");
+			// The stock count and the price sit in the panels the cell shows one at a time.
+			helperCell.countPanel = Child("countPanel", helperCell.gameObject);
+			helperCell.actionButtonCountText = Add<UnityEngine.UI.Text>("actionButtonCountText", helperCell.countPanel);
+			helperCell.pricePanel = Child("pricePanel", helperCell.gameObject);
+			helperCell.actionButtonCurrencyText = Add<UnityEngine.UI.Text>("actionButtonCurrencyText", helperCell.pricePanel);
+			helperShop.cellViewPrefab = helperCell;
 			helperShop.scroller = Add<EnhancedScroller>("Scroller", helperShop.gameObject);
 		}
 
@@ -339,6 +354,9 @@ namespace Host
 			shopAndSkillHUD.weaponsShop = weaponShop;
 			shopAndSkillHUD.potionShop = potionShop;
 			shopAndSkillHUD.presentPanelScript = presentPanel;
+			shopAndSkillHUD.playerShopButton = ShopButton("playerShopButton", playerShop);
+			shopAndSkillHUD.miniHeroesButton = ShopButton("miniHeroesButton", miniHeroesShop);
+			shopAndSkillHUD.artifactButton = ShopButton("artifactButton", artifactShop);
 
 			ActionButtonActivator activator = Add<ActionButtonActivator>("ActionButtonActivator", managers);
 			activator.playerShop = playerShop;
@@ -348,6 +366,16 @@ namespace Host
 			activator.weaponsShop = weaponShop;
 			activator.potionShop = potionShop;
 			activator.sessionData = gameSessionData;
+		}
+
+		/// <summary>A HUD button that opens a shop; the shop shows and hides it as the game goes on.</summary>
+		private UnityEngine.UI.Button ShopButton(string name, ScrolledShop shop)
+		{
+			GameObject buttonObject = Child(name, shopAndSkillHUD.gameObject);
+			buttonObject.AddComponent<UnityEngine.UI.Image>();
+			buttonObject.AddComponent<CanvasGroup>();
+			shop.shopButton = buttonObject.AddComponent<UnityEngine.UI.Button>();
+			return shop.shopButton;
 		}
 
 		private ArtifactManager ArtifactManagerOf()
