@@ -138,7 +138,17 @@ namespace Host
 			gameSessionData = Add<GameSessionData>("GameSessionData", managers);
 			pauseGame = Add<PauseGame>("PauseGame", managers);
 			Add<AdManager>("AdManager", managers);
-			Add<MessageTextPoolerScript>("MessageTextPooler", managers);
+			MessageTextPoolerScript pooler = Add<MessageTextPoolerScript>("MessageTextPooler", managers);
+			pooler.messages = new FadingMessage[3];
+			for (int i = 0; i < pooler.messages.Length; i++)
+			{
+				// A fading message: its Animator, and the text inside the panel it shows and hides.
+				FadingMessage message = Add<FadingMessage>("Message" + i, canvas);
+				message.gameObject.AddComponent<Animator>();
+				message.fadePanel = Child("fadePanel", message.gameObject);
+				message.fadeText = Add<UnityEngine.UI.Text>("fadeText", message.fadePanel);
+				pooler.messages[i] = message;
+			}
 		}
 
 		private static List<Sprite> Sprites(int count)

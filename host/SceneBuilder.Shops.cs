@@ -102,6 +102,11 @@ namespace Host
 			descriptionPanel.miniHeroeDeadInfoPanel = Add<MiniHeroeDeadDescriptionPanel>("MiniHeroeDeadPanel", holder).gameObject;
 			descriptionPanel.artifactInfoPanel = Add<ArtifactFullInfoPanel>("ArtifactFullInfoPanel", holder).gameObject;
 			descriptionPanel.restartGamePopup = Add<RestartGamePopup>("RestartGamePopup", holder).gameObject;
+			// The popup shows and hides itself; the restart screen stays up a while after it hides.
+			RestartGamePopup restartPopup = descriptionPanel.restartGamePopup.GetComponent<RestartGamePopup>();
+			restartPopup.popup = restartPopup.gameObject;
+			restartPopup.restartPanel = Child("RestartScreen", holder);
+			restartPopup.restartPanel.AddComponent<Animator>();
 			descriptionPanel.playerFullInfoPanel = Add<PlayerFullInfoPanel>("PlayerFullInfoPanel", holder).gameObject;
 			descriptionPanel.miniHeroesRevivedPanel = Add<MiniHeroesRevivedDescriptionPanel>("MiniHeroesRevivedPanel", holder).gameObject;
 			descriptionPanel.weaponFullInfoPanel = Add<WeaponFullInfoPanel>("WeaponFullInfoPanel", holder).gameObject;

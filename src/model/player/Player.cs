@@ -1271,9 +1271,9 @@ namespace com.garlator.model.player
                 count += helperCount;
 
                 // The stored count never goes below zero and is capped near Int32.MaxValue − 1000.
-                if (helperCount + count <= 0)
+                if (count <= 0)
                     count = 0;
-                else if (helperCount + count >= Int32.MaxValue - 1000)
+                else if (count >= Int32.MaxValue - 1000)
                     count = Int32.MaxValue - 1000;
 
                 playerHelpers.Add(theType, count);
