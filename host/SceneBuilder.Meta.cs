@@ -187,14 +187,18 @@ namespace Host
 			BonificationManager bonus = Add<BonificationManager>("BonificationManager", managers);
 			bonus.bonificationHUD = Add<BonificationHUD>("BonificationHUD", Find(canvas, "HUD"));
 			bonus.bonificationHUD.gameObject.AddComponent<Animator>();
-			// One bar colour per bonus level.
-			Set(bonus, "bonificationColors", new Color[] { Color.white, Color.green, Color.blue, Color.yellow, Color.red });
+			// One bar colour per bonus level (the highest cap is 12).
+			Set(bonus, "bonificationColors", new Color[] { Color.white, Color.green, Color.blue, Color.yellow, Color.red, Color.black, Color.white, Color.green, Color.blue, Color.yellow, Color.red });
 		}
 
 		/// <summary>Created last: its Start initialises every part above.</summary>
 		private void BuildGameManager()
 		{
 			ConfirmationPopup exitPopup = Add<ConfirmationPopup>("ExitPopup", panels);
+			// The question sits inside the panel the popup shows and hides.
+			exitPopup.popup = Child("popup", exitPopup.gameObject);
+			exitPopup.popup.SetActive(false);
+			exitPopup.popupMessage = Add<UnityEngine.UI.Text>("popupMessage", exitPopup.popup);
 			GameObject gameManagerObject = Root("GameManager");
 			GameManager gm = gameManagerObject.AddComponent<GameManager>();
 			gm.playerScript = player;

@@ -82,7 +82,7 @@ namespace com.garlator
                     skillActionButton.interactable = false;
                     skillImage.color = skillTrasnparentColor;
                 }
-                else if (playerSkillScript.SkillState == PlayerSkill.PlayerSkillState.RELOADING)
+                else if (playerSkillScript.SkillState == PlayerSkill.PlayerSkillState.IDLE)
                 {
                     skillRechargeTime.enabled = false;
                     skillDurationTime.enabled = false;
