@@ -138,16 +138,15 @@ namespace Host
 			gameSessionData = Add<GameSessionData>("GameSessionData", managers);
 			pauseGame = Add<PauseGame>("PauseGame", managers);
 			Add<AdManager>("AdManager", managers);
-			MessageTextPoolerScript pooler = Add<MessageTextPoolerScript>("MessageTextPooler", managers);
-			pooler.messages = new FadingMessage[3];
-			for (int i = 0; i < pooler.messages.Length; i++)
+			MessageTextPoolerScript messagePooler = Add<MessageTextPoolerScript>("MessageTextPooler", managers);
+			messagePooler.messages = new FadingMessage[3];
+			for (int i = 0; i < messagePooler.messages.Length; i++)
 			{
-				// A fading message: its Animator, and the text inside the panel it shows and hides.
-				FadingMessage message = Add<FadingMessage>("Message" + i, canvas);
+				FadingMessage message = Add<FadingMessage>("Message" + i, messagePooler.gameObject);
 				message.gameObject.AddComponent<Animator>();
 				message.fadePanel = Child("fadePanel", message.gameObject);
 				message.fadeText = Add<UnityEngine.UI.Text>("fadeText", message.fadePanel);
-				pooler.messages[i] = message;
+				messagePooler.messages[i] = message;
 			}
 		}
 
