@@ -160,7 +160,7 @@ namespace Host
 		/// What a button's onClick does: calls the public METHOD, with ARGS converted to its
 		/// parameter types, on a component of the active object named OBJECT; then a frame runs.
 		/// OBJECT may also be the end of an object's path ("PlayerShop/Scroller/Cell 0"), for names
-		/// that repeat.
+		/// that repeat. An argument for a component parameter names the object carrying it.
 		/// </summary>
 		public bool Click(string objectName, string methodName, string[] args, TextWriter output)
 		{
@@ -215,6 +215,13 @@ namespace Host
 				{
 					if (t.IsEnum) values[i] = Enum.Parse(t, args[i], true);
 					else if (t == typeof(string)) values[i] = args[i];
+					else if (typeof(Component).IsAssignableFrom(t))
+					{
+						// A part (e.g. the Dropdown an onValueChanged passes on) is named by its object.
+						GameObject part = args[i].Contains("/") ? FindByPath(args[i]) : PlayerLoop.Find(args[i]);
+						values[i] = part != null ? part.GetComponent(t) : null;
+						if (values[i] == null) return false;
+					}
 					else values[i] = Convert.ChangeType(args[i], t, CultureInfo.InvariantCulture);
 				}
 				catch (Exception)

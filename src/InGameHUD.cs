@@ -215,8 +215,7 @@ namespace com.garlator
 		}
 
 		/// <summary>
-		/// Maps the dropdown index to a strategy. Index 3 runs CooldownStrategy and index 4 falls
-		/// into the default branch, so ShieldStrategy is never reached from here. The default
+		/// Maps the dropdown index to a strategy, in the order of the options. The default
 		/// branch only sets the message text and leaves the listeners and icon unchanged.
 		/// </summary>
 		public void DropdownValueChangedHandler(Dropdown target)
@@ -237,6 +236,10 @@ namespace com.garlator
 					DamageStrategy();
 					break;
 				case 3:
+					strategyName = LanguajeManager.Instance.GetText("strategy.panel.option.shield");
+					ShieldStrategy();
+					break;
+				case 4:
 					strategyName = LanguajeManager.Instance.GetText("strategy.panel.option.coolDown");
 					CooldownStrategy();
 					break;

@@ -140,7 +140,10 @@ namespace com.garlator
 
 		public void OnActionButtonClick()
 		{
-
+			if (data != null && actionButtonClicked != null)
+			{
+				actionButtonClicked(data.weaponId);
+			}
 			HideNewIcon();
 		}
 

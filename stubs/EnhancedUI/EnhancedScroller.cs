@@ -55,14 +55,25 @@ namespace EnhancedUI.EnhancedScroller
 		private readonly List<EnhancedScrollerCellView> activeCellViews = new List<EnhancedScrollerCellView>();
 		private readonly List<EnhancedScrollerCellView> recycledCellViews = new List<EnhancedScrollerCellView>();
 		private int mJumpDataIndex = -1;
+		private bool reloadWhenDelegateSet;
 
 		/// <summary>
-		/// The data source, asked by ReloadData.
+		/// The data source, asked by ReloadData. A ReloadData asked for before there was a
+		/// delegate is done once it is set (screens set it in Start, which can come after their
+		/// first reload).
 		/// </summary>
 		public IEnhancedScrollerDelegate Delegate
 		{
 			get { return mDelegate; }
-			set { mDelegate = value; }
+			set
+			{
+				mDelegate = value;
+				if (mDelegate != null && reloadWhenDelegateSet)
+				{
+					reloadWhenDelegateSet = false;
+					ReloadData();
+				}
+			}
 		}
 
 		/// <summary>The cell views in use, in data order.</summary>
@@ -85,7 +96,10 @@ namespace EnhancedUI.EnhancedScroller
 		{
 			RecycleAll();
 			if (mDelegate == null)
+			{
+				reloadWhenDelegateSet = true;
 				return;
+			}
 
 			int count = mDelegate.GetNumberOfCells(this);
 			for (int i = 0; i < count; i++)

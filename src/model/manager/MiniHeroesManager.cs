@@ -161,7 +161,6 @@ namespace com.garlator.model.manager {
         UpgradeMiniHeroe(miniHeroeId, 1);    
       } else {
         HireMiniHero(miniHeroeId);
-        BroadcastMiniHeroeHired(miniHeroeId);
       }
     }
 
@@ -178,8 +177,7 @@ namespace com.garlator.model.manager {
 
     private void HireMiniHero(int miniHeroeId) {
       MiniHeroe miniHeroeScript = GetMiniHeroe(miniHeroeId);
-      // The hire is silent when coins are short: no hero is registered and the listeners are still
-      // told by HireOrImproveMiniHeroe.
+      // The hire is silent when coins are short: no hero is registered and no listener is told.
       if ((Player.instance != null) && (Player.instance.Coins >= miniHeroeScript.BaseCost)) {
         Player.instance.RemoveCoins(miniHeroeScript.BaseCost);
         // The id is stored on the player before activation so that saving and later Init calls see
@@ -189,6 +187,7 @@ namespace com.garlator.model.manager {
         UpdateAndActivateMiniHeroe(miniHeroeId, miniHeroeScript, true);
         miniHeroeScript.PlaySpawnVFX();
         ShowDps();
+        BroadcastMiniHeroeHired(miniHeroeId);
       }
     }
 
@@ -265,7 +264,7 @@ namespace com.garlator.model.manager {
               Player.instance.RemoveCoins(miniHeroeScript.ComputeCostForNextLevels(100));
               break;
           }
-          miniHeroeScript.LevelUp(levelsToUpgrade);
+          miniHeroeScript.LevelUp(levelsToUpgrade == 1 ? miniHeroeScript.LevelMultiplier : levelsToUpgrade);
           BroadcastMiniHeroeUpgraded(miniHeroeId);
           if (gameManagerListeners != null) {
             foreach (var lManager in gameManagerListeners) {
