@@ -55,25 +55,15 @@ namespace EnhancedUI.EnhancedScroller
 		private readonly List<EnhancedScrollerCellView> activeCellViews = new List<EnhancedScrollerCellView>();
 		private readonly List<EnhancedScrollerCellView> recycledCellViews = new List<EnhancedScrollerCellView>();
 		private int mJumpDataIndex = -1;
-		private bool reloadWhenDelegateSet;
+		private bool reloadPending;
 
 		/// <summary>
-		/// The data source, asked by ReloadData. A ReloadData asked for before there was a
-		/// delegate is done once it is set (screens set it in Start, which can come after their
-		/// first reload).
+		/// The data source, asked by ReloadData.
 		/// </summary>
 		public IEnhancedScrollerDelegate Delegate
 		{
 			get { return mDelegate; }
-			set
-			{
-				mDelegate = value;
-				if (mDelegate != null && reloadWhenDelegateSet)
-				{
-					reloadWhenDelegateSet = false;
-					ReloadData();
-				}
-			}
+			set { mDelegate = value; reloadPending = true; }
 		}
 
 		/// <summary>The cell views in use, in data order.</summary>
@@ -92,14 +82,21 @@ namespace EnhancedUI.EnhancedScroller
 		/// Rebuilds the rows: the current ones are set aside for reuse, then the delegate builds
 		/// one cell view per data index. The scroll position does not matter here.
 		/// </summary>
+		/// <summary>
+		/// A new delegate's cells are built on the scroller's next frame, unless ReloadData runs first.
+		/// </summary>
+		private void Update()
+		{
+			if (reloadPending)
+				ReloadData();
+		}
+
 		public void ReloadData(float scrollPositionFactor = 0)
 		{
+			reloadPending = false;
 			RecycleAll();
 			if (mDelegate == null)
-			{
-				reloadWhenDelegateSet = true;
 				return;
-			}
 
 			int count = mDelegate.GetNumberOfCells(this);
 			for (int i = 0; i < count; i++)
