@@ -155,11 +155,10 @@ public class PlayerSkillManager : MonoBehaviour, IVideoPresent, ISpecialEvents, 
                     if(Player.instance.Coins >= theSkillToBuy.SkillBaseCost)
                     {
                         // The skill is recorded on the player before the coins are taken and
-                        // before it is unlocked. This manager then registers as its listener.
+                        // before it is unlocked.
                         Player.instance.AddSkill(playerSkillID);
                         Player.instance.RemoveCoins(theSkillToBuy.SkillBaseCost);
                         theSkillToBuy.UnlockSkill();
-                        theSkillToBuy.AddSkillListener(this);
                         if(SoundManager.instance != null)
                         {
                             SoundManager.instance.PlayItemUnlockedSFX();
