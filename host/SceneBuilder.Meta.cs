@@ -108,6 +108,14 @@ namespace Host
 
 			loginRewards = Add<ConsecutiveLoginRewards>("ConsecutiveLoginRewards", managers);
 			ConsecutiveLoginRewardHUD loginHUD = Add<ConsecutiveLoginRewardHUD>("LoginRewardPanel", panels);
+			// The calendar and its clock sit in the panel, hidden until it is shown.
+			GameObject loginPanel = Child("consecutiveLoginRewardPanel", loginHUD.gameObject);
+			loginPanel.SetActive(false);
+			loginHUD.consecutiveLoginRewardPanel = loginPanel;
+			loginHUD.timeLeftText = Add<UnityEngine.UI.Text>("timeLeftText", loginPanel);
+			loginHUD.rewardListPanel01 = Child("rewardListPanel01", loginPanel).transform;
+			loginHUD.rewardListPanel02 = Child("rewardListPanel02", loginPanel).transform;
+			loginHUD.rewardListPanel03 = Child("rewardListPanel03", loginPanel).transform;
 			GameObject dayPrefab = Prefab("DayRewardPanel");
 			dayPrefab.AddComponent<CanvasGroup>();
 			dayPrefab.AddComponent<DayRewardPanelHUD>();
@@ -118,18 +126,30 @@ namespace Host
 
 			dailyDungeon = Add<DailyDungeon>("DailyDungeon", managers);
 			DailyDungeonPanelHUD dungeonHUD = Add<DailyDungeonPanelHUD>("DailyDungeonPanel", panels);
+			// Texts, enter button and reward list sit in the panel, hidden until it is shown.
+			GameObject dungeonPanel = Child("thePanel", dungeonHUD.gameObject);
+			dungeonPanel.SetActive(false);
+			dungeonHUD.thePanel = dungeonPanel;
+			dungeonHUD.dungeonTitle = Add<UnityEngine.UI.Text>("dungeonTitle", dungeonPanel);
+			dungeonHUD.dungeonNameText = Add<UnityEngine.UI.Text>("dungeonNameText", dungeonPanel);
+			dungeonHUD.timeLeftText = Add<UnityEngine.UI.Text>("timeLeftText", dungeonPanel);
+			dungeonHUD.enemyNameText = Add<UnityEngine.UI.Text>("enemyNameText", dungeonPanel);
+			dungeonHUD.enterDungeonButton = Add<UnityEngine.UI.Button>("enterDungeonButton", dungeonPanel);
+			dungeonHUD.itemContainer = Child("itemContainer", dungeonPanel).transform;
 			GameObject rewardItem = Prefab("DailyDungeonRewardItem");
 			rewardItem.AddComponent<CanvasGroup>();
 			rewardItem.AddComponent<RewardItemInfoPanel>();
 			dungeonHUD.itemListPrefab = rewardItem;
 			dailyDungeon.ddHUD = dungeonHUD;
 			dailyDungeon.rewardPopup = confirmationPopup;
+			// One row per boss, as DailyDungeon.GiveDailyDungeonReward pays them.
 			dailyDungeon.rewards = new List<Reward>
 			{
-				DungeonReward("DiamondsReward", 1, Reward.RewardType.DIAMONDS, 50),
-				DungeonReward("HelperReward", 2, Reward.RewardType.HELPER, 1),
-				DungeonReward("HeroeItemReward", 3, Reward.RewardType.MINIHEROE_ITEM, 1),
-				DungeonReward("HeroeWeaponReward", 4, Reward.RewardType.MINI_HEROE_WEAPON, 1),
+				DungeonReward("DiamondsReward1", 1, Reward.RewardType.DIAMONDS, 10),
+				DungeonReward("DiamondsReward2", 2, Reward.RewardType.DIAMONDS, 20),
+				DungeonReward("DiamondsReward3", 3, Reward.RewardType.DIAMONDS, 30),
+				DungeonReward("HelperReward", 4, Reward.RewardType.HELPER, 1),
+				DungeonReward("HeroeItemReward", 5, Reward.RewardType.MINIHEROE_ITEM, 1),
 			};
 		}
 
@@ -217,14 +237,18 @@ namespace Host
 			BonificationManager bonus = Add<BonificationManager>("BonificationManager", managers);
 			bonus.bonificationHUD = Add<BonificationHUD>("BonificationHUD", Find(canvas, "HUD"));
 			bonus.bonificationHUD.gameObject.AddComponent<Animator>();
-			// One bar colour per bonus level.
-			Set(bonus, "bonificationColors", new Color[] { Color.white, Color.green, Color.blue, Color.yellow, Color.red });
+			// One bar colour per bonus level (the highest cap is 12).
+			Set(bonus, "bonificationColors", new Color[] { Color.white, Color.green, Color.blue, Color.yellow, Color.red, Color.black, Color.white, Color.green, Color.blue, Color.yellow, Color.red });
 		}
 
 		/// <summary>Created last: its Start initialises every part above.</summary>
 		private void BuildGameManager()
 		{
 			ConfirmationPopup exitPopup = Add<ConfirmationPopup>("ExitPopup", panels);
+			// The question sits inside the panel the popup shows and hides.
+			exitPopup.popup = Child("popup", exitPopup.gameObject);
+			exitPopup.popup.SetActive(false);
+			exitPopup.popupMessage = Add<UnityEngine.UI.Text>("popupMessage", exitPopup.popup);
 			GameObject gameManagerObject = Root("GameManager");
 			GameManager gm = gameManagerObject.AddComponent<GameManager>();
 			gm.playerScript = player;
