@@ -1311,6 +1311,7 @@ namespace com.garlator
 				listener.OnStageBossKilled();
 			}
 
+			int zone = stageScript.ZoneId;
 			stageScript.NextStage();
 			BroadcastStageCleared(stageScript.StageNumber);
 
@@ -1323,6 +1324,15 @@ namespace com.garlator
 			playerScript.SavePlayer();
 
 			enemyKilled = true;
+
+			// A new zone's pools destroy the old zone's enemies, the dying boss among them, so its
+			// animation never ends with the event: the next enemy is asked for now (it is queued
+			// until the pools are ready).
+			if (stageScript.ZoneId != zone)
+			{
+				enemyKilled = false;
+				SpawnNextEnemy();
+			}
 		}
 
 		/// <summary>

@@ -5,6 +5,8 @@ using com.garlator.clicker.minigame;
 using com.garlator.clicker.space.model.controller.enemy;
 using com.garlator.model.enemy;
 using com.garlator.model.manager.ingredient;
+using com.garlator.model.manager;
+using com.garlator.model.miniheroe;
 using com.garlator.model.chest;
 using com.garlator.model.fairy;
 using com.garlator.model.session;
@@ -62,15 +64,28 @@ namespace Game.Tests
             game.Player.LevelUp(60);
         }
 
+        /// <summary>The enemy on screen, once the next one has come.</summary>
+        private static EnemyController WaitForEnemy(GameFixture game)
+        {
+            EnemyController enemy = CurrentEnemy();
+            for (int i = 0; i < 10 && enemy == null; i++)
+            {
+                game.Run(0.5f);
+                enemy = CurrentEnemy();
+            }
+            Assert.NotNull(enemy);
+            return enemy;
+        }
+
         /// <summary>Taps until the enemy on screen dies, then lets the next one come.</summary>
         private static void KillCurrentEnemy(GameFixture game)
         {
-            EnemyController enemy = CurrentEnemy();
-            for (int i = 0; i < 20 && enemy != null && enemy.hp > 0; i++)
+            EnemyController enemy = WaitForEnemy(game);
+            for (int i = 0; i < 20 && enemy.hp > 0; i++)
             {
                 game.Tap();
             }
-            Assert.True(enemy == null || enemy.hp <= 0, "enemy still alive");
+            Assert.True(enemy.hp <= 0, "enemy still alive");
             game.Run(2.5f);
         }
 
@@ -169,7 +184,7 @@ namespace Game.Tests
             KillCurrentEnemy(game);
             game.Run(4f);
             Assert.NotNull(CurrentEnemy());
-            Assert.Equal(typeof(ChestEnemy), CurrentEnemy().GetComponent<Enemy>().GetType());
+            Assert.Equal(typeof(ChestEnemy), WaitForEnemy(game).GetComponent<Enemy>().GetType());
             coins = game.Player.Coins;
             manager.chestEnemyChance = 0f;
             KillCurrentEnemy(game);
@@ -205,6 +220,250 @@ namespace Game.Tests
             ingredients.SpawnIngredients();
             game.Run(6f);
             Assert.True(Total(ingredients) > held, "no ingredient credited");
+            Assert.Equal(0, UnityEngine.Debug.errorCount);
+            game.Quit();
+        }
+
+        private static bool Showing(string objectName)
+        {
+            return PlayerLoop.Find(objectName) != null;
+        }
+
+        private static float Alpha(string objectName)
+        {
+            return PlayerLoop.Find(objectName).GetComponent<CanvasGroup>().alpha;
+        }
+
+        [Fact]
+        public void TheStageBossIsFoughtInTimeRetreatedFromLostAndBeaten()
+        {
+            GameFixture game = new GameFixture();
+            MakeStrong(game);
+            Stage stage = Find<Stage>();
+            GameManager manager = Find<GameManager>();
+            manager.chestEnemyChance = 0f;
+            for (int i = 1; i < Stage.MAX_SUBSTAGES; i++)
+            {
+                KillCurrentEnemy(game);
+            }
+
+            // The last sub-stage brings the boss and its timer, with the retreat button.
+            Assert.Equal(Stage.MAX_SUBSTAGES, stage.SubStageNumber);
+            Assert.IsType<BossEnemy>(WaitForEnemy(game).GetComponent<Enemy>());
+            Assert.True(manager.IsFigthingABoss());
+            Assert.True(Showing("RetreatButton"));
+            Assert.False(Showing("FightButton"));
+            Assert.Equal(1f, Alpha("TimerPanel"));
+            game.Run(5f);
+            Assert.InRange(int.Parse(game.TextAt("Canvas/HUD/GameManagerHUD/TimerPanel/TimerText")), 20, 25);
+
+            // Retreat: farming on the last sub-stage; kills there do not move the stage on.
+            game.Click("GameManager", "QuitFightStageBoss");
+            game.Run(3f);
+            Assert.False(manager.IsFigthingABoss());
+            Assert.True(Showing("FightButton"));
+            Assert.False(Showing("RetreatButton"));
+            Assert.Equal(0f, Alpha("TimerPanel"));
+            Assert.IsType<SimpleEnemy>(WaitForEnemy(game).GetComponent<Enemy>());
+            KillCurrentEnemy(game);
+            Assert.Equal(Stage.MAX_SUBSTAGES, stage.SubStageNumber);
+            Assert.Equal(1, stage.StageNumber);
+
+            // Fight again and let the time run out: back to farming with the fight button.
+            game.Click("GameManager", "FightStageBoss");
+            game.Run(3f);
+            Assert.True(manager.IsFigthingABoss());
+            game.Run(30f);
+            Assert.False(manager.IsFigthingABoss());
+            Assert.True(Showing("FightButton"));
+            Assert.Equal(1, stage.StageNumber);
+
+            // Fight and win: boss gold, the next stage from its first sub-stage, saved.
+            game.Click("GameManager", "FightStageBoss");
+            game.Run(3f);
+            double coins = game.Player.Coins;
+            KillCurrentEnemy(game);
+            game.Run(4f);
+            Assert.True(game.Player.Coins > coins, "no boss gold");
+            Assert.Equal(2, stage.StageNumber);
+            Assert.Equal("Stage 2", game.TextAt(StageText));
+            Assert.Equal("1 / 10", game.TextAt(SubStage));
+            Assert.False(Showing("FightButton"));
+            Assert.False(manager.IsFigthingABoss());
+            // No fight to start while the boss is not due: the call changes nothing.
+            game.Click("GameManager", "FightStageBoss");
+            Assert.False(manager.IsFigthingABoss());
+            Assert.Equal("1 / 10", game.TextAt(SubStage));
+            Assert.Equal(0, UnityEngine.Debug.errorCount);
+            game.Quit();
+
+            GameFixture again = new GameFixture(game.SaveFolder);
+            Assert.Equal("Stage 2", again.TextAt(StageText));
+            again.Quit();
+        }
+
+        [Fact]
+        public void TheBossOfStageEightyDropsAnAmuletAndItsWinOpensTheNextZone()
+        {
+            // A saved game on the sub-stage before the boss of stage 80, with a strong hero.
+            GameFixture first = new GameFixture();
+            first.Player.AddCoins(1e300);
+            Stage stage = Find<Stage>();
+            while (stage.StageNumber < Stage.START_DROP_AMULET_STAGE)
+            {
+                stage.NextStage();
+            }
+            while (stage.SubStageNumber < Stage.MAX_SUBSTAGES - 1)
+            {
+                stage.NextSubStage();
+            }
+            stage.SaveStage();
+            first.Quit();
+
+            GameFixture game = new GameFixture(first.SaveFolder);
+            stage = Find<Stage>();
+            Find<GameManager>().chestEnemyChance = 0f;
+            Assert.Equal(Stage.START_DROP_AMULET_STAGE, stage.StageNumber);
+            for (int i = 0; i < 100 && game.Player.GetCurrentDamage() < WaitForEnemy(game).hp; i++)
+            {
+                game.Player.LevelUp(25);
+            }
+            int zone = stage.ZoneId;
+            Assert.Equal(0d, game.Player.Amulets);
+
+            KillCurrentEnemy(game);
+            Assert.IsType<BossEnemy>(WaitForEnemy(game).GetComponent<Enemy>());
+            KillCurrentEnemy(game);
+            game.Run(6f);
+            Assert.Equal(1d, game.Player.Amulets);
+            Assert.Equal(Stage.START_DROP_AMULET_STAGE + 1, stage.StageNumber);
+            // The stage past the boss lies in the next zone: the enemies come from its pool.
+            Assert.Equal(zone + 1, stage.ZoneId);
+            Assert.StartsWith("SimpleEnemy" + stage.ZoneId + "_", WaitForEnemy(game).gameObject.name);
+            Assert.Equal(0, UnityEngine.Debug.errorCount);
+            game.Quit();
+        }
+
+        [Fact]
+        public void TheCaughtFairyAndTheTappedChestGiveAPresent()
+        {
+            GameFixture game = new GameFixture();
+            Stage stage = Find<Stage>();
+            GameSessionData session = GameSessionData.Instance;
+            Fairy fairy = Find<Fairy>();
+            Chest chest = Find<Chest>();
+            // Neither comes before stage 5.
+            game.Run(130f);
+            Assert.Equal(Fairy.FairyState.IDLE, fairy.state);
+            Assert.Equal(Chest.ChestState.IDLE, chest.state);
+            while (stage.StageNumber < 5)
+            {
+                stage.NextStage();
+            }
+
+            float fairies = session.FairyCount;
+            fairy.waitTimeInternal = 0f;
+            game.Run(1f);
+            Assert.Equal(Fairy.FairyState.FLYING, fairy.state);
+            Assert.True(game.Game.Touch("Fairy", Console.Out));
+            Assert.Equal(fairies + 1, session.FairyCount);
+            // One present was opened (or, if none was available, the panel says so).
+            Assert.True(ActiveInPool("FairyPresents") == 1 || game.TextAt("Canvas/HUD/PresentPanel/presentText") != null, "no present");
+            Assert.Equal(Fairy.FairyState.IDLE, fairy.state);
+
+            // A chest that has not fallen yet cannot be tapped.
+            game.Game.Touch("Chest", Console.Out);
+            Assert.Equal(fairies + 1, session.FairyCount);
+            chest.waitTimeInternal = 0f;
+            game.Run(2f);
+            Assert.Equal(Chest.ChestState.SHOWING, chest.state);
+            game.Game.Touch("Chest", Console.Out);
+            Assert.Equal(fairies + 2, session.FairyCount);
+            Assert.Equal(Chest.ChestState.IDLE, chest.state);
+            Assert.Equal(0, UnityEngine.Debug.errorCount);
+            game.Quit();
+        }
+
+        [Fact]
+        public void ATouchedCriticalClickTargetDealsACriticalTapOnceAndAnUntouchedOneGoes()
+        {
+            GameFixture game = new GameFixture();
+            GameSessionData session = GameSessionData.Instance;
+            EnemyController enemy = CurrentEnemy();
+            double critical = game.Player.GetCurrentDamage() * game.Player.GetCriticalHitMultiplier();
+            double criticals = session.TotalCriticalHitClicks;
+
+            game.Click("CriticalClickManager", "SpawnCriticalClick");
+            CriticalClick target = Find<CriticalClick>();
+            Assert.NotNull(target);
+            string name = target.gameObject.name;
+            double hp = enemy.hp;
+            game.Game.Touch(name, Console.Out);
+            Assert.Equal(critical, hp - enemy.hp, 6);
+            Assert.Equal(criticals + 1, session.TotalCriticalHitClicks);
+            // A second touch of the same target gives nothing.
+            game.Game.Touch(name, Console.Out);
+            Assert.Equal(critical, hp - enemy.hp, 6);
+            game.Run(2f);
+            Assert.Null(Find<CriticalClick>());
+
+            // Untouched, a target goes after 3 s.
+            game.Click("CriticalClickManager", "SpawnCriticalClick");
+            Assert.NotNull(Find<CriticalClick>());
+            game.Run(3.5f);
+            Assert.Null(Find<CriticalClick>());
+            Assert.Equal(0, UnityEngine.Debug.errorCount);
+            game.Quit();
+        }
+
+        [Fact]
+        public void AHiredHeroAndTheWispHitTheEnemyAndTheDpsHudShowsTheDamage()
+        {
+            GameFixture game = new GameFixture();
+            EnemyController enemy = CurrentEnemy();
+            game.Click("ShopAndSkillHUD", "ShowMiniHeroesShop");
+            game.Click("MiniHeroesShop/Scroller/Cell 0", "OnActionButtonClick");
+            game.Click("ShopAndSkillHUD", "HideMiniHeroesShop");
+            MiniHeroe hero = MiniHeroesManager.Instance.GetMiniHeroe(1);
+            Assert.True(hero.IsUnlocked());
+            double heroHit = hero.GetDamageForShop();
+            Assert.True(heroHit > 0);
+            Assert.Equal(CurrencyHelper.instance.ConvertCurrency(MiniHeroesManager.Instance.TotalDamageMadeByMiniHeroes, false), game.TextAt("Canvas/HUD/DpsHUD/miniHeroesDPSText"));
+            Assert.Equal(CurrencyHelper.instance.ConvertCurrency(game.Player.GetCurrentDamage(), false), game.TextAt("Canvas/HUD/DpsHUD/playerDPSText"));
+
+            double hp = enemy.hp;
+            game.Run((float)hero.AttackRate + 0.1f);
+            Assert.Equal(heroHit, hp - enemy.hp, 6);
+
+            // The wisp (an item's companion) attacks every 3 s for a fifth of the tap damage.
+            game.Click("Hero", "ChangeWisp", "7");
+            hp = enemy.hp;
+            game.Run(3.2f);
+            double hits = hp - enemy.hp;
+            double wisp = game.Player.GetWispDamage();
+            Assert.True(hits >= wisp - 1e-6, "no wisp hit: " + hits);
+            Assert.Equal(0, (hits - wisp) % heroHit, 6);
+            Assert.Equal(0, UnityEngine.Debug.errorCount);
+            game.Quit();
+        }
+
+        [Fact]
+        public void CurrencyCountersPopUpForTenSecondsWhenTheirCurrencyDrops()
+        {
+            GameFixture game = new GameFixture();
+            Assert.Equal(0f, Alpha("DiamondHUD"));
+            Assert.Equal(0f, Alpha("AmuletHUD"));
+            Assert.Equal(0f, Alpha("PlatinumCoinHUD"));
+            game.Click("GameManager", "SpawnFairyDiamonds", "1");
+            game.Click("GameManager", "SpawnAmulets", "1");
+            Assert.Equal(1f, Alpha("DiamondHUD"));
+            Assert.Equal(1f, Alpha("AmuletHUD"));
+            Assert.Equal(0f, Alpha("PlatinumCoinHUD"));
+            game.Run(11f);
+            Assert.Equal(0f, Alpha("DiamondHUD"));
+            Assert.Equal(0f, Alpha("AmuletHUD"));
+            Assert.Equal("Stage 1", game.TextAt(StageText));
+            Assert.Equal("1 / 10", game.TextAt(SubStage));
             Assert.Equal(0, UnityEngine.Debug.errorCount);
             game.Quit();
         }
