@@ -23,9 +23,6 @@ namespace EnhancedUI.EnhancedScroller
 	/// </summary>
 	public class EnhancedScrollerCellView : MonoBehaviour
 	{
-		/// <summary>Rows with the same identifier come from the same prefab and can be reused.</summary>
-		public string cellIdentifier;
-
 		/// <summary>Position of the row among the scroller's cells.</summary>
 		[System.NonSerialized] public int cellIndex;
 

@@ -151,18 +151,6 @@ namespace GooglePlayGames
 			get { return mLeaderboardUIShown; }
 		}
 
-		/// <summary>Best score recorded per board.</summary>
-		public IReadOnlyDictionary<string, long> ReportedScores
-		{
-			get { return Scores(); }
-		}
-
-		/// <summary>Progress recorded per achievement.</summary>
-		public IReadOnlyDictionary<string, double> ReportedProgress
-		{
-			get { return Progress(); }
-		}
-
 		/// <summary>The scores kept in the save folder (read each time: the folder may change between games).</summary>
 		private Dictionary<string, long> Scores()
 		{

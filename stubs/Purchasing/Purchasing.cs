@@ -90,12 +90,6 @@ namespace UnityEngine.Purchasing
 				storeIds[store] = id;
 		}
 
-		internal string SpecificTo(string store)
-		{
-			string id;
-			return storeIds.TryGetValue(store, out id) ? id : null;
-		}
-
 		public IEnumerator<KeyValuePair<string, string>> GetEnumerator()
 		{
 			return storeIds.GetEnumerator();
@@ -132,9 +126,8 @@ namespace UnityEngine.Purchasing
 		{
 			if (string.IsNullOrEmpty(id))
 				throw new ArgumentException("Product id must not be empty", "id");
-			string storeSpecificId = storeIDs == null ? null : storeIDs.SpecificTo(GooglePlay.Name);
 			products.RemoveAll(p => p.id == id);
-			products.Add(new ProductDefinition(id, storeSpecificId == null ? id : storeSpecificId, type));
+			products.Add(new ProductDefinition(id));
 			return this;
 		}
 
@@ -145,34 +138,20 @@ namespace UnityEngine.Purchasing
 	}
 
 	/// <summary>
-	/// What a product is: its id, its id in the store, its type.
+	/// What a product is: its id.
 	/// </summary>
 	public class ProductDefinition
 	{
 		private readonly string mId;
-		private readonly string mStoreSpecificId;
-		private readonly ProductType mType;
 
-		public ProductDefinition(string id, string storeSpecificId, ProductType type)
+		public ProductDefinition(string id)
 		{
 			mId = id;
-			mStoreSpecificId = storeSpecificId;
-			mType = type;
 		}
 
 		public string id
 		{
 			get { return mId; }
-		}
-
-		public string storeSpecificId
-		{
-			get { return mStoreSpecificId; }
-		}
-
-		public ProductType type
-		{
-			get { return mType; }
 		}
 	}
 

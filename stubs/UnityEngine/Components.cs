@@ -33,12 +33,6 @@ namespace UnityEngine
 
 		public void SetFloat(string name, float value) { parameters[name] = value; }
 
-		public bool GetBool(string name)
-		{
-			object v;
-			return parameters.TryGetValue(name, out v) && v is bool && (bool)v;
-		}
-
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(currentState); }
 
 		public void CrossFadeInFixedTime(string stateName, float fixedTransitionDuration) { currentState = stateName; }
@@ -63,7 +57,6 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip { get; set; }
-		public float volume { get; set; } = 1f;
 		public bool isPlaying { get; private set; }
 
 		public void Play() { isPlaying = true; }
@@ -112,7 +105,6 @@ namespace UnityEngine
 	{
 		public float alpha { get; set; } = 1f;
 		public bool interactable { get; set; } = true;
-		public bool blocksRaycasts { get; set; } = true;
 	}
 
 	/// <summary>A 3D collider: a box around its transform (unit size unless a BoxCollider says otherwise).</summary>

@@ -102,27 +102,11 @@ namespace UnityEngine
 			}
 		}
 
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-
-		public static void DeleteKey(string key)
-		{
-			Values.Remove(key);
-			Save();
-		}
-
 		public static int GetInt(string key, int defaultValue = 0)
 		{
 			string s;
 			int v;
 			return Values.TryGetValue(key, out s) && int.TryParse(s, out v) ? v : defaultValue;
-		}
-
-		public static float GetFloat(string key, float defaultValue = 0f)
-		{
-			string s;
-			float v;
-			return Values.TryGetValue(key, out s) && float.TryParse(s, System.Globalization.NumberStyles.Float,
-				System.Globalization.CultureInfo.InvariantCulture, out v) ? v : defaultValue;
 		}
 
 		public static string GetString(string key, string defaultValue = "")
@@ -134,8 +118,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { Set(key, value.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
 
 		public static void SetFloat(string key, float value) { Set(key, value.ToString("R", System.Globalization.CultureInfo.InvariantCulture)); }
-
-		public static void SetString(string key, string value) { Set(key, value ?? ""); }
 
 		private static void Set(string key, string value)
 		{

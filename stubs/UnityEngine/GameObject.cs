@@ -260,10 +260,6 @@ namespace UnityEngine
 
 		private static float Div(float a, float b) { return b == 0f ? a : a / b; }
 
-		public int childCount { get { return children.Count; } }
-
-		public Transform GetChild(int index) { return children[index]; }
-
 		/// <summary>Finds a child by name, or a descendant by a "a/b/c" path.</summary>
 		public Transform Find(string path)
 		{
@@ -296,8 +292,6 @@ namespace UnityEngine
 			Vector3 s = lossyScale;
 			return new Vector3(Div(local.x, s.x), Div(local.y, s.y), Div(local.z, s.z));
 		}
-
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
 		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
 

@@ -21,8 +21,6 @@ namespace UnityEngine
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
 		public static float Floor(float f) { return (float)Math.Floor(f); }
-		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
-		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
 		/// <summary>Rounds half to even, as Unity does.</summary>
 		public static int RoundToInt(float f) { return (int)Math.Round(f); }
@@ -41,10 +39,6 @@ namespace UnityEngine
 			return current + Math.Sign(target - current) * maxDelta;
 		}
 		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
-		public static bool Approximately(float a, float b)
-		{
-			return Abs(b - a) < Max(1E-06f * Max(Abs(a), Abs(b)), Epsilon * 8f);
-		}
 	}
 
 	/// <summary>Stands in for UnityEngine.Vector2 (mutable fields).</summary>
@@ -362,18 +356,6 @@ namespace UnityEngine
 				while (true)
 				{
 					Vector3 v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f));
-					if (v.sqrMagnitude <= 1f) return v;
-				}
-			}
-		}
-
-		public static Vector2 insideUnitCircle
-		{
-			get
-			{
-				while (true)
-				{
-					Vector2 v = new Vector2(Range(-1f, 1f), Range(-1f, 1f));
 					if (v.sqrMagnitude <= 1f) return v;
 				}
 			}

@@ -181,8 +181,6 @@ namespace UnityEngine
 
 		public void StopCoroutine(IEnumerator routine) { PlayerLoop.StopCoroutine(this, null, routine); }
 
-		public void StopAllCoroutines() { PlayerLoop.StopCoroutines(this); }
-
 		/// <summary>Calls the named method of this script after <paramref name="time"/> seconds.</summary>
 		public void Invoke(string methodName, float time) { PlayerLoop.AddInvoke(this, methodName, time, -1f); }
 
@@ -238,7 +236,5 @@ namespace UnityEngine
 		public bool isDone { get { return done; } }
 
 		public float progress { get { return progressValue; } }
-
-		public bool allowSceneActivation { get; set; } = true;
 	}
 }

@@ -11,30 +11,19 @@ namespace UnityEngine
 		private static double realTime;
 		private static double levelLoadTime;
 		private static float delta;
-		private static float unscaledDelta;
 		private static int frames;
-		private static float scale = 1f;
 
 		public static float deltaTime { get { return delta; } }
-		public static float unscaledDeltaTime { get { return unscaledDelta; } }
 		public static float time { get { return (float)timeExact; } }
 		public static float timeSinceLevelLoad { get { return (float)(timeExact - levelLoadTime); } }
 		/// <summary>Unscaled time of the simulated frames (not wall-clock time).</summary>
 		public static float realtimeSinceStartup { get { return (float)realTime; } }
 		public static int frameCount { get { return frames; } }
-		public static float fixedDeltaTime { get; set; } = 0.02f;
-
-		public static float timeScale
-		{
-			get { return scale; }
-			set { scale = Math.Max(0f, value); }
-		}
 
 		internal static void Advance(float dt)
 		{
 			frames++;
-			unscaledDelta = dt;
-			delta = dt * scale;
+			delta = dt;
 			timeExact += delta;
 			realTime += dt;
 		}
@@ -47,9 +36,7 @@ namespace UnityEngine
 			realTime = 0;
 			levelLoadTime = 0;
 			delta = 0f;
-			unscaledDelta = 0f;
 			frames = 0;
-			scale = 1f;
 		}
 	}
 
@@ -88,7 +75,6 @@ namespace UnityEngine
 	/// <summary>Keys and touches as the host sets them; key presses and touches last one frame.</summary>
 	public static class Input
 	{
-		private static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
 		private static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
 		private static readonly HashSet<KeyCode> up = new HashSet<KeyCode>();
 		private static Touch[] touches = new Touch[0];
@@ -97,24 +83,20 @@ namespace UnityEngine
 
 		public static Touch GetTouch(int index) { return touches[index]; }
 
-		public static bool GetKey(KeyCode key) { return held.Contains(key); }
-
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
 
-		/// <summary>Host: the key goes down for the next frame (and stays held until SetKeyUp).</summary>
+		/// <summary>Host: the key goes down in the next frame.</summary>
 		public static void SetKeyDown(KeyCode key)
 		{
 			down.Add(key);
-			held.Add(key);
 		}
 
 		/// <summary>Host: the key comes up in the next frame.</summary>
 		public static void SetKeyUp(KeyCode key)
 		{
 			up.Add(key);
-			held.Remove(key);
 		}
 
 		/// <summary>Host: the touches seen during the next frame.</summary>
@@ -132,7 +114,6 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			held.Clear();
 			EndFrame();
 		}
 	}

@@ -15,8 +15,6 @@ namespace UnityEngine.Events
 		/// <summary>Removes one registration of the same method on the same target.</summary>
 		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
 
-		public void RemoveAllListeners() { listeners.Clear(); }
-
 		public void Invoke()
 		{
 			foreach (UnityAction call in listeners.ToArray())
