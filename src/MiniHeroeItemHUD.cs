@@ -91,9 +91,7 @@ namespace com.garlator {
 				}else{
 					this.actionButtonLabel.text = LanguajeManager.Instance.GetText("miniheroe.panel.full.item.button.buy");
 					this.actionButtonCostText.text = CurrencyHelper.instance.ConvertCurrency(mhItem.MiniheroeItemCost, true);
-					// Here the factor is shown raw, not multiplied by 100 as in the upgrade
-					// branch.
-					this.actionButtonFactorText.text = string.Format("{0} +{1}%", LanguajeManager.Instance.GetText("commons.next.level"),mhItem.MiniheroeItemFactor);
+					this.actionButtonFactorText.text = string.Format("{0} +{1}%", LanguajeManager.Instance.GetText("commons.next.level"), CurrencyHelper.instance.ConvertCurrency(mhItem.MiniheroeItemFactor*100d, false));
 					
 					if(!this.lockImage.enabled){
 						this.lockImage.enabled = true;

@@ -1,5 +1,6 @@
 using com.garlator.model.skill.player;
 using com.garlator.util;
+using com.garlator.util.languaje;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -29,7 +30,7 @@ namespace com.garlator
 		{
 			if(theNewPlayerSkill != null)
 			{
-				newSkillName.text = theNewPlayerSkill.SkillName;
+				newSkillName.text = LanguajeManager.Instance.GetPlayerSkillText(theNewPlayerSkill.SkillName);
 				newSkillImage.sprite = theNewPlayerSkill.skillEnabledImage;
 			}
 

@@ -170,7 +170,7 @@ public class PlayerSkillManager : MonoBehaviour, IVideoPresent, ISpecialEvents, 
             {
                 if(MessageTextPoolerScript.instance != null)
                 {
-                    MessageTextPoolerScript.instance.ShowAlertMessage(string.Format(LanguajeManager.Instance.GetText("message.no.level"), theSkillToBuy.SkillName));
+                    MessageTextPoolerScript.instance.ShowAlertMessage(string.Format(LanguajeManager.Instance.GetText("message.no.level"), LanguajeManager.Instance.GetPlayerSkillText(theSkillToBuy.SkillName)));
                 }
             }
         }

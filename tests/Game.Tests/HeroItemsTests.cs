@@ -46,6 +46,7 @@ namespace Game.Tests
 
             OpenHero(game, 0);
             Assert.Equal("Gem - Level 1", game.TextAt("Canvas/Panels/DescriptionPanel/MiniHeroeFullInfoPanel/ItemList/Scroller/Cell 0/itemName"));
+            Assert.Equal("Level up +2%", game.TextAt("Canvas/Panels/DescriptionPanel/MiniHeroeFullInfoPanel/" + ItemCell + "/actionButtonFactorText"));
             MiniHeroeItem gem = ava.FindItemById(1);
             double coins = game.Player.Coins;
             game.Click(ItemCell, "OnButtonClicked");

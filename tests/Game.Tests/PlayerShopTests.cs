@@ -105,7 +105,7 @@ namespace Game.Tests
             Assert.False(game.Player.HasSKill(1));
             Assert.False(megaHit.IsSkillUnlocked());
             Assert.Equal(1e9, game.Player.Coins);
-            Assert.Contains(Messages(game), m => m.StartsWith("Your level is too low for"));
+            Assert.Contains("Your level is too low for Mega Hit", Messages(game));
 
             // Critical Strike (level 200): bought, then used, it raises the critical chance by
             // its factor once.

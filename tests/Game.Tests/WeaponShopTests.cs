@@ -38,6 +38,7 @@ namespace Game.Tests
 
             game.Click(FirstTile, "OnInfoButtonClick");
             Assert.Equal("10", game.TextAt("Canvas/Panels/DescriptionPanel/WeaponFullInfoPanel/weaponLevel"));
+            Assert.Equal("Sword", game.TextAt("Canvas/Panels/DescriptionPanel/WeaponFullInfoPanel/weaponName"));
             Assert.Equal("Ava", game.TextAt("Canvas/Panels/DescriptionPanel/WeaponFullInfoPanel/heroeName"));
             Assert.True(club.WeaponViewed);
             game.Game.Run("key Escape", System.Console.Out);

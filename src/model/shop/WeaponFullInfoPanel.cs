@@ -50,12 +50,12 @@ namespace com.garlator.model.shop
 
         /// <summary>
         /// Either argument may be null, and that part of the panel is then left unchanged.
-        /// weaponName is never written here.
         /// </summary>
         public void UpdatePanel(MiniHeroeWeapon weapon, MiniHeroe miniHeroe)
         {
             if (weapon != null)
             {
+                weaponName.text = LanguajeManager.Instance.GetMiniHeroeWeaponText(weapon.WeaponName);
                 if (weapon.IsUnlocked())
                 {
                     weaponLevel.text = weapon.Level.ToString();
