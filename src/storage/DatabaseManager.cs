@@ -32,7 +32,7 @@ namespace com.garlator.storage
     /// </summary>
     public class DatabaseManager
     {
-        public const string SEED_FOLDER = "Seed/";
+        private const string SEED_FOLDER = "Seed/";
 
         private List<IDataBaseManager> listeners;
         private DataService dataService;

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 using com.garlator.clicker.tutorial.model;
 using com.garlator.model.business.dao;
@@ -60,7 +59,7 @@ namespace com.garlator.clicker.tutorial
 		}
 
 		/// <summary>
-		/// Loads the viewed screens (a first run stores an empty record) and becomes the overlay's
+		/// Loads the viewed screens (the seed holds the first record) and becomes the overlay's
 		/// listener, leaving the overlay hidden.
 		/// </summary>
 		public void Init()
@@ -77,26 +76,7 @@ namespace com.garlator.clicker.tutorial
 		private void LoadTutorial()
 		{
 			tutorialDao = StorageManager.Instance.DaoManager.TutorialDao;
-			try
-			{
-				tutorialModel = tutorialDao.Load();
-			}
-			catch (Exception)
-			{
-				// No stored record yet.
-				tutorialModel = null;
-			}
-
-			if (tutorialModel == null)
-			{
-				tutorialModel = new TutorialModel(0, new List<string>());
-				tutorialDao.Insert(tutorialModel);
-			}
-
-			if (tutorialModel.tutorialScreensViewed == null)
-			{
-				tutorialModel.tutorialScreensViewed = new List<string>();
-			}
+			tutorialModel = tutorialDao.Load();
 		}
 
 		public void SaveTutorial()

@@ -21,16 +21,16 @@ namespace com.garlator.model.currency
         /// <summary>
         /// How far from the spawn point, sideways and down, the pickup lands.
         /// </summary>
-        public float dropRadius = 1.5f;
-        public float dropTime = 0.4f;
+        private const float dropRadius = 1.5f;
+        private const float dropTime = 0.4f;
         /// <summary>
         /// Seconds on the ground before it flies to the bag by itself.
         /// </summary>
-        public float idleTime = 2f;
+        private const float idleTime = 2f;
         /// <summary>
         /// Units per second on the way to the bag.
         /// </summary>
-        public float speed = 12f;
+        private const float speed = 12f;
 
         /// <summary>
         /// Pools that do not set a value (diamonds, amulets, platinum coins) count each pickup as 1.
@@ -120,7 +120,7 @@ namespace com.garlator.model.currency
             {
                 case CurrencyState.DROPPING:
                     stateTime += Time.deltaTime;
-                    float t = dropTime > 0 ? Mathf.Clamp01(stateTime / dropTime) : 1f;
+                    float t = Mathf.Clamp01(stateTime / dropTime);
                     this.transform.position = Vector3.Lerp(dropFrom, dropTo, t);
                     if (t >= 1f)
                     {
@@ -145,37 +145,7 @@ namespace com.garlator.model.currency
 
         private void MoveToTheBag()
         {
-            if (currencyTarget == null)
-            {
-                ArriveAtTheBag();
-                return;
-            }
-
-            Vector3 bagPosition = currencyTarget.position;
-            this.transform.position = Vector3.MoveTowards(this.transform.position, bagPosition, speed * Time.deltaTime);
-
-            // The bag's trigger normally takes the pickup before it reaches the centre; this
-            // covers a bag without a collider.
-            if (Vector3.Distance(this.transform.position, bagPosition) <= 0.01f)
-            {
-                ArriveAtTheBag();
-            }
-        }
-
-        /// <summary>
-        /// Does what the subclasses do in OnTriggerEnter: credits an unclicked pickup and returns
-        /// it to the pool.
-        /// </summary>
-        private void ArriveAtTheBag()
-        {
-            if (clicked == false)
-            {
-                AddCurrency();
-                DoEffects();
-            }
-
-            state = CurrencyState.WAITING;
-            this.gameObject.SetActive(false);
+            this.transform.position = Vector3.MoveTowards(this.transform.position, currencyTarget.position, speed * Time.deltaTime);
         }
 
         /// <summary>
