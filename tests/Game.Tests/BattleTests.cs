@@ -101,19 +101,17 @@ namespace Game.Tests
 
             double hp = enemy.hp;
             game.Tap();
-            double hit = hp - enemy.hp;
-            Assert.True(Math.Abs(hit - damage) < 1e-6 || Math.Abs(hit - critical) < 1e-6, "hit " + hit);
+            Assert.Equal(damage, hp - enemy.hp, 6);
             Assert.Equal(CurrencyHelper.instance.ConvertCurrency(enemy.hp, true), game.TextAt(EnemyHP));
             Assert.Equal("1", game.TextAt(ComboNumber));
-            // The damage text floats up from the enemy, a critical one in the medium size.
-            Assert.Equal(1, ActiveInPool("NormalTextPool") + ActiveInPool("MediumTextPool"));
+            // The damage text floats up from the enemy.
+            Assert.Equal(1, ActiveInPool("NormalTextPool"));
 
             game.Tap();
             game.Tap();
             Assert.Equal("3", game.TextAt(ComboNumber));
             // Only critical hits count as critical taps (not every hit).
-            int criticalHits = ActiveInPool("MediumTextPool");
-            Assert.Equal(criticalsBefore + criticalHits, session.TotalCriticalHitClicks);
+            Assert.Equal(criticalsBefore, session.TotalCriticalHitClicks);
 
             // With the critical chance at 1 every shot is critical: critical damage, medium text.
             game.Player.IncreaseCriticalHitChance(1);
@@ -123,7 +121,7 @@ namespace Game.Tests
             game.Tap();
             Assert.Equal(critical, hp - enemy.hp, 6);
             Assert.Equal(1, ActiveInPool("MediumTextPool"));
-            Assert.Equal(criticalsBefore + criticalHits + 1, session.TotalCriticalHitClicks);
+            Assert.Equal(criticalsBefore + 1, session.TotalCriticalHitClicks);
             Assert.Equal(0, UnityEngine.Debug.errorCount);
             game.Quit();
         }
@@ -134,29 +132,18 @@ namespace Game.Tests
             GameFixture game = new GameFixture();
             EnemyController enemy = CurrentEnemy();
             double damage = game.Player.GetCurrentDamage();
-            double critical = damage * game.Player.GetCriticalHitMultiplier();
             Assert.Equal(5, game.Player.MegaShotMultiplier);
 
             // Lifted before the charge (0.5 s still, then 0.5 s charging): one plain shot.
             double hp = enemy.hp;
             game.Game.Hold(0.3f);
-            double hit = hp - enemy.hp;
-            Assert.True(Math.Abs(hit - damage) < 1e-6 || Math.Abs(hit - critical) < 1e-6, "short hold hit " + hit);
+            Assert.Equal(damage, hp - enemy.hp, 6);
 
             // Held 1.5 s: the mega shot (5 shots' worth) and the release's shot.
             game.Run(1f);
             hp = enemy.hp;
             game.Game.Hold(1.5f);
-            hit = hp - enemy.hp;
-            bool matches = false;
-            foreach (double mega in new double[] { damage, critical })
-            {
-                foreach (double shot in new double[] { damage, critical })
-                {
-                    if (Math.Abs(hit - (mega * 5 + shot)) < 1e-6) matches = true;
-                }
-            }
-            Assert.True(matches, "long hold hit " + hit + " for a shot of " + damage);
+            Assert.Equal(damage * 5 + damage, hp - enemy.hp, 6);
             Assert.Equal(0, UnityEngine.Debug.errorCount);
             game.Quit();
         }
@@ -367,8 +354,8 @@ namespace Game.Tests
             Assert.Equal(Fairy.FairyState.FLYING, fairy.state);
             Assert.True(game.Game.Touch("Fairy", Console.Out));
             Assert.Equal(fairies + 1, session.FairyCount);
-            // One present was opened (or, if none was available, the panel says so).
-            Assert.True(ActiveInPool("FairyPresents") == 1 || game.TextAt("Canvas/HUD/PresentPanel/presentText") != null, "no present");
+            // One present was opened.
+            Assert.Equal(1, ActiveInPool("FairyPresents"));
             Assert.Equal(Fairy.FairyState.IDLE, fairy.state);
 
             // A chest that has not fallen yet cannot be tapped.

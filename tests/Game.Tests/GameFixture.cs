@@ -28,6 +28,8 @@ namespace Game.Tests
         {
             SaveFolder = saveFolder;
             Debug.errorCount = 0;
+            // Every start takes the same random path (critical hits, drops, presents).
+            UnityEngine.Random.InitState(1);
             Game = Host.Game.Start(saveFolder);
         }
 
