@@ -155,29 +155,25 @@ namespace Game.Tests
             MakeStrong(game);
             Stage stage = Find<Stage>();
             GameManager manager = Find<GameManager>();
-            manager.chestEnemyChance = 0f;
             double coins = game.Player.Coins;
 
+            // Next comes a chest enemy.
+            manager.chestEnemyChance = 1f;
             KillCurrentEnemy(game);
             // The gold drops as coins that fly to the coin bag, and is credited there.
             Assert.Equal(coins, game.Player.Coins);
             game.Run(4f);
             Assert.True(game.Player.Coins > coins, "no gold from the kill");
-            Assert.Equal(2, stage.SubStageNumber);
             Assert.Equal("2 / 10", game.TextAt(SubStage));
-
-            // Next comes a chest enemy: it pays too and moves the sub-stage on.
-            manager.chestEnemyChance = 1f;
-            KillCurrentEnemy(game);
-            game.Run(4f);
             Assert.NotNull(CurrentEnemy());
             Assert.Equal(typeof(ChestEnemy), WaitForEnemy(game).GetComponent<Enemy>().GetType());
             coins = game.Player.Coins;
             manager.chestEnemyChance = 0f;
             KillCurrentEnemy(game);
             game.Run(4f);
+            // The chest enemy pays too and moves the sub-stage on.
             Assert.True(game.Player.Coins > coins, "no gold from the chest enemy");
-            Assert.Equal(4, stage.SubStageNumber);
+            Assert.Equal(3, stage.SubStageNumber);
             Assert.Equal(0, UnityEngine.Debug.errorCount);
             game.Quit();
         }
@@ -186,11 +182,14 @@ namespace Game.Tests
         public void DroppedDiamondsPlatinumAmuletsAndIngredientsReachTheirBags()
         {
             GameFixture game = new GameFixture();
+            string[] counters = { "DiamondHUD", "PlatinumCoinHUD", "AmuletHUD" };
+            foreach (string counter in counters) Assert.Equal(0f, Alpha(counter));
             game.Click("GameManager", "SpawnFairyDiamonds", "2");
             game.Click("GameManager", "SpawnPlatinumCoins", "3");
             game.Click("GameManager", "SpawnAmulets", "1");
-            // Not credited while they fly.
+            // Not credited while they fly; their counters pop up for ten seconds.
             Assert.Equal(0, game.Player.Jewels);
+            foreach (string counter in counters) Assert.Equal(1f, Alpha(counter));
             game.Run(6f);
             Assert.Equal(2, game.Player.Jewels);
             Assert.Equal(3, game.Player.PlatinumCoins);
@@ -207,6 +206,7 @@ namespace Game.Tests
             ingredients.SpawnIngredients();
             game.Run(6f);
             Assert.True(Total(ingredients) > held, "no ingredient credited");
+            foreach (string counter in counters) Assert.Equal(0f, Alpha(counter));
             Assert.Equal(0, UnityEngine.Debug.errorCount);
             game.Quit();
         }
@@ -430,27 +430,6 @@ namespace Game.Tests
             double wisp = game.Player.GetWispDamage();
             Assert.True(hits >= wisp - 1e-6, "no wisp hit: " + hits);
             Assert.Equal(0, (hits - wisp) % heroHit, 6);
-            Assert.Equal(0, UnityEngine.Debug.errorCount);
-            game.Quit();
-        }
-
-        [Fact]
-        public void CurrencyCountersPopUpForTenSecondsWhenTheirCurrencyDrops()
-        {
-            GameFixture game = new GameFixture();
-            Assert.Equal(0f, Alpha("DiamondHUD"));
-            Assert.Equal(0f, Alpha("AmuletHUD"));
-            Assert.Equal(0f, Alpha("PlatinumCoinHUD"));
-            game.Click("GameManager", "SpawnFairyDiamonds", "1");
-            game.Click("GameManager", "SpawnAmulets", "1");
-            Assert.Equal(1f, Alpha("DiamondHUD"));
-            Assert.Equal(1f, Alpha("AmuletHUD"));
-            Assert.Equal(0f, Alpha("PlatinumCoinHUD"));
-            game.Run(11f);
-            Assert.Equal(0f, Alpha("DiamondHUD"));
-            Assert.Equal(0f, Alpha("AmuletHUD"));
-            Assert.Equal("Stage 1", game.TextAt(StageText));
-            Assert.Equal("1 / 10", game.TextAt(SubStage));
             Assert.Equal(0, UnityEngine.Debug.errorCount);
             game.Quit();
         }

@@ -25,7 +25,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AnArmorIsBoughtWithDiamondsEquippedReplacedAndRemoved()
+        public void AnArmorIsBoughtWithDiamondsEquippedAndRemoved()
         {
             GameFixture game = new GameFixture();
             List<Item> armor = ItemManager.Instance.armorItems;
@@ -48,17 +48,8 @@ namespace Game.Tests
             Assert.Equal("+25% Tap damage", game.TextAt(Items + "factorText"));
             Assert.Equal("Remove", game.TextAt(Items + "Scroller/Cell 1/actionButtonLabelText"));
 
-            // Stage 25 unlocks Leather Armor; equipping it takes the slot from Iron Armor.
-            Stage stage = UnityEngine.Object.FindObjectOfType<Stage>();
-            while (stage.StageNumber < 25) stage.NextStage();
-            Assert.True(armor[0].ItemUnlocked);
-            game.Click("ItemHUD/Scroller/Cell 0", "OnActionButtonClick");
-            Assert.True(armor[0].ItemEquiped);
+            game.Click("ItemHUD/Scroller/Cell 1", "OnActionButtonClick");
             Assert.False(armor[1].ItemEquiped);
-            Assert.Equal(0.1, MiniHeroesManager.Instance.ItemTapDamageFactor, 6);
-
-            game.Click("ItemHUD/Scroller/Cell 0", "OnActionButtonClick");
-            Assert.False(armor[0].ItemEquiped);
             Assert.Equal(0, MiniHeroesManager.Instance.ItemTapDamageFactor, 6);
             Assert.Equal(850, game.Player.Jewels);
             Assert.Equal(0, Debug.errorCount);
@@ -104,6 +95,13 @@ namespace Game.Tests
                 Assert.True(slot[2].ItemUnlocked);
                 Assert.False(slot[1].ItemUnlocked);
             }
+            // Leather Armor (+10% tap damage) is equipped, then the restart armor takes its slot.
+            game.Click("ItemHUD/Scroller/Cell 0", "OnActionButtonClick");
+            Assert.True(items.armorItems[0].ItemEquiped);
+            Assert.Equal(0.1, MiniHeroesManager.Instance.ItemTapDamageFactor, 6);
+            game.Click("ItemHUD/Scroller/Cell 2", "OnActionButtonClick");
+            Assert.True(items.armorItems[2].ItemEquiped);
+            Assert.False(items.armorItems[0].ItemEquiped);
             Assert.Equal(0, Debug.errorCount);
 
             // Unlocked items are kept on the next start.

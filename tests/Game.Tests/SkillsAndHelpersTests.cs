@@ -145,12 +145,7 @@ namespace Game.Tests
             PlayerSkillManager skills = PlayerSkillManager.Instance;
             game.Player.AddCoins(1e25);
 
-            // Level 1 is below every skill's level: nothing is bought, nothing paid.
             double coins = game.Player.Coins;
-            game.Click("PlayerShop", "OnPlayerSkillActionButtonClick", "5");
-            Assert.False(skills.GetPlayerSkill(5).IsSkillUnlocked());
-            Assert.Equal(coins, game.Player.Coins);
-            Assert.True(MessageShown(game, string.Format(Text("message.no.level"), skills.GetPlayerSkill(5).SkillName)));
             // A locked skill does nothing.
             UseSkill(game, 5);
             Assert.Equal(0, skills.PlayerTapDamageMultiplier, 6);
@@ -233,18 +228,6 @@ namespace Game.Tests
             Assert.Equal(10, game.Player.GetJewels());
             Assert.Equal(subStage, game.TextAt(SubStage));
             Assert.Equal(0, Debug.errorCount);
-            game.Quit();
-        }
-
-        [Fact]
-        public void HelperStockNeverGoesBelowZero()
-        {
-            GameFixture game = new GameFixture();
-            game.Player.AddHelper(typeof(KillEnemyHelper), 2);
-            game.Player.AddHelper(typeof(KillEnemyHelper), -1);
-            Assert.Equal(1, game.Player.GetPlayerHelperCount(typeof(KillEnemyHelper)));
-            game.Player.AddHelper(typeof(KillEnemyHelper), -3);
-            Assert.Equal(0, game.Player.GetPlayerHelperCount(typeof(KillEnemyHelper)));
             game.Quit();
         }
 

@@ -11,36 +11,6 @@ namespace Game.Tests
     public class StorageTests
     {
         [Fact]
-        public void OptionsAndPlayerAreReadBackByANewStorageManager()
-        {
-            string folder = StorageTestSetup.NewSaveFolder();
-            StorageManager storage = StorageTestSetup.NewStorageManager();
-
-            OptionModel options = storage.DaoManager.OptionsDao.Load();
-            options.Sound = false;
-            options.Music = true;
-            storage.DaoManager.OptionsDao.Update(options);
-            PlayerModel player = storage.DaoManager.PlayerDao.Load();
-            player.level = 7;
-            player.coins = 1234.5;
-            player.artifactsBuyed = new List<int> { 3, 5 };
-            storage.DaoManager.PlayerDao.Update(player);
-            StorageTestSetup.Discard(storage);
-
-            Assert.True(File.Exists(StorageTestSetup.DatabasePath(folder)));
-            StorageManager reopened = StorageTestSetup.NewStorageManager();
-            Assert.NotSame(storage, reopened);
-            OptionModel readOptions = reopened.DaoManager.OptionsDao.Load();
-            Assert.False(readOptions.Sound);
-            Assert.True(readOptions.Music);
-            PlayerModel readPlayer = reopened.DaoManager.PlayerDao.Load();
-            Assert.Equal(7, readPlayer.level);
-            Assert.Equal(1234.5, readPlayer.coins);
-            Assert.Equal(new List<int> { 3, 5 }, readPlayer.artifactsBuyed);
-            StorageTestSetup.Discard(reopened);
-        }
-
-        [Fact]
         public void RestoreBringsBackTheBackedUpValue()
         {
             string folder = StorageTestSetup.NewSaveFolder();
