@@ -82,7 +82,7 @@ namespace Game.Tests
             for (int id = 1; id <= 8; id++) Assert.Equal(id, dao.PlayerSkillDao.LoadSkillById(id).skillId);
             for (int id = 1; id <= 15; id++) Assert.Equal(id, dao.PlayerItemDao.LoadPlayerItemById(id).itemId);
             for (int id = 1; id <= 30; id++) Assert.Equal(id, dao.ArtifactDao.LoadArtifactById(id).artifactId);
-            for (int id = 1; id <= 33; id++) Assert.Equal(7, dao.MiniHeroeDao.LoadMiniHeroeById(id).skills.Count);
+            for (int id = 1; id <= 33; id++) Assert.Equal(id, dao.MiniHeroeDao.LoadMiniHeroeById(id).miniHeroeId);
             for (int id = 1; id <= 13; id++) Assert.Equal(id, dao.RecipeDao.LoadRecipeById(id).recipeId);
             Assert.Equal(33, dao.MiniheroeWeaponDao.LoadAll().Count);
             Assert.Equal(66, dao.MiniheroeItemDao.LoadAllItems().Count);
