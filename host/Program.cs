@@ -64,7 +64,7 @@ namespace Host
 			Directory.CreateDirectory(saveDir);
 			PlayerLoop.ResetWorld();
 			Application.SetPersistentDataPath(Path.GetFullPath(saveDir));
-			DateUtils.srvs = new string[] { "localhost" };
+			DateUtils.srvs = new string[] { "127.0.0.1" };
 			SceneBuilder.Register();
 			PlayerLoop.LoadScene(0);
 			Game game = new Game();
