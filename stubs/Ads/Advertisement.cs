@@ -1,5 +1,6 @@
 // Stand-in for Unity Ads: UnityEngine.Advertisements (Advertisement, ShowOptions, ShowResult). No
-// ad is shown; Show reports its result through ShowOptions.resultCallback at once.
+// ad is shown; Show reports its result through ShowOptions.resultCallback in the next frame, as a shown
+// ad does when it ends.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -58,13 +59,13 @@ namespace UnityEngine.Advertisements
 
 		/// <summary>
 		/// Shows an ad of the placement (null: the default one). When none is ready the result is
-		/// Failed; otherwise it is <see cref="ShowResultStandIn"/>.
+		/// Failed; otherwise it is <see cref="ShowResultStandIn"/>. It is reported in the next frame.
 		/// </summary>
 		public static void Show(string placementId, ShowOptions showOptions)
 		{
 			ShowResult result = IsReady() ? ShowResultStandIn : ShowResult.Failed;
 			if (showOptions != null && showOptions.resultCallback != null)
-				showOptions.resultCallback(result);
+				PlayerLoop.NextFrame(() => showOptions.resultCallback(result));
 		}
 	}
 }

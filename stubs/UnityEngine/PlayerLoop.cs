@@ -34,6 +34,7 @@ namespace UnityEngine
 		private static readonly List<GameObject> objects = new List<GameObject>();
 		private static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		private static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
+		private static readonly List<Action> nextFrameCalls = new List<Action>();
 		private static readonly List<KeyValuePair<Object, double>> pendingDestroys = new List<KeyValuePair<Object, double>>();
 		private static readonly HashSet<(Object, Object)> overlaps = new HashSet<(Object, Object)>();
 		private static readonly Dictionary<(Type, string, Type), MethodInfo> methodCache = new Dictionary<(Type, string, Type), MethodInfo>();
@@ -122,6 +123,7 @@ namespace UnityEngine
 			objects.Clear();
 			coroutines.Clear();
 			invokes.Clear();
+			nextFrameCalls.Clear();
 			pendingDestroys.Clear();
 			overlaps.Clear();
 			pendingScene = -1;
@@ -176,7 +178,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>One frame: Start, FixedUpdate, Update, invokes and coroutines, LateUpdate, triggers,
+		/// <summary>One frame: Start, FixedUpdate, Update, the platform's answers (NextFrame), invokes and coroutines, LateUpdate, triggers,
 		/// end-of-frame coroutines, destroys, scene load.</summary>
 		public static void Step(float dt)
 		{
@@ -184,6 +186,7 @@ namespace UnityEngine
 			StartPending();
 			SendToAll("FixedUpdate", true);
 			SendToAll("Update", true);
+			RunNextFrameCalls();
 			RunInvokes();
 			RunCoroutines(false);
 			SendToAll("LateUpdate", true);
@@ -511,6 +514,32 @@ namespace UnityEngine
 			foreach (Coroutine c in coroutines.ToArray())
 			{
 				if (c.owner == (object)mb) Finish(c);
+			}
+		}
+
+		// ---- answers of the platform stand-ins -----------------------------------------------------
+
+		/// <summary>Calls <paramref name="call"/> in the next frame, after Update: how a platform screen (an ad,
+		/// a picker) answers once it has ended.</summary>
+		internal static void NextFrame(Action call)
+		{
+			nextFrameCalls.Add(call);
+		}
+
+		private static void RunNextFrameCalls()
+		{
+			Action[] calls = nextFrameCalls.ToArray();
+			nextFrameCalls.Clear();
+			foreach (Action call in calls)
+			{
+				try
+				{
+					call();
+				}
+				catch (Exception e)
+				{
+					Debug.LogException(e);
+				}
 			}
 		}
 

@@ -112,9 +112,14 @@ namespace Game.Tests
             double goldMultiplier = skills.PlayerGoldMultiplier;
             Assert.True(game.Click("SpecialEventsHUD", "OnVideoGoldButtonPressed"));
             Assert.Equal("Watch a video to earn more gold?", game.TextAt(ConfirmationMessage));
+            // The ad answers when it ends, in the frame after the click: the thanks stay on screen until closed.
             Assert.True(game.Click("ConfirmationPopup", "OnOkButtonClick"));
             Assert.Equal(goldMultiplier + 0.25d, skills.PlayerGoldMultiplier, 6);
+            Assert.Equal("Thanks for watching! Reward added.", game.TextAt(ConfirmationMessage));
+            UnityEngine.GameObject popup = UnityEngine.PlayerLoop.Find("ConfirmationPopup").GetComponent<ConfirmationPopup>().popup;
+            Assert.True(popup.activeSelf, "the reward popup closed at once");
             Assert.True(game.Click("ConfirmationPopup", "OnOkButtonClick"));
+            Assert.False(popup.activeSelf);
 
             // The HUD's video diamonds: they fly to the bag.
             Assert.True(game.Click("SpecialEventsHUD", "OnVideoDiamondButtonPressed"));
