@@ -1,6 +1,6 @@
 // Stand-in for the Google Play Games plugin: GooglePlayGames.BasicApi.SavedGame. Saved games are
 // files under Application.persistentDataPath/savedgames/ (NAME.bin holds the data, NAME.txt the
-// description). Callbacks run at once, on the caller's thread.
+// description). Callbacks run on the caller's thread: the picker's in the next frame, the others at once.
 using System;
 using System.IO;
 using System.Text.RegularExpressions;
@@ -126,7 +126,9 @@ namespace GooglePlayGames.BasicApi.SavedGame
 
 		/// <summary>
 		/// Stands for the player choosing the default save. When it does not exist and creating
-		/// is not offered, there is nothing to choose and the player closes the UI.
+		/// is not offered, there is nothing to choose and the player closes the UI. The picker is a
+		/// screen of its own: in the next frame the game goes to the background (and saves) and comes
+		/// back, then the choice is answered.
 		/// </summary>
 		public void ShowSelectSavedGameUI(string uiTitle, uint maxDisplayedSavedGames, bool showCreateSaveUI,
 			bool showDeleteSaveUI, Action<SelectUIStatus, ISavedGameMetadata> callback)
@@ -141,12 +143,17 @@ namespace GooglePlayGames.BasicApi.SavedGame
 				callback(SelectUIStatus.BadInputError, null);
 				return;
 			}
-			if (!showCreateSaveUI && !File.Exists(DataPath(DefaultSaveName)))
+			PlayerLoop.NextFrame(() =>
 			{
-				callback(SelectUIStatus.UserClosedUI, null);
-				return;
-			}
-			callback(SelectUIStatus.SavedGameSelected, new Metadata(DefaultSaveName, ReadDescription(DefaultSaveName)));
+				PlayerLoop.SendApplicationPause(true);
+				PlayerLoop.SendApplicationPause(false);
+				if (!showCreateSaveUI && !File.Exists(DataPath(DefaultSaveName)))
+				{
+					callback(SelectUIStatus.UserClosedUI, null);
+					return;
+				}
+				callback(SelectUIStatus.SavedGameSelected, new Metadata(DefaultSaveName, ReadDescription(DefaultSaveName)));
+			});
 		}
 
 		/// <summary>

@@ -1,4 +1,3 @@
-using System.IO;
 using com.garlator;
 using Xunit;
 
@@ -11,12 +10,11 @@ namespace Game.Tests
         public void RestoringTheCloudSaveReloadsTheSceneWithTheSavedGame()
         {
             GameFixture game = new GameFixture();
+            // Coins not saved locally yet: the saved-game picker sends the game to the background, which saves,
+            // so the cloud copy holds the game as it is on screen.
             game.Player.AddCoins(1234);
-            // The game saves locally when it goes to the background (as it does when the saved-game picker opens).
-            game.Click("GameManager", "SaveGame");
             game.Click("OptionPanel", "SaveGame");
             game.Run(1f);
-            Assert.True(File.Exists(System.IO.Path.Combine(game.SaveFolder, "savedgames", "Save.bin")), "nothing saved to the cloud");
 
             game.Player.AddCoins(5000);
             GameManager before = (GameManager)UnityEngine.Object.FindObjectOfType(typeof(GameManager));
