@@ -23,15 +23,6 @@ namespace EnhancedUI.EnhancedScroller
 	/// </summary>
 	public class EnhancedScrollerCellView : MonoBehaviour
 	{
-		/// <summary>Position of the row among the scroller's cells.</summary>
-		[System.NonSerialized] public int cellIndex;
-
-		/// <summary>Index of the data the row shows.</summary>
-		[System.NonSerialized] public int dataIndex;
-
-		/// <summary>Whether the row is in use (false while it waits to be reused).</summary>
-		[System.NonSerialized] public bool active;
-
 		/// <summary>The prefab the scroller made this row from (null for a prefab itself).</summary>
 		[System.NonSerialized] internal EnhancedScrollerCellView sourcePrefab;
 
@@ -51,7 +42,6 @@ namespace EnhancedUI.EnhancedScroller
 		private IEnhancedScrollerDelegate mDelegate;
 		private readonly List<EnhancedScrollerCellView> activeCellViews = new List<EnhancedScrollerCellView>();
 		private readonly List<EnhancedScrollerCellView> recycledCellViews = new List<EnhancedScrollerCellView>();
-		private int mJumpDataIndex = -1;
 		private bool reloadPending;
 
 		/// <summary>
@@ -67,12 +57,6 @@ namespace EnhancedUI.EnhancedScroller
 		public IList<EnhancedScrollerCellView> ActiveCellViews
 		{
 			get { return activeCellViews.AsReadOnly(); }
-		}
-
-		/// <summary>The data index of the last JumpToDataIndex call (-1: none yet).</summary>
-		public int JumpDataIndex
-		{
-			get { return mJumpDataIndex; }
 		}
 
 		/// <summary>
@@ -101,9 +85,6 @@ namespace EnhancedUI.EnhancedScroller
 				EnhancedScrollerCellView cellView = mDelegate.GetCellView(this, i, i);
 				if (cellView == null)
 					continue;
-				cellView.dataIndex = i;
-				cellView.cellIndex = i;
-				cellView.active = true;
 				recycledCellViews.Remove(cellView);
 				activeCellViews.Add(cellView);
 			}
@@ -165,11 +146,10 @@ namespace EnhancedUI.EnhancedScroller
 		}
 
 		/// <summary>
-		/// Would scroll to the row of this data index; here it only records the index.
+		/// Would scroll to the row of this data index; here there is no scrolling.
 		/// </summary>
 		public void JumpToDataIndex(int dataIndex, float scrollerOffset = 0, float cellOffset = 0, bool useSpacing = true)
 		{
-			mJumpDataIndex = dataIndex;
 		}
 
 		private void RecycleAll()
@@ -179,7 +159,6 @@ namespace EnhancedUI.EnhancedScroller
 				// A row destroyed by someone else is forgotten.
 				if (each == null)
 					continue;
-				each.active = false;
 				each.gameObject.SetActive(false);
 				recycledCellViews.Add(each);
 			}

@@ -20,10 +20,6 @@ namespace UnityEngine.EventSystems
 					m_Current = FindObjectOfType(typeof(EventSystem)) as EventSystem;
 				return m_Current;
 			}
-			set
-			{
-				m_Current = value;
-			}
 		}
 
 		void OnEnable()
@@ -35,11 +31,6 @@ namespace UnityEngine.EventSystems
 		{
 			if (m_Current == this)
 				m_Current = null;
-		}
-
-		public bool IsPointerOverGameObject()
-		{
-			return false;
 		}
 
 		public bool IsPointerOverGameObject(int pointerId)

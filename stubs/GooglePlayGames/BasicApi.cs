@@ -49,8 +49,7 @@ namespace GooglePlayGames.BasicApi
 	/// </summary>
 	public enum DataSource
 	{
-		ReadCacheOrNetwork,
-		ReadNetworkOnly
+		ReadCacheOrNetwork
 	}
 }
 
@@ -61,12 +60,5 @@ namespace GooglePlayGames.BasicApi.Multiplayer
 	/// </summary>
 	public enum ResponseStatus
 	{
-		Success = 1,
-		SuccessWithStale = 2,
-		LicenseCheckFailed = -1,
-		InternalError = -2,
-		NotAuthorized = -3,
-		VersionUpdateRequired = -4,
-		Timeout = -5
 	}
 }

@@ -26,8 +26,6 @@ namespace GooglePlayGames
 
 		private readonly PlayGamesLocalUser mLocalUser;
 		private readonly ISavedGameClient mSavedGameClient;
-		private int mLeaderboardUIShown;
-		private int mAchievementsUIShown;
 
 		private PlayGamesPlatform(PlayGamesClientConfiguration configuration)
 		{
@@ -131,24 +129,10 @@ namespace GooglePlayGames
 
 		public void ShowAchievementsUI()
 		{
-			mAchievementsUIShown++;
 		}
 
 		public void ShowLeaderboardUI()
 		{
-			mLeaderboardUIShown++;
-		}
-
-		/// <summary>How many times the achievements UI was asked for.</summary>
-		public int AchievementsUIShown
-		{
-			get { return mAchievementsUIShown; }
-		}
-
-		/// <summary>How many times the leaderboard UI was asked for.</summary>
-		public int LeaderboardUIShown
-		{
-			get { return mLeaderboardUIShown; }
 		}
 
 		/// <summary>The scores kept in the save folder (read each time: the folder may change between games).</summary>

@@ -13,7 +13,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
 	public enum SavedGameRequestStatus
 	{
 		Success = 1,
-		TimeoutError = -1,
 		InternalError = -2,
 		AuthenticationError = -3,
 		BadInputError = -4
@@ -23,17 +22,13 @@ namespace GooglePlayGames.BasicApi.SavedGame
 	{
 		SavedGameSelected = 1,
 		UserClosedUI = 2,
-		InternalError = -1,
-		TimeoutError = -2,
 		AuthenticationError = -3,
 		BadInputError = -4
 	}
 
 	public enum ConflictResolutionStrategy
 	{
-		UseLongestPlaytime,
-		UseOriginal,
-		UseUnmerged
+		UseLongestPlaytime
 	}
 
 	/// <summary>

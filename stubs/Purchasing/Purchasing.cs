@@ -19,34 +19,22 @@ namespace UnityEngine.Purchasing
 {
 	public enum ProductType
 	{
-		Consumable,
-		NonConsumable,
-		Subscription
+		Consumable
 	}
 
 	public enum PurchaseProcessingResult
 	{
-		Complete,
-		Pending
+		Complete
 	}
 
 	public enum InitializationFailureReason
 	{
-		PurchasingUnavailable,
-		NoProductsAvailable,
-		AppNotKnown
+		NoProductsAvailable
 	}
 
 	public enum PurchaseFailureReason
 	{
-		PurchasingUnavailable,
-		ExistingPurchasePending,
-		ProductUnavailable,
-		SignatureInvalid,
-		UserCancelled,
-		PaymentDeclined,
-		DuplicateTransaction,
-		Unknown
+		ProductUnavailable
 	}
 
 	/// <summary>

@@ -30,7 +30,6 @@ namespace UnityEngine.UI
 					m_TargetGraphic = GetComponent<Image>();
 				return m_TargetGraphic as Image;
 			}
-			set { m_TargetGraphic = value; }
 		}
 	}
 

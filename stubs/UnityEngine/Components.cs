@@ -6,11 +6,9 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	/// <summary>Keeps the parameters and the last trigger set on it; plays nothing.</summary>
+	/// <summary>Keeps the parameters set on it; plays nothing.</summary>
 	public class Animator : Behaviour
 	{
-		/// <summary>The last trigger set (by name, or "#hash" when set by hash).</summary>
-		public string lastTrigger { get; private set; }
 		private readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
 
 		public static int StringToHash(string name)
@@ -23,9 +21,9 @@ namespace UnityEngine
 			}
 		}
 
-		public void SetTrigger(string name) { lastTrigger = name; }
+		public void SetTrigger(string name) { }
 
-		public void SetTrigger(int id) { lastTrigger = "#" + id; }
+		public void SetTrigger(int id) { }
 
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 
@@ -56,7 +54,6 @@ namespace UnityEngine
 	/// <summary>Playing only sets isPlaying (until Stop).</summary>
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip { get; set; }
 		public bool isPlaying { get; private set; }
 
 		public void Play() { isPlaying = true; }
@@ -144,8 +141,6 @@ namespace UnityEngine
 	/// <summary>A 2D collider: a box (x, y) around its transform (unit size unless a BoxCollider2D says otherwise).</summary>
 	public class Collider2D : Behaviour, IBoxShape
 	{
-		public bool isTrigger { get; set; }
-
 		void IBoxShape.GetBox(out Vector3 center, out Vector3 size)
 		{
 			Vector2 offset, extent;
@@ -293,13 +288,11 @@ namespace UnityEngine
 	public class Sprite : Object
 	{
 		public Texture2D texture { get; private set; }
-		public Rect rect { get; private set; }
 
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
 			Sprite sprite = new Sprite();
 			sprite.texture = texture;
-			sprite.rect = rect;
 			return sprite;
 		}
 	}

@@ -9,17 +9,10 @@ namespace UnityEngine
 	public enum SystemLanguage
 	{
 		English = 10,
-		Spanish = 34,
-		Unknown = 42
+		Spanish = 34
 	}
 
-	public enum RuntimePlatform
-	{
-		LinuxPlayer = 13,
-		Android = 11
-	}
-
-	/// <summary>The running player: paths (the host's save folder), language, URL opening and quitting.</summary>
+	/// <summary>The running player: paths (the host's save folder), language and quitting (OpenURL opens nothing).</summary>
 	public static class Application
 	{
 		private static string saveFolder;
@@ -58,14 +51,9 @@ namespace UnityEngine
 
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
 
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-
 		public static string bundleIdentifier { get; set; } = "com.garlator.clicker";
 
-		/// <summary>URLs the game asked to open, in order.</summary>
-		public static readonly List<string> openedUrls = new List<string>();
-
-		public static void OpenURL(string url) { openedUrls.Add(url); }
+		public static void OpenURL(string url) { }
 
 		/// <summary>Sends OnApplicationQuit to the scripts and tells the host loop to stop.</summary>
 		public static void Quit() { PlayerLoop.Quit(); }
@@ -109,15 +97,7 @@ namespace UnityEngine
 			return Values.TryGetValue(key, out s) && int.TryParse(s, out v) ? v : defaultValue;
 		}
 
-		public static string GetString(string key, string defaultValue = "")
-		{
-			string s;
-			return Values.TryGetValue(key, out s) ? s : defaultValue;
-		}
-
 		public static void SetInt(string key, int value) { Set(key, value.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
-
-		public static void SetFloat(string key, float value) { Set(key, value.ToString("R", System.Globalization.CultureInfo.InvariantCulture)); }
 
 		private static void Set(string key, string value)
 		{
@@ -176,11 +156,6 @@ namespace UnityEngine
 			return Load(path, typeof(TextAsset));
 		}
 
-		public static T Load<T>(string path) where T : Object
-		{
-			return Load(path, typeof(T)) as T;
-		}
-
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			if (systemTypeInstance == typeof(Sprite)) return new Sprite { name = path };
@@ -203,7 +178,6 @@ namespace UnityEngine
 
 		public WWW(string url)
 		{
-			this.url = url;
 			try
 			{
 				string path = LocalPath(url);
@@ -232,8 +206,6 @@ namespace UnityEngine
 			}
 			return path;
 		}
-
-		public string url { get; private set; }
 
 		public bool isDone { get { return true; } }
 

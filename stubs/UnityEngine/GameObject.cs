@@ -20,8 +20,6 @@ namespace UnityEngine
 		private string tagValue = "Untagged";
 		private Transform transformComponent;
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name) : this(name, false, false) { }
 
 		internal GameObject(string name, bool building, bool asset)
@@ -38,8 +36,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 
 		public Transform transform { get { return transformComponent; } }
-
-		public int layer { get; set; }
 
 		public string tag
 		{
@@ -203,10 +199,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 up { get { return rotation * Vector3.up; } }
-
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
-
-		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		/// <summary>Carried as an opaque value only.</summary>
 		public Matrix4x4 localToWorldMatrix { get { return new Matrix4x4(); } }

@@ -13,7 +13,7 @@ namespace UnityEngine
 		private const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 		private const int MaxDepth = 10;
 
-		internal static Object Clone(Object original, Transform parent, bool placed, Vector3 position, Quaternion rotation)
+		internal static Object Clone(Object original)
 		{
 			if (Object.IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
 			Component originalComponent = original as Component;
@@ -31,17 +31,8 @@ namespace UnityEngine
 			}
 
 			Transform rootTransform = root.transform;
-			if (parent != null) rootTransform.SetParent(parent, false);
-			if (placed)
-			{
-				rootTransform.position = position;
-				rootTransform.rotation = rotation;
-			}
-			else if (parent == null)
-			{
-				rootTransform.localPosition = source.transform.position;
-				rootTransform.localRotation = source.transform.rotation;
-			}
+			rootTransform.localPosition = source.transform.position;
+			rootTransform.localRotation = source.transform.rotation;
 			foreach (GameObject go in created)
 			{
 				go.building = false;
@@ -57,7 +48,6 @@ namespace UnityEngine
 			GameObject copy = new GameObject(source.name, true, false);
 			created.Add(copy);
 			copy.tag = source.tag;
-			copy.layer = source.layer;
 			copy.activeSelfFlag = source.activeSelfFlag;
 			map[source] = copy;
 			map[source.transform] = copy.transform;

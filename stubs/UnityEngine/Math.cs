@@ -10,11 +10,8 @@ namespace UnityEngine
 		public const float PI = (float)Math.PI;
 		public const float Rad2Deg = 57.29578f;
 		public const float Deg2Rad = PI / 180f;
-		public const float Epsilon = float.Epsilon;
-		public const float Infinity = float.PositiveInfinity;
 
 		public static float Abs(float f) { return Math.Abs(f); }
-		public static int Abs(int v) { return Math.Abs(v); }
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
 		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
@@ -24,21 +21,11 @@ namespace UnityEngine
 		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
 		/// <summary>Rounds half to even, as Unity does.</summary>
 		public static int RoundToInt(float f) { return (int)Math.Round(f); }
-		public static float Round(float f) { return (float)Math.Round(f); }
-		public static float Min(float a, float b) { return a < b ? a : b; }
 		public static float Max(float a, float b) { return a > b ? a : b; }
-		public static int Min(int a, int b) { return a < b ? a : b; }
 		public static int Max(int a, int b) { return a > b ? a : b; }
 		public static float Clamp(float value, float min, float max) { return value < min ? min : (value > max ? max : value); }
-		public static int Clamp(int value, int min, int max) { return value < min ? min : (value > max ? max : value); }
 		public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-		public static float MoveTowards(float current, float target, float maxDelta)
-		{
-			if (Abs(target - current) <= maxDelta) return target;
-			return current + Math.Sign(target - current) * maxDelta;
-		}
-		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
 	}
 
 	/// <summary>Stands in for UnityEngine.Vector2 (mutable fields).</summary>
@@ -51,10 +38,6 @@ namespace UnityEngine
 
 		public static Vector2 zero { get { return new Vector2(0f, 0f); } }
 		public static Vector2 one { get { return new Vector2(1f, 1f); } }
-		public static Vector2 up { get { return new Vector2(0f, 1f); } }
-		public static Vector2 down { get { return new Vector2(0f, -1f); } }
-		public static Vector2 left { get { return new Vector2(-1f, 0f); } }
-		public static Vector2 right { get { return new Vector2(1f, 0f); } }
 
 		public float magnitude { get { return Mathf.Sqrt(x * x + y * y); } }
 		public float sqrMagnitude { get { return x * x + y * y; } }
@@ -63,17 +46,7 @@ namespace UnityEngine
 			get { float m = magnitude; return m > 1E-05f ? this / m : zero; }
 		}
 
-		public static float Distance(Vector2 a, Vector2 b) { return (a - b).magnitude; }
-		public static Vector2 Lerp(Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01(t); return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t); }
-
-		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
-		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-		public static Vector2 operator -(Vector2 a) { return new Vector2(-a.x, -a.y); }
-		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-		public static Vector2 operator *(float d, Vector2 a) { return new Vector2(a.x * d, a.y * d); }
 		public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
-		public static bool operator ==(Vector2 a, Vector2 b) { return (a - b).sqrMagnitude < 9.99999944E-11f; }
-		public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 
@@ -91,13 +64,10 @@ namespace UnityEngine
 		public float z;
 
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) { this.x = x; this.y = y; this.z = 0f; }
 
 		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
 		public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
-		public static Vector3 down { get { return new Vector3(0f, -1f, 0f); } }
-		public static Vector3 left { get { return new Vector3(-1f, 0f, 0f); } }
 		public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
 		public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
 		public static Vector3 back { get { return new Vector3(0f, 0f, -1f); } }
@@ -112,7 +82,6 @@ namespace UnityEngine
 		public void Normalize() { this = normalized; }
 
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
-		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static Vector3 Cross(Vector3 a, Vector3 b)
 		{
 			return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
@@ -249,7 +218,6 @@ namespace UnityEngine
 				float ez = Mathf.Atan2(2f * (w * z + x * y), 1f - 2f * (x * x + z * z)) * Mathf.Rad2Deg;
 				return new Vector3(Wrap(ex), Wrap(ey), Wrap(ez));
 			}
-			set { this = Euler(value); }
 		}
 
 		private static float Wrap(float a)
@@ -278,7 +246,6 @@ namespace UnityEngine
 		public float a;
 
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public Color(float r, float g, float b) : this(r, g, b, 1f) { }
 
 		public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
 		public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }
@@ -286,7 +253,6 @@ namespace UnityEngine
 		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
 		public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
 		public static Color yellow { get { return new Color(1f, 0.921568632f, 0.0156862754f, 1f); } }
-		public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
 
 		public static Color Lerp(Color a, Color b, float t)
 		{
@@ -318,12 +284,6 @@ namespace UnityEngine
 		public byte a;
 
 		public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-
-		public static implicit operator Color32(Color c)
-		{
-			return new Color32((byte)Math.Round(Mathf.Clamp01(c.r) * 255f), (byte)Math.Round(Mathf.Clamp01(c.g) * 255f),
-				(byte)Math.Round(Mathf.Clamp01(c.b) * 255f), (byte)Math.Round(Mathf.Clamp01(c.a) * 255f));
-		}
 	}
 
 	/// <summary>Stands in for UnityEngine.Random: one shared generator, seedable with InitState.</summary>

@@ -55,22 +55,7 @@ namespace UnityEngine
 		/// <summary>Copies the object (a GameObject with its children and components, or a component's GameObject).</summary>
 		public static T Instantiate<T>(T original) where T : Object
 		{
-			return (T)Instantiation.Clone(original, null, false, default(Vector3), default(Quaternion));
-		}
-
-		public static T Instantiate<T>(T original, Transform parent) where T : Object
-		{
-			return (T)Instantiation.Clone(original, parent, false, default(Vector3), default(Quaternion));
-		}
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-		{
-			return (T)Instantiation.Clone(original, null, true, position, rotation);
-		}
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-		{
-			return (T)Instantiation.Clone(original, parent, true, position, rotation);
+			return (T)Instantiation.Clone(original);
 		}
 
 		/// <summary>Destroys the object at the end of the current frame.</summary>
@@ -119,25 +104,15 @@ namespace UnityEngine
 			set { if (owner != null) owner.name = value; else base.name = value; }
 		}
 
-		public string tag
-		{
-			get { return owner.tag; }
-			set { owner.tag = value; }
-		}
-
 		public bool CompareTag(string tag) { return owner.CompareTag(tag); }
 
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
 
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 
-		public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
-
 		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
 
 		public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(false); }
-
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
 	}
 
 	/// <summary>A component that can be enabled or disabled.</summary>
@@ -177,10 +152,6 @@ namespace UnityEngine
 			return PlayerLoop.StartCoroutine(this, routine);
 		}
 
-		public void StopCoroutine(Coroutine routine) { PlayerLoop.StopCoroutine(this, routine, null); }
-
-		public void StopCoroutine(IEnumerator routine) { PlayerLoop.StopCoroutine(this, null, routine); }
-
 		/// <summary>Calls the named method of this script after <paramref name="time"/> seconds.</summary>
 		public void Invoke(string methodName, float time) { PlayerLoop.AddInvoke(this, methodName, time, -1f); }
 
@@ -204,7 +175,6 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
-		internal IEnumerator routine;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal bool finished;
 		// What the routine currently waits for.

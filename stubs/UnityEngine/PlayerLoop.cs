@@ -144,7 +144,6 @@ namespace UnityEngine
 			pendingDestroys.Clear();
 			overlaps.Clear();
 			Time.LevelLoaded();
-			SceneManager.activeSceneIndex = index;
 			if (SceneManager.sceneBuilder != null)
 			{
 				try
@@ -400,7 +399,6 @@ namespace UnityEngine
 			}
 			Coroutine co = new Coroutine();
 			co.owner = mb;
-			co.routine = routine;
 			co.stack.Push(routine);
 			coroutines.Add(co);
 			Advance(co);
@@ -498,14 +496,6 @@ namespace UnityEngine
 					case WaitCoroutine: ready = ready && ((Coroutine)co.waitObject).finished; break;
 				}
 				if (ready) Advance(co);
-			}
-		}
-
-		internal static void StopCoroutine(MonoBehaviour mb, Coroutine co, IEnumerator routine)
-		{
-			foreach (Coroutine c in coroutines.ToArray())
-			{
-				if (c.owner == (object)mb && (c == (object)co || (routine != null && c.routine == routine))) Finish(c);
 			}
 		}
 

@@ -42,17 +42,8 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0,
-		Backspace = 8,
-		Tab = 9,
-		Return = 13,
 		Escape = 27,
-		Space = 32,
-		A = 97,
-		UpArrow = 273,
-		DownArrow = 274,
-		RightArrow = 275,
-		LeftArrow = 276
+		Space = 32
 	}
 
 	public enum TouchPhase
@@ -60,8 +51,7 @@ namespace UnityEngine
 		Began = 0,
 		Moved = 1,
 		Stationary = 2,
-		Ended = 3,
-		Canceled = 4
+		Ended = 3
 	}
 
 	/// <summary>One finger on the screen.</summary>

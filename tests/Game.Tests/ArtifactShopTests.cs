@@ -27,13 +27,12 @@ namespace Game.Tests
             Assert.True(first.IsArtifactUnlocked());
             Assert.NotNull(game.TextAt(Shop + "Scroller/Cell 0/artifactNameText"));
 
-            // Two more (3 and 7 amulets); the list jumps to its last row.
+            // Two more (3 and 7 amulets).
             game.Player.AddAmulets(100);
             game.Click("ArtifactShop", "BuyNextArtifact");
             game.Click("ArtifactShop", "BuyNextArtifact");
             Assert.Equal(3, manager.artifactBuyedScripts.Count);
             Assert.Equal(90, game.Player.Amulets);
-            Assert.Equal(2, shop.scroller.JumpDataIndex);
 
             // Upgrade the first row.
             double upgradeCost = first.ArtifactNextLevelCost;

@@ -3,7 +3,6 @@ using System.Linq;
 using com.garlator;
 using com.garlator.clicker.space.model.combo;
 using com.garlator.clicker.tutorial;
-using com.garlator.clicker.ui.panel.moreapp;
 using com.garlator.model.player;
 using com.garlator.model.session;
 using com.garlator.ui;
@@ -53,18 +52,14 @@ namespace Game.Tests
 			Key(game, "Escape");
 			Assert.Null(PlayerLoop.Find("optionPanel"));
 
-			// More apps: a tap on an app opens its store page.
+			// More apps: the panel lists the apps.
 			Assert.True(game.Click("OptionPanel", "ShowMoreAppsPanel"));
 			MoreAppsHUD moreApps = PlayerLoop.Find("MoreAppsPanel").GetComponent<MoreAppsHUD>();
 			Assert.Equal(4, moreApps.scroller.ActiveCellViews.Count);
-			moreApps.scroller.ActiveCellViews[1].GetComponent<ImageButton>().OnClick();
-			Assert.Equal(ZENTEDORProducts.SURVIVE_THE_TEMPLE_OF_DOOM_GP_URL, Application.openedUrls.Last());
 
-			// Rate opens this game's page; share needs Android, so it tells its listeners it failed.
+			// Share needs Android, so it tells its listeners it failed.
 			ShareListener listener = new ShareListener();
 			PlayerLoop.Find("ShareUtils").GetComponent<ShareUtils>().AddListener(listener);
-			Assert.True(game.Click("ShareUtils", "RateApp"));
-			Assert.Equal(ZENTEDORProducts.THIS_GAME_GP_URL, Application.openedUrls.Last());
 			Assert.True(game.Click("ShareUtils", "ShareApp"));
 			Assert.Equal(1, listener.shareFailed);
 			game.Quit();

@@ -9,9 +9,6 @@ namespace UnityEngine.SceneManagement
 		/// <summary>Host: builds scene N (creates its GameObjects). Called by PlayerLoop.LoadScene.</summary>
 		public static Action<int> sceneBuilder;
 
-		/// <summary>Index of the scene built last.</summary>
-		public static int activeSceneIndex { get; internal set; } = -1;
-
 		/// <summary>Loads the scene at the end of this frame.</summary>
 		public static void LoadScene(int sceneBuildIndex)
 		{
