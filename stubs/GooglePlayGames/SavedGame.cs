@@ -1,6 +1,6 @@
 // Stand-in for the Google Play Games plugin: GooglePlayGames.BasicApi.SavedGame. Saved games are
 // files under Application.persistentDataPath/savedgames/ (NAME.bin holds the data, NAME.txt the
-// description). Callbacks run at once, on the caller's thread.
+// description). Callbacks run on the caller's thread: the picker's in the next frame, the others at once.
 using System;
 using System.IO;
 using System.Text.RegularExpressions;
@@ -13,7 +13,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
 	public enum SavedGameRequestStatus
 	{
 		Success = 1,
-		TimeoutError = -1,
 		InternalError = -2,
 		AuthenticationError = -3,
 		BadInputError = -4
@@ -23,17 +22,13 @@ namespace GooglePlayGames.BasicApi.SavedGame
 	{
 		SavedGameSelected = 1,
 		UserClosedUI = 2,
-		InternalError = -1,
-		TimeoutError = -2,
 		AuthenticationError = -3,
 		BadInputError = -4
 	}
 
 	public enum ConflictResolutionStrategy
 	{
-		UseLongestPlaytime,
-		UseOriginal,
-		UseUnmerged
+		UseLongestPlaytime
 	}
 
 	/// <summary>
@@ -126,7 +121,9 @@ namespace GooglePlayGames.BasicApi.SavedGame
 
 		/// <summary>
 		/// Stands for the player choosing the default save. When it does not exist and creating
-		/// is not offered, there is nothing to choose and the player closes the UI.
+		/// is not offered, there is nothing to choose and the player closes the UI. The picker is a
+		/// screen of its own: in the next frame the game goes to the background (and saves) and comes
+		/// back, then the choice is answered.
 		/// </summary>
 		public void ShowSelectSavedGameUI(string uiTitle, uint maxDisplayedSavedGames, bool showCreateSaveUI,
 			bool showDeleteSaveUI, Action<SelectUIStatus, ISavedGameMetadata> callback)
@@ -141,12 +138,17 @@ namespace GooglePlayGames.BasicApi.SavedGame
 				callback(SelectUIStatus.BadInputError, null);
 				return;
 			}
-			if (!showCreateSaveUI && !File.Exists(DataPath(DefaultSaveName)))
+			PlayerLoop.NextFrame(() =>
 			{
-				callback(SelectUIStatus.UserClosedUI, null);
-				return;
-			}
-			callback(SelectUIStatus.SavedGameSelected, new Metadata(DefaultSaveName, ReadDescription(DefaultSaveName)));
+				PlayerLoop.SendApplicationPause(true);
+				PlayerLoop.SendApplicationPause(false);
+				if (!showCreateSaveUI && !File.Exists(DataPath(DefaultSaveName)))
+				{
+					callback(SelectUIStatus.UserClosedUI, null);
+					return;
+				}
+				callback(SelectUIStatus.SavedGameSelected, new Metadata(DefaultSaveName, ReadDescription(DefaultSaveName)));
+			});
 		}
 
 		/// <summary>
