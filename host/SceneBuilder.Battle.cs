@@ -50,8 +50,6 @@ namespace Host
 		public static readonly Vector3 HeroPosition = new Vector3(0f, 0f, 0f);
 		/// <summary>Where enemies stand.</summary>
 		public static readonly Vector3 EnemyPosition = new Vector3(0f, 0f, 6f);
-		/// <summary>Where the coin bag hangs (the coin counter on screen).</summary>
-		public static readonly Vector3 BagPosition = new Vector3(-3f, 8f, 0f);
 
 		private GameObject managers;
 		private GameObject world;
@@ -118,15 +116,12 @@ namespace Host
 
 		private void BuildSingletons()
 		{
-			StorageManager storage = Add<StorageManager>("StorageManager", managers);
-			storage.encripted = false;
+			Add<StorageManager>("StorageManager", managers);
 			Add<EventManager>("EventManager", managers);
 			GameObject currencyHelper = Child("CurrencyHelper", managers);
 			currencyHelper.AddComponent<CurrencyHelper>();
 			Add<LanguajeManager>("LanguajeManager", managers);
-			SoundManager sound = Add<SoundManager>("SoundManager", managers);
-			sound.soundActive = false;
-			sound.musicActive = false;
+			Add<SoundManager>("SoundManager", managers);
 			Add<LoggerUtils>("LoggerUtils", managers);
 			Add<PopupManager>("PopupManager", managers);
 			ResourceLoader resources = Add<ResourceLoader>("ResourceLoader", managers);

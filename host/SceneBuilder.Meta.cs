@@ -11,7 +11,6 @@ using com.garlator.model.bank;
 using com.garlator.model.dailydungeon;
 using com.garlator.model.manager;
 using com.garlator.model.reward;
-using com.garlator.model.shop.bank;
 using com.garlator.purchases;
 using com.garlator.social.services;
 using com.garlator.social.services.googleplay;
@@ -50,23 +49,6 @@ namespace Host
 			BuildQuestsAndAchievements();
 			BuildOptions();
 			BuildTutorialAndBonus();
-			BuildMessages();
-		}
-
-		/// <summary>The fading HUD messages the pooler shows in turn ("potion.cant.use", "quest.reset", ...).</summary>
-		private void BuildMessages()
-		{
-			MessageTextPoolerScript pooler = Find(managers, "MessageTextPooler").GetComponent<MessageTextPoolerScript>();
-			if (pooler.messages != null) return;
-			pooler.messages = new FadingMessage[3];
-			for (int i = 0; i < pooler.messages.Length; i++)
-			{
-				FadingMessage message = Add<FadingMessage>("Message" + i, Find(canvas, "HUD"));
-				message.gameObject.AddComponent<Animator>();
-				message.fadePanel = Child("fadePanel", message.gameObject);
-				message.fadeText = Add<UnityEngine.UI.Text>("fadeText", message.fadePanel);
-				pooler.messages[i] = message;
-			}
 		}
 
 		private void BuildBank()
@@ -86,7 +68,6 @@ namespace Host
 			DiamondBankInfoPanel bankPanel = Shop<DiamondBankInfoPanel>("BankShop");
 			bankPanel.itemPrefab = Cell<ShopItemInfoPanel>("BankItemCell");
 			bankPanel.scroller = Add<EnhancedScroller>("Scroller", bankPanel.gameObject);
-			bankPanel.items = new List<BankItem>();
 			bankPanel.confirmationPopup = confirmationPopup;
 			diamondBank.bankInfoPanel = bankPanel;
 

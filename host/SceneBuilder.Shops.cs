@@ -12,7 +12,6 @@ using com.garlator.model.manager.potion;
 using com.garlator.model.manager.recipes;
 using com.garlator.model.miniheroe;
 using com.garlator.model.shop;
-using com.garlator.model.shop.bank;
 using com.garlator.model.skill.player;
 using com.garlator.ui;
 using EnhancedUI.EnhancedScroller;
@@ -229,8 +228,6 @@ namespace Host
 			ArtifactManager artifactManager = Add<ArtifactManager>("ArtifactManager", managers);
 			artifactManager.fullInfoPanel = descriptionPanel.artifactInfoPanel.GetComponent<ArtifactFullInfoPanel>();
 			artifactManager.artifactsScripts = new List<Artifact>();
-			artifactManager.artifactBuyedScripts = new List<Artifact>();
-			artifactManager.lockedArtifactScripts = new List<Artifact>();
 			GameObject artifacts = Child("Artifacts", artifactManager.gameObject);
 			for (int id = 1; id <= 30; id++)
 			{
@@ -344,7 +341,6 @@ namespace Host
 			{
 				shop.helperManager = helperManager;
 				shop.cameraController = cameraController;
-				shop.diamondBankItemList = new List<BankItem>();
 			}
 
 			shopAndSkillHUD = Add<ShopAndSkillHUD>("ShopAndSkillHUD", Find(canvas, "HUD"));
