@@ -162,7 +162,7 @@ namespace Host
 				Skill<RageSkill>("Rage", 5, skillsObject, skillBar),
 				Skill<StopTimeSkill>("StopTime", 6, skillsObject, skillBar),
 				Skill<GoldenTimeSkill>("GoldenTime", 7, skillsObject, skillBar),
-				Skill<ResetSkill>("Reset", 8, skillsObject, skillBar),
+				Skill<ResetSkill>("Reset", 8, skillsObject, skillBar, PlayerSkill.PlayerSkillType.RESET),
 			};
 
 			playerShop = Shop<PlayerShopScrolled>("PlayerShop");
@@ -170,10 +170,11 @@ namespace Host
 			playerShop.scroller = Add<EnhancedScroller>("Scroller", playerShop.gameObject);
 		}
 
-		private static T Skill<T>(string name, int skillId, GameObject parent, GameObject skillBar) where T : PlayerSkill
+		private static T Skill<T>(string name, int skillId, GameObject parent, GameObject skillBar, PlayerSkill.PlayerSkillType type = PlayerSkill.PlayerSkillType.DAMAGE) where T : PlayerSkill
 		{
 			T skill = Add<T>(name + "Skill", parent);
 			skill.skillId = skillId;
+			skill.SkillType = type;
 			GameObject button = Child(name + "SkillButton", skillBar);
 			button.AddComponent<UnityEngine.UI.Image>();
 			skill.skillInfoButton = button.AddComponent<PlayerSkillButtonInfo>();

@@ -41,6 +41,11 @@ namespace Game.Tests
             double amulets = Calculator.RestartGameAmuletCount(level, stage.StageNumber, ArtifactManager.Instance.amuletBonus);
             Assert.True(amulets >= 10);
 
+            // The reset row offers the restart, not a price.
+            game.Click("ShopAndSkillHUD", "ShowPlayerShop");
+            Assert.Equal("Restart", game.TextAt("Canvas/Shops/PlayerShop/Scroller/Cell 8/actionButtonLabelText"));
+            Assert.Null(game.TextAt("Canvas/Shops/PlayerShop/Scroller/Cell 8/actionButtonNextLevelCostText"));
+
             // Buying the reset skill asks first; the Back key closes the popup and nothing happens.
             game.Click("PlayerShop", "OnPlayerSkillActionButtonClick", "8");
             Assert.Contains(amulets.ToString(), game.TextAt(RestartText));
