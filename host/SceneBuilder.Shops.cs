@@ -224,6 +224,26 @@ namespace Host
 			weaponManager.heroesShop = miniHeroesShop;
 		}
 
+		/// <summary>The first factor of artifacts 1-30; a negative value per level (3, 6-11, 23, 24, 28) lowers.</summary>
+		private static readonly Artifact.ArtifactType[] ArtifactBonuses =
+		{
+			Artifact.ArtifactType.TAP_DAMAGE, Artifact.ArtifactType.BOSS_TIME, Artifact.ArtifactType.BOSS_HP,
+			Artifact.ArtifactType.CHANCE_OF_TEN_TIMES_GOLD, Artifact.ArtifactType.ENEMY_COUNT,
+			Artifact.ArtifactType.MEGA_HIT_SKILL_COOL_DOWN, Artifact.ArtifactType.CLON_SKILL_COOL_DOWN,
+			Artifact.ArtifactType.CRITICAL_HIT_SKILL_COOL_DOWN, Artifact.ArtifactType.BATTLE_CRY_SKILL_COOL_DOWN,
+			Artifact.ArtifactType.RAGE_SKILL_COOL_DOWN, Artifact.ArtifactType.GOLDEN_TIME_SKILL_COOL_DOWN,
+			Artifact.ArtifactType.CLON_SKILL_DURATION, Artifact.ArtifactType.CRITICAL_HIT_SKILL_DURATION,
+			Artifact.ArtifactType.BATTLE_CRY_SKILL_DURATION, Artifact.ArtifactType.RAGE_SKILL_DURATION,
+			Artifact.ArtifactType.GOLDEN_TIME_SKILL_DURATION, Artifact.ArtifactType.BOSS_GOLD,
+			Artifact.ArtifactType.ENEMY_GOLD, Artifact.ArtifactType.CHEST_ENEMY_GOLD,
+			Artifact.ArtifactType.PLAYER_CRITICAL_HIT, Artifact.ArtifactType.PLAYER_CRITICAL_CHANCE,
+			Artifact.ArtifactType.AMULET_BONUS, Artifact.ArtifactType.MINI_HEROE_REVIVE_TIME,
+			Artifact.ArtifactType.UPGRADE_COST, Artifact.ArtifactType.TAP_DAMAGE,
+			Artifact.ArtifactType.PLAYER_CRITICAL_HIT, Artifact.ArtifactType.ENEMY_GOLD,
+			Artifact.ArtifactType.MINI_HEROE_DEATH_CHANCE, Artifact.ArtifactType.CHANCE_OF_TEN_TIMES_GOLD,
+			Artifact.ArtifactType.BOSS_GOLD,
+		};
+
 		private void BuildArtifacts()
 		{
 			ArtifactManager artifactManager = Add<ArtifactManager>("ArtifactManager", managers);
@@ -234,6 +254,9 @@ namespace Host
 			{
 				Artifact artifact = Add<Artifact>("Artifact" + id, artifacts);
 				artifact.artifactId = id;
+				// Its own bonus, then all damage: the two values Calculator.ArtifactNextLevelFactors gives per level.
+				artifact.AddArtifactFactorDescription(ArtifactBonuses[id - 1], ArtifactBonuses[id - 1].ToString(), 0);
+				artifact.AddArtifactFactorDescription(Artifact.ArtifactType.ALL_DAMAGE, Artifact.ArtifactType.ALL_DAMAGE.ToString(), 0);
 				artifactManager.artifactsScripts.Add(artifact);
 			}
 

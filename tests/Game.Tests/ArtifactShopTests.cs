@@ -41,10 +41,14 @@ namespace Game.Tests
             Assert.Equal(1, first.ArtifactLevel);
             Assert.Equal(90 - upgradeCost, game.Player.Amulets);
             Assert.Equal("1", game.TextAt(Shop + "Scroller/Cell 0/artifactLevelText"));
+            // Its factors at level 1 (the first is tap damage) go to the totals.
+            Assert.Equal(0.1, manager.tapDamageMultiplier, 6);
+            Assert.Equal(0.3, manager.allDamageFactor, 6);
 
             // Details, then sell it: diamonds paid, amulets back.
             Assert.True(game.Click("ArtifactShop/Scroller/Cell 0", "OnInfoButtonClick"));
             Assert.Equal("Level 1", game.TextAt("Canvas/Panels/DescriptionPanel/ArtifactFullInfoPanel/artifactLevel"));
+            Assert.Equal("+10% tap damage / +30% all damage", game.TextAt("Canvas/Panels/DescriptionPanel/ArtifactFullInfoPanel/artifactCurrentLevelFactors"));
             game.Player.AddJewels(500);
             double sellCost = first.GetArtifactSellCost();
             double sellValue = first.GetArtifactSellValue();
@@ -55,6 +59,7 @@ namespace Game.Tests
             Assert.Equal(amulets + sellValue, game.Player.Amulets);
             Assert.False(first.IsArtifactUnlocked());
             Assert.Equal(2, manager.artifactBuyedScripts.Count);
+            Assert.Equal(0, manager.tapDamageMultiplier);
             Assert.Null(PlayerLoop.Find("ArtifactFullInfoPanel"));
             Assert.Equal(0, Debug.errorCount);
 
