@@ -508,9 +508,14 @@ namespace Host
 		{
 			GameObject fairyObject = Child("Fairy", world);
 			fairyObject.AddComponent<SpriteRenderer>();
-			fairyObject.AddComponent<MoveTo>();
+			// It leaves for the "Respawn" collider above the screen, which sends it back to waiting.
+			GameObject respawn = Child("Respawn", world);
+			respawn.tag = "Respawn";
+			respawn.transform.position = new Vector3(0f, 12f, 0f);
+			respawn.AddComponent<BoxCollider2D>();
+			fairyObject.AddComponent<MoveTo>().target = respawn.transform;
 			fairyObject.AddComponent<MovingBird>();
-			fairyObject.AddComponent<BoxCollider>();
+			fairyObject.AddComponent<BoxCollider2D>();
 			fairy = fairyObject.AddComponent<Fairy>();
 			fairy.presents = Presents("FairyPresents", fairyObject);
 			fairy.presentTextPanel = presentPanel;

@@ -370,6 +370,13 @@ namespace Game.Tests
             // One present was opened (or, if none was available, the panel says so).
             Assert.True(ActiveInPool("FairyPresents") == 1 || game.TextAt("Canvas/HUD/PresentPanel/presentText") != null, "no present");
             Assert.Equal(Fairy.FairyState.IDLE, fairy.state);
+            // Uncaught, it flies 15-20 s, leaves through the Respawn collider and waits to come again.
+            fairy.waitTimeInternal = 0f;
+            game.Run(1f);
+            Assert.Equal(Fairy.FairyState.FLYING, fairy.state);
+            game.Run(30f);
+            Assert.Equal(Fairy.FairyState.IDLE, fairy.state);
+            Assert.True(fairy.waitTimeInternal > 30f);
 
             // A chest that has not fallen yet cannot be tapped.
             game.Game.Touch("Chest", Console.Out);
