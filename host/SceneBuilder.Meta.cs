@@ -60,9 +60,10 @@ namespace Host
 			diamondBank.confirmationPopup = confirmationPopup;
 			diamondBank.buyDiamondsPopupScript = Add<BuyDiamondsPopup>("BuyDiamondsPopup", panels);
 			BuyDiamondsPopup buyPopup = diamondBank.buyDiamondsPopupScript;
-			buyPopup.popupMinimalBuyButton = Add<UnityEngine.UI.Button>("MinimalBuyButton", buyPopup.gameObject);
+			GameObject buyPanel = PopupPanel(buyPopup, "popup", "popupMessage", "minimalBuyButtonLabel", "besetBuyButtonLabel", "currentPlayerDiamondText");
+			buyPopup.popupMinimalBuyButton = Add<UnityEngine.UI.Button>("MinimalBuyButton", buyPanel);
 			buyPopup.popupMinimalBuyButton.gameObject.AddComponent<BuyDiamondButtonInfoPanel>();
-			buyPopup.popupBestBuyButton = Add<UnityEngine.UI.Button>("BestBuyButton", buyPopup.gameObject);
+			buyPopup.popupBestBuyButton = Add<UnityEngine.UI.Button>("BestBuyButton", buyPanel);
 			buyPopup.popupBestBuyButton.gameObject.AddComponent<BuyDiamondButtonInfoPanel>();
 
 			DiamondBankInfoPanel bankPanel = Shop<DiamondBankInfoPanel>("BankShop");
@@ -149,13 +150,13 @@ namespace Host
 			questManager = Add<QuestManager>("QuestManager", managers);
 			QuestHUD questHUD = Add<QuestHUD>("QuestPanel", panels);
 			questHUD.cellViewPrefab = Cell<QuestItemHUD>("QuestCell");
-			questHUD.scroller = Add<EnhancedScroller>("Scroller", questHUD.gameObject);
+			questHUD.scroller = Add<EnhancedScroller>("Scroller", PopupPanel(questHUD, "questListPanel", "diamondCurrencyText", "amuletCurrencyText", "timerText"));
 			questManager.questHUDScript = questHUD;
 
 			achievementManager = Add<AchievementManager>("AchievementManager", managers);
 			AchievementHUD achievementHUD = Add<AchievementHUD>("AchievementPanel", panels);
 			achievementHUD.cellViewPrefab = Cell<AchievementItem>("AchievementCell");
-			achievementHUD.scroller = Add<EnhancedScroller>("Scroller", achievementHUD.gameObject);
+			achievementHUD.scroller = Add<EnhancedScroller>("Scroller", PopupPanel(achievementHUD, "achievementListPanel", "totalAchievementText", "currencyText"));
 			achievementManager.achievementHUDScript = achievementHUD;
 
 			GPServicesProxy gpProxy = Add<GPServicesProxy>("GPServicesProxy", managers);
@@ -196,6 +197,7 @@ namespace Host
 			optionHUD.helpScript = help;
 			optionHUD.sessionData = gameSessionData;
 			optionHUD.saveOnCloudConfirmationPopup = Add<ConfirmationPopup>("SaveOnCloudPopup", optionHUD.gameObject);
+			PopupPanel(optionHUD.saveOnCloudConfirmationPopup, "popup", "popupMessage");
 			optionHUD.restoreFromCloudConfirmationPopup = Add<RestoreGamePopup>("RestoreGamePopup", optionHUD.gameObject);
 
 			SessionHUD sessionHUD = Add<SessionHUD>("SessionPanel", panels);
@@ -226,10 +228,7 @@ namespace Host
 		private void BuildGameManager()
 		{
 			ConfirmationPopup exitPopup = Add<ConfirmationPopup>("ExitPopup", panels);
-			// The question sits inside the panel the popup shows and hides.
-			exitPopup.popup = Child("popup", exitPopup.gameObject);
-			exitPopup.popup.SetActive(false);
-			exitPopup.popupMessage = Add<UnityEngine.UI.Text>("popupMessage", exitPopup.popup);
+			PopupPanel(exitPopup, "popup", "popupMessage");
 			GameObject gameManagerObject = Root("GameManager");
 			GameManager gm = gameManagerObject.AddComponent<GameManager>();
 			gm.playerScript = player;

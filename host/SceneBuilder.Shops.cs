@@ -52,7 +52,9 @@ namespace Host
 			panels = Child("Panels", canvas);
 
 			confirmationPopup = Add<ConfirmationPopup>("ConfirmationPopup", panels);
+			PopupPanel(confirmationPopup, "popup", "popupMessage");
 			rewardPopup = Add<RewardPopup>("RewardPopup", panels);
+			PopupPanel(rewardPopup, "thePopup", "title", "popupMessage");
 			gameManagerHUD.rewardPopup = rewardPopup;
 
 			BuildDescriptionPanel();
@@ -82,6 +84,22 @@ namespace Host
 			part.AddComponent<UnityEngine.UI.Image>();
 			part.AddComponent<CanvasGroup>();
 			return part.AddComponent<T>();
+		}
+
+		/// <summary>
+		/// The panel a popup or list shows and hides (the field <paramref name="panelField"/>), hidden
+		/// at the start, with the texts it holds.
+		/// </summary>
+		private static GameObject PopupPanel(Component owner, string panelField, params string[] textFields)
+		{
+			GameObject panel = Child(panelField, owner.gameObject);
+			panel.SetActive(false);
+			Set(owner, panelField, panel);
+			foreach (string field in textFields)
+			{
+				Set(owner, field, Add<UnityEngine.UI.Text>(field, panel));
+			}
+			return panel;
 		}
 
 		private T Shop<T>(string name) where T : Component
@@ -205,7 +223,11 @@ namespace Host
 			}
 
 			miniHeroesShop = Shop<MiniHeroesShopScrolled>("MiniHeroesShop");
-			miniHeroesShop.cellViewPrefab = Cell<MinHeroeInfoPanel>("MiniHeroeCell");
+			MinHeroeInfoPanel heroRow = Cell<MinHeroeInfoPanel>("MiniHeroeCell");
+			// The damage share sits in the attributes panel, hidden for a locked or dead hero.
+			heroRow.attibutesPanel = Child("attibutesPanel", heroRow.gameObject);
+			heroRow.miniHeroePercentDamageText = Add<UnityEngine.UI.Text>("miniHeroePercentDamageText", heroRow.attibutesPanel);
+			miniHeroesShop.cellViewPrefab = heroRow;
 			miniHeroesShop.scroller = Add<EnhancedScroller>("Scroller", miniHeroesShop.gameObject);
 
 			weaponShop = Shop<MiniHeroesWeaponShopScrolled>("WeaponShop");
@@ -264,6 +286,7 @@ namespace Host
 			artifactShop.cellViewPrefab = Cell<ArtifactInfoPanel>("ArtifactCell");
 			artifactShop.scroller = Add<EnhancedScroller>("Scroller", artifactShop.gameObject);
 			artifactShop.sellArtifactConfirmationPopup = Add<ConfirmationPopup>("SellArtifactPopup", panels);
+			PopupPanel(artifactShop.sellArtifactConfirmationPopup, "popup", "popupMessage");
 		}
 
 		private void BuildItems()

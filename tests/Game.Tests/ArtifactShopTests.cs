@@ -108,7 +108,7 @@ namespace Game.Tests
             // Selling costs diamonds: without them the buy-diamonds popup opens and nothing is sold.
             game.Click("ArtifactShop/Scroller/Cell 0", "OnInfoButtonClick");
             game.Click("ArtifactFullInfoPanel", "OnSellArtifactButtonClicked");
-            Assert.Equal("Not enough diamonds. Get more?", game.TextAt("Canvas/Panels/BuyDiamondsPopup/popupMessage"));
+            Assert.Equal("Not enough diamonds. Get more?", game.TextAt("Canvas/Panels/BuyDiamondsPopup/popup/popupMessage"));
             Assert.True(first.IsArtifactUnlocked());
             Assert.Equal(4, manager.artifactBuyedScripts.Count);
             Assert.Equal(0, game.Player.Amulets);

@@ -20,7 +20,7 @@ namespace Game.Tests
     /// </summary>
     public class BankAndRewardsTests : IDisposable
     {
-        private const string ConfirmationMessage = "Canvas/Panels/ConfirmationPopup/popupMessage";
+        private const string ConfirmationMessage = "Canvas/Panels/ConfirmationPopup/popup/popupMessage";
 
         private GameFixture game;
 
@@ -60,7 +60,7 @@ namespace Game.Tests
             // and its small pack is the bank's first one.
             Assert.True(game.Click("ShopAndSkillHUD", "ShowArtifactShop"));
             Assert.True(game.Click("ArtifactShop", "OnSellArtifact", "1"));
-            Assert.Equal("Not enough diamonds. Get more?", game.TextAt("Canvas/Panels/BuyDiamondsPopup/popupMessage"));
+            Assert.Equal("Not enough diamonds. Get more?", game.TextAt("Canvas/Panels/BuyDiamondsPopup/popup/popupMessage"));
             StoreStandIn.SetNextReceipt("meta1-offer-receipt");
             Assert.True(game.Click("BuyDiamondsPopup", "OnMinimalBuyButtonClick"));
             // The reward shows, and is credited when the popup is closed.
@@ -184,7 +184,7 @@ namespace Game.Tests
             Assert.Equal(new[] { "Day 1", "10", "Day 2", "10", "Day 3", "15", "Day 4", "1", "Day 5", "5" }, TextsUnder(calendar));
 
             Assert.True(game.Click("LoginRewardPanel", "OnClaimRewardButtonPressed"));
-            Assert.Equal("Diamonds", game.TextAt("Canvas/Panels/RewardPopup/popupMessage"));
+            Assert.Equal("Diamonds", game.TextAt("Canvas/Panels/RewardPopup/thePopup/popupMessage"));
             Assert.Null(game.TextAt(calendar + "dayText"));
             game.Run(5f);
             Assert.Equal(10d, game.Player.Jewels);

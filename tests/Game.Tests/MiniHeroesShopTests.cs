@@ -15,6 +15,11 @@ namespace Game.Tests
             return "MiniHeroesShop/Scroller/Cell " + index;
         }
 
+        private static string Percent(int index)
+        {
+            return "Canvas/Shops/" + HeroCell(index) + "/attibutesPanel/miniHeroePercentDamageText";
+        }
+
         private static MiniHeroe Hero(int id)
         {
             return MiniHeroesManager.Instance.GetMiniHeroe(id);
@@ -43,6 +48,9 @@ namespace Game.Tests
             Assert.True(ava.IsUnlocked());
             Assert.Equal(1, ava.Level);
             Assert.Equal(0d, game.Player.Coins);
+            // The damage share shows for a hired hero only.
+            Assert.Equal("(100%)", game.TextAt(Percent(0)));
+            Assert.Null(game.TextAt(Percent(1)));
 
             game.Player.AddCoins(1e40);
             game.Click(HeroCell(0), "OnActionButtonClick");
@@ -101,6 +109,7 @@ namespace Game.Tests
             game.Run(0.1f);
             Assert.True(bram.IsDead());
             Assert.Equal("Bram has fallen", game.TextAt("Canvas/Panels/DescriptionPanel/MiniHeroeDeadPanel/infoText"));
+            Assert.Null(game.TextAt(Percent(1)));
             game.Player.AddJewels(20);
             game.Click(HeroCell(1), "OnReviveButtonClick");
             Assert.False(bram.IsDead());
@@ -165,7 +174,7 @@ namespace Game.Tests
             game.Click(HeroCell(0), "OnReviveButtonClick");
             Assert.True(Hero(1).IsDead());
             Assert.Equal(19d, game.Player.GetJewels());
-            Assert.Equal("Not enough diamonds. Get more?", game.TextAt("Canvas/Panels/BuyDiamondsPopup/popupMessage"));
+            Assert.Equal("Not enough diamonds. Get more?", game.TextAt("Canvas/Panels/BuyDiamondsPopup/popup/popupMessage"));
             Assert.Equal(0, UnityEngine.Debug.errorCount);
             game.Quit();
         }

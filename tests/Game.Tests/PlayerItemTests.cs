@@ -77,7 +77,7 @@ namespace Game.Tests
             game.Player.AddJewels(149);
             game.Run(0.1f);
             game.Click("ItemHUD/Scroller/Cell 1", "OnActionButtonClick");
-            Assert.Equal("Not enough diamonds", game.TextAt("Canvas/Panels/BuyDiamondsPopup/popupMessage"));
+            Assert.Equal("Not enough diamonds", game.TextAt("Canvas/Panels/BuyDiamondsPopup/popup/popupMessage"));
             game.Click("ItemHUD/Scroller/Cell 0", "OnActionButtonClick");
             Assert.Equal(149, game.Player.Jewels);
             Assert.False(items.armorItems[0].ItemUnlocked);

@@ -40,7 +40,7 @@ namespace Game.Tests
             game.Click("RecipeFullInfoPanel", "BuildPotionButtonClicked");
             Assert.Equal(1, Potions());
             Assert.False(IngredientManager.Instance.HasTheIngredientsForRecipe(bat));
-            Assert.Equal("Your potion is ready", game.TextAt("Canvas/Panels/RewardPopup/popupMessage"));
+            Assert.Equal("Your potion is ready", game.TextAt("Canvas/Panels/RewardPopup/thePopup/popupMessage"));
 
             // Without the ingredients the row's "+" is off; with them it crafts at once.
             Button plus = null;

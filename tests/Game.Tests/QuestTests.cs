@@ -58,7 +58,7 @@ namespace Game.Tests
 
             Assert.Equal(19, game.Player.Jewels);
             Assert.False(quests.HasUnclaimedReward(AchievementProperty.AchievementPropertyType.FAIRY));
-            Assert.Equal("Not enough diamonds", game.TextAt("Canvas/Panels/BuyDiamondsPopup/popupMessage"));
+            Assert.Equal("Not enough diamonds", game.TextAt("Canvas/Panels/BuyDiamondsPopup/popup/popupMessage"));
             game.Quit();
         }
 
