@@ -213,6 +213,10 @@ namespace Game.Tests
             Assert.Equal(perks + 1, game.Player.GetPlayerHelperCount(typeof(KillEnemyHelper)));
             Assert.Equal(5, GameSessionData.Instance.LoginsInARow);
             game.Quit();
+            // The perk is still there at the next start.
+            game = new GameFixture(game.SaveFolder);
+            Assert.Equal(perks + 1, game.Player.GetPlayerHelperCount(typeof(KillEnemyHelper)));
+            game.Quit();
 
             game = new GameFixture();
             StreakDayOnceTheDateIsVerified(5);
