@@ -244,7 +244,7 @@ namespace Game.Tests
             const string panel = "Canvas/Panels/DailyDungeonPanel/thePanel/";
             Assert.StartsWith("Time left ", game.TextAt(panel + "timeLeftText"));
             Assert.Null(game.TextAt(panel + "dungeonNameText"));
-            Assert.Equal("Day 1: 10", game.TextAt(panel + "itemContainer/DailyDungeonRewardItem(Clone)/rewardLabel"));
+            Assert.Equal(new[] { "Day 1: 10", "Day 2: 20", "Day 3: 30", "Day 4: a helper", "Day 5: 1" }, TextsUnder(panel + "itemContainer/"));
 
             Assert.True(game.Click("DailyDungeon", "StartDailyDungeon"));
             game.Run(2f);
