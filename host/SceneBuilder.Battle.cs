@@ -120,7 +120,7 @@ namespace Host
 			Add<EventManager>("EventManager", managers);
 			GameObject currencyHelper = Child("CurrencyHelper", managers);
 			currencyHelper.AddComponent<CurrencyHelper>();
-			Add<LanguajeManager>("LanguajeManager", managers);
+			LanguajeManager languajes = Add<LanguajeManager>("LanguajeManager", managers);
 			Add<SoundManager>("SoundManager", managers);
 			Add<LoggerUtils>("LoggerUtils", managers);
 			Add<PopupManager>("PopupManager", managers);
@@ -130,6 +130,7 @@ namespace Host
 			resources.potionSprites = Sprites(14);
 			resources.miniheroeItemSprites = Sprites(70);
 			options = Add<Options>("Options", managers);
+			languajes.optionScript = options;
 			gameSessionData = Add<GameSessionData>("GameSessionData", managers);
 			pauseGame = Add<PauseGame>("PauseGame", managers);
 			Add<AdManager>("AdManager", managers);

@@ -56,7 +56,19 @@ namespace UnityEngine
 			}
 		}
 
-		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
+		/// <summary>The machine's language, as the engine reads it on a desktop: LANG's (es_ES.UTF-8: Spanish), else Unknown.</summary>
+		public static SystemLanguage systemLanguage
+		{
+			get
+			{
+				switch ((Environment.GetEnvironmentVariable("LANG") ?? string.Empty).Split('_', '.', '@')[0])
+				{
+					case "en": return SystemLanguage.English;
+					case "es": return SystemLanguage.Spanish;
+					default: return SystemLanguage.Unknown;
+				}
+			}
+		}
 
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using com.garlator.model.business.dao;
+using com.garlator.model.options;
 using com.garlator.storage;
 using com.garlator.util.languaje;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -14,10 +16,16 @@ namespace Game.Tests
 	/// </summary>
 	public class LanguageTests
 	{
-		[Fact]
-		public void EveryTextCategoryAnswersOnAFirstStart()
+		/// <summary>The language is the machine's (LANG); English when it is none the game supports.</summary>
+		[Theory]
+		[InlineData("C.UTF-8", SystemLanguage.English)]
+		[InlineData("es_ES.UTF-8", SystemLanguage.Spanish)]
+		public void EveryTextCategoryAnswersOnAFirstStart(string lang, SystemLanguage language)
 		{
+			Environment.SetEnvironmentVariable("LANG", lang);
 			GameFixture game = new GameFixture();
+			Environment.SetEnvironmentVariable("LANG", "en_US.UTF-8");
+			Assert.Equal(language, UnityEngine.Object.FindObjectOfType<Options>().CurrentSystemLanguaje);
 			LanguajeManager texts = LanguajeManager.Instance;
 			DaoManager dao = StorageManager.Instance.DaoManager;
 
