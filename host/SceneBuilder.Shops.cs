@@ -262,7 +262,7 @@ namespace Host
 			Artifact.ArtifactType.AMULET_BONUS, Artifact.ArtifactType.MINI_HEROE_REVIVE_TIME,
 			Artifact.ArtifactType.UPGRADE_COST, Artifact.ArtifactType.TAP_DAMAGE,
 			Artifact.ArtifactType.PLAYER_CRITICAL_HIT, Artifact.ArtifactType.ENEMY_GOLD,
-			Artifact.ArtifactType.MINI_HEROE_DEATH_CHANCE, Artifact.ArtifactType.CHANCE_OF_TEN_TIMES_GOLD,
+			Artifact.ArtifactType.BOSS_HP, Artifact.ArtifactType.CHANCE_OF_TEN_TIMES_GOLD,
 			Artifact.ArtifactType.BOSS_GOLD,
 		};
 
