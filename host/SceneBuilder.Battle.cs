@@ -50,8 +50,6 @@ namespace Host
 		public static readonly Vector3 HeroPosition = new Vector3(0f, 0f, 0f);
 		/// <summary>Where enemies stand.</summary>
 		public static readonly Vector3 EnemyPosition = new Vector3(0f, 0f, 6f);
-		/// <summary>Where the coin bag hangs (the coin counter on screen).</summary>
-		public static readonly Vector3 BagPosition = new Vector3(-3f, 8f, 0f);
 
 		private GameObject managers;
 		private GameObject world;
@@ -118,15 +116,12 @@ namespace Host
 
 		private void BuildSingletons()
 		{
-			StorageManager storage = Add<StorageManager>("StorageManager", managers);
-			storage.encripted = false;
+			Add<StorageManager>("StorageManager", managers);
 			Add<EventManager>("EventManager", managers);
 			GameObject currencyHelper = Child("CurrencyHelper", managers);
 			currencyHelper.AddComponent<CurrencyHelper>();
-			Add<LanguajeManager>("LanguajeManager", managers);
-			SoundManager sound = Add<SoundManager>("SoundManager", managers);
-			sound.soundActive = false;
-			sound.musicActive = false;
+			LanguajeManager languajes = Add<LanguajeManager>("LanguajeManager", managers);
+			Add<SoundManager>("SoundManager", managers);
 			Add<LoggerUtils>("LoggerUtils", managers);
 			Add<PopupManager>("PopupManager", managers);
 			ResourceLoader resources = Add<ResourceLoader>("ResourceLoader", managers);
@@ -135,6 +130,7 @@ namespace Host
 			resources.potionSprites = Sprites(14);
 			resources.miniheroeItemSprites = Sprites(70);
 			options = Add<Options>("Options", managers);
+			languajes.optionScript = options;
 			gameSessionData = Add<GameSessionData>("GameSessionData", managers);
 			pauseGame = Add<PauseGame>("PauseGame", managers);
 			Add<AdManager>("AdManager", managers);
@@ -513,9 +509,14 @@ namespace Host
 		{
 			GameObject fairyObject = Child("Fairy", world);
 			fairyObject.AddComponent<SpriteRenderer>();
-			fairyObject.AddComponent<MoveTo>();
+			// It leaves for the "Respawn" collider above the screen, which sends it back to waiting.
+			GameObject respawn = Child("Respawn", world);
+			respawn.tag = "Respawn";
+			respawn.transform.position = new Vector3(0f, 12f, 0f);
+			respawn.AddComponent<BoxCollider2D>();
+			fairyObject.AddComponent<MoveTo>().target = respawn.transform;
 			fairyObject.AddComponent<MovingBird>();
-			fairyObject.AddComponent<BoxCollider>();
+			fairyObject.AddComponent<BoxCollider2D>();
 			fairy = fairyObject.AddComponent<Fairy>();
 			fairy.presents = Presents("FairyPresents", fairyObject);
 			fairy.presentTextPanel = presentPanel;

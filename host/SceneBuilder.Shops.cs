@@ -12,7 +12,6 @@ using com.garlator.model.manager.potion;
 using com.garlator.model.manager.recipes;
 using com.garlator.model.miniheroe;
 using com.garlator.model.shop;
-using com.garlator.model.shop.bank;
 using com.garlator.model.skill.player;
 using com.garlator.ui;
 using EnhancedUI.EnhancedScroller;
@@ -53,7 +52,9 @@ namespace Host
 			panels = Child("Panels", canvas);
 
 			confirmationPopup = Add<ConfirmationPopup>("ConfirmationPopup", panels);
+			PopupPanel(confirmationPopup, "popup", "popupMessage");
 			rewardPopup = Add<RewardPopup>("RewardPopup", panels);
+			PopupPanel(rewardPopup, "thePopup", "title", "popupMessage");
 			gameManagerHUD.rewardPopup = rewardPopup;
 
 			BuildDescriptionPanel();
@@ -83,6 +84,22 @@ namespace Host
 			part.AddComponent<UnityEngine.UI.Image>();
 			part.AddComponent<CanvasGroup>();
 			return part.AddComponent<T>();
+		}
+
+		/// <summary>
+		/// The panel a popup or list shows and hides (the field <paramref name="panelField"/>), hidden
+		/// at the start, with the texts it holds.
+		/// </summary>
+		private static GameObject PopupPanel(Component owner, string panelField, params string[] textFields)
+		{
+			GameObject panel = Child(panelField, owner.gameObject);
+			panel.SetActive(false);
+			Set(owner, panelField, panel);
+			foreach (string field in textFields)
+			{
+				Set(owner, field, Add<UnityEngine.UI.Text>(field, panel));
+			}
+			return panel;
 		}
 
 		private T Shop<T>(string name) where T : Component
@@ -163,7 +180,7 @@ namespace Host
 				Skill<RageSkill>("Rage", 5, skillsObject, skillBar),
 				Skill<StopTimeSkill>("StopTime", 6, skillsObject, skillBar),
 				Skill<GoldenTimeSkill>("GoldenTime", 7, skillsObject, skillBar),
-				Skill<ResetSkill>("Reset", 8, skillsObject, skillBar),
+				Skill<ResetSkill>("Reset", 8, skillsObject, skillBar, PlayerSkill.PlayerSkillType.RESET),
 			};
 
 			playerShop = Shop<PlayerShopScrolled>("PlayerShop");
@@ -171,10 +188,11 @@ namespace Host
 			playerShop.scroller = Add<EnhancedScroller>("Scroller", playerShop.gameObject);
 		}
 
-		private static T Skill<T>(string name, int skillId, GameObject parent, GameObject skillBar) where T : PlayerSkill
+		private static T Skill<T>(string name, int skillId, GameObject parent, GameObject skillBar, PlayerSkill.PlayerSkillType type = PlayerSkill.PlayerSkillType.DAMAGE) where T : PlayerSkill
 		{
 			T skill = Add<T>(name + "Skill", parent);
 			skill.skillId = skillId;
+			skill.SkillType = type;
 			GameObject button = Child(name + "SkillButton", skillBar);
 			button.AddComponent<UnityEngine.UI.Image>();
 			skill.skillInfoButton = button.AddComponent<PlayerSkillButtonInfo>();
@@ -205,7 +223,11 @@ namespace Host
 			}
 
 			miniHeroesShop = Shop<MiniHeroesShopScrolled>("MiniHeroesShop");
-			miniHeroesShop.cellViewPrefab = Cell<MinHeroeInfoPanel>("MiniHeroeCell");
+			MinHeroeInfoPanel heroRow = Cell<MinHeroeInfoPanel>("MiniHeroeCell");
+			// The damage share sits in the attributes panel, hidden for a locked or dead hero.
+			heroRow.attibutesPanel = Child("attibutesPanel", heroRow.gameObject);
+			heroRow.miniHeroePercentDamageText = Add<UnityEngine.UI.Text>("miniHeroePercentDamageText", heroRow.attibutesPanel);
+			miniHeroesShop.cellViewPrefab = heroRow;
 			miniHeroesShop.scroller = Add<EnhancedScroller>("Scroller", miniHeroesShop.gameObject);
 
 			weaponShop = Shop<MiniHeroesWeaponShopScrolled>("WeaponShop");
@@ -224,18 +246,39 @@ namespace Host
 			weaponManager.heroesShop = miniHeroesShop;
 		}
 
+		/// <summary>The first factor of artifacts 1-30; a negative value per level (3, 6-11, 23, 24, 28) lowers.</summary>
+		private static readonly Artifact.ArtifactType[] ArtifactBonuses =
+		{
+			Artifact.ArtifactType.TAP_DAMAGE, Artifact.ArtifactType.BOSS_TIME, Artifact.ArtifactType.BOSS_HP,
+			Artifact.ArtifactType.CHANCE_OF_TEN_TIMES_GOLD, Artifact.ArtifactType.ENEMY_COUNT,
+			Artifact.ArtifactType.MEGA_HIT_SKILL_COOL_DOWN, Artifact.ArtifactType.CLON_SKILL_COOL_DOWN,
+			Artifact.ArtifactType.CRITICAL_HIT_SKILL_COOL_DOWN, Artifact.ArtifactType.BATTLE_CRY_SKILL_COOL_DOWN,
+			Artifact.ArtifactType.RAGE_SKILL_COOL_DOWN, Artifact.ArtifactType.GOLDEN_TIME_SKILL_COOL_DOWN,
+			Artifact.ArtifactType.CLON_SKILL_DURATION, Artifact.ArtifactType.CRITICAL_HIT_SKILL_DURATION,
+			Artifact.ArtifactType.BATTLE_CRY_SKILL_DURATION, Artifact.ArtifactType.RAGE_SKILL_DURATION,
+			Artifact.ArtifactType.GOLDEN_TIME_SKILL_DURATION, Artifact.ArtifactType.BOSS_GOLD,
+			Artifact.ArtifactType.ENEMY_GOLD, Artifact.ArtifactType.CHEST_ENEMY_GOLD,
+			Artifact.ArtifactType.PLAYER_CRITICAL_HIT, Artifact.ArtifactType.PLAYER_CRITICAL_CHANCE,
+			Artifact.ArtifactType.AMULET_BONUS, Artifact.ArtifactType.MINI_HEROE_REVIVE_TIME,
+			Artifact.ArtifactType.UPGRADE_COST, Artifact.ArtifactType.TAP_DAMAGE,
+			Artifact.ArtifactType.PLAYER_CRITICAL_HIT, Artifact.ArtifactType.ENEMY_GOLD,
+			Artifact.ArtifactType.BOSS_HP, Artifact.ArtifactType.CHANCE_OF_TEN_TIMES_GOLD,
+			Artifact.ArtifactType.BOSS_GOLD,
+		};
+
 		private void BuildArtifacts()
 		{
 			ArtifactManager artifactManager = Add<ArtifactManager>("ArtifactManager", managers);
 			artifactManager.fullInfoPanel = descriptionPanel.artifactInfoPanel.GetComponent<ArtifactFullInfoPanel>();
 			artifactManager.artifactsScripts = new List<Artifact>();
-			artifactManager.artifactBuyedScripts = new List<Artifact>();
-			artifactManager.lockedArtifactScripts = new List<Artifact>();
 			GameObject artifacts = Child("Artifacts", artifactManager.gameObject);
 			for (int id = 1; id <= 30; id++)
 			{
 				Artifact artifact = Add<Artifact>("Artifact" + id, artifacts);
 				artifact.artifactId = id;
+				// Its own bonus, then all damage: the two values Calculator.ArtifactNextLevelFactors gives per level.
+				artifact.AddArtifactFactorDescription(ArtifactBonuses[id - 1], ArtifactBonuses[id - 1].ToString(), 0);
+				artifact.AddArtifactFactorDescription(Artifact.ArtifactType.ALL_DAMAGE, Artifact.ArtifactType.ALL_DAMAGE.ToString(), 0);
 				artifactManager.artifactsScripts.Add(artifact);
 			}
 
@@ -243,6 +286,7 @@ namespace Host
 			artifactShop.cellViewPrefab = Cell<ArtifactInfoPanel>("ArtifactCell");
 			artifactShop.scroller = Add<EnhancedScroller>("Scroller", artifactShop.gameObject);
 			artifactShop.sellArtifactConfirmationPopup = Add<ConfirmationPopup>("SellArtifactPopup", panels);
+			PopupPanel(artifactShop.sellArtifactConfirmationPopup, "popup", "popupMessage");
 		}
 
 		private void BuildItems()
@@ -344,7 +388,6 @@ namespace Host
 			{
 				shop.helperManager = helperManager;
 				shop.cameraController = cameraController;
-				shop.diamondBankItemList = new List<BankItem>();
 			}
 
 			shopAndSkillHUD = Add<ShopAndSkillHUD>("ShopAndSkillHUD", Find(canvas, "HUD"));

@@ -9,7 +9,8 @@ namespace UnityEngine
 	public enum SystemLanguage
 	{
 		English = 10,
-		Spanish = 34
+		Spanish = 34,
+		Unknown = 42
 	}
 
 	/// <summary>The running player: paths (the host's save folder), language and quitting (OpenURL opens nothing).</summary>
@@ -49,7 +50,19 @@ namespace UnityEngine
 			}
 		}
 
-		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
+		/// <summary>The machine's language, as the engine reads it on a desktop: LANG's (es_ES.UTF-8: Spanish), else Unknown.</summary>
+		public static SystemLanguage systemLanguage
+		{
+			get
+			{
+				switch ((Environment.GetEnvironmentVariable("LANG") ?? string.Empty).Split('_', '.', '@')[0])
+				{
+					case "en": return SystemLanguage.English;
+					case "es": return SystemLanguage.Spanish;
+					default: return SystemLanguage.Unknown;
+				}
+			}
+		}
 
 		public static string bundleIdentifier { get; set; } = "com.garlator.clicker";
 

@@ -20,7 +20,7 @@ namespace Game.Tests
     /// </summary>
     public class BankAndRewardsTests : IDisposable
     {
-        private const string ConfirmationMessage = "Canvas/Panels/ConfirmationPopup/popupMessage";
+        private const string ConfirmationMessage = "Canvas/Panels/ConfirmationPopup/popup/popupMessage";
 
         private GameFixture game;
 
@@ -60,7 +60,7 @@ namespace Game.Tests
             // and its small pack is the bank's first one.
             Assert.True(game.Click("ShopAndSkillHUD", "ShowArtifactShop"));
             Assert.True(game.Click("ArtifactShop", "OnSellArtifact", "1"));
-            Assert.Equal("Not enough diamonds. Get more?", game.TextAt("Canvas/Panels/BuyDiamondsPopup/popupMessage"));
+            Assert.Equal("Not enough diamonds. Get more?", game.TextAt("Canvas/Panels/BuyDiamondsPopup/popup/popupMessage"));
             StoreStandIn.SetNextReceipt("meta1-offer-receipt");
             Assert.True(game.Click("BuyDiamondsPopup", "OnMinimalBuyButtonClick"));
             // The reward shows, and is credited when the popup is closed.
@@ -189,7 +189,7 @@ namespace Game.Tests
             Assert.Equal(new[] { "Day 1", "10", "Day 2", "10", "Day 3", "15", "Day 4", "1", "Day 5", "5" }, TextsUnder(calendar));
 
             Assert.True(game.Click("LoginRewardPanel", "OnClaimRewardButtonPressed"));
-            Assert.Equal("Diamonds", game.TextAt("Canvas/Panels/RewardPopup/popupMessage"));
+            Assert.Equal("Diamonds", game.TextAt("Canvas/Panels/RewardPopup/thePopup/popupMessage"));
             Assert.Null(game.TextAt(calendar + "dayText"));
             game.Run(5f);
             Assert.Equal(10d, game.Player.Jewels);
@@ -218,6 +218,10 @@ namespace Game.Tests
             Assert.Equal(perks + 1, game.Player.GetPlayerHelperCount(typeof(KillEnemyHelper)));
             Assert.Equal(5, GameSessionData.Instance.LoginsInARow);
             game.Quit();
+            // The perk is still there at the next start.
+            game = new GameFixture(game.SaveFolder);
+            Assert.Equal(perks + 1, game.Player.GetPlayerHelperCount(typeof(KillEnemyHelper)));
+            game.Quit();
 
             game = new GameFixture();
             StreakDayOnceTheDateIsVerified(5);
@@ -245,7 +249,7 @@ namespace Game.Tests
             const string panel = "Canvas/Panels/DailyDungeonPanel/thePanel/";
             Assert.StartsWith("Time left ", game.TextAt(panel + "timeLeftText"));
             Assert.Null(game.TextAt(panel + "dungeonNameText"));
-            Assert.Equal("Day 1: 10", game.TextAt(panel + "itemContainer/DailyDungeonRewardItem(Clone)/rewardLabel"));
+            Assert.Equal(new[] { "Day 1: 10", "Day 2: 20", "Day 3: 30", "Day 4: a helper", "Day 5: 1" }, TextsUnder(panel + "itemContainer/"));
 
             Assert.True(game.Click("DailyDungeon", "StartDailyDungeon"));
             game.Run(2f);

@@ -357,6 +357,13 @@ namespace Game.Tests
             // One present was opened.
             Assert.Equal(1, ActiveInPool("FairyPresents"));
             Assert.Equal(Fairy.FairyState.IDLE, fairy.state);
+            // Uncaught, it flies 15-20 s, leaves through the Respawn collider and waits to come again.
+            fairy.waitTimeInternal = 0f;
+            game.Run(1f);
+            Assert.Equal(Fairy.FairyState.FLYING, fairy.state);
+            game.Run(30f);
+            Assert.Equal(Fairy.FairyState.IDLE, fairy.state);
+            Assert.True(fairy.waitTimeInternal > 30f);
 
             // A chest that has not fallen yet cannot be tapped.
             game.Game.Touch("Chest", Console.Out);

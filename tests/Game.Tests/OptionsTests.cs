@@ -75,6 +75,16 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheGameStartsInTheMachinesLanguage()
+		{
+			System.Environment.SetEnvironmentVariable("LANG", "es_ES.UTF-8");
+			GameFixture game = new GameFixture();
+			System.Environment.SetEnvironmentVariable("LANG", "en_US.UTF-8");
+			Assert.Equal("Fase 1", game.TextAt("Canvas/HUD/StageHUD/stageText"));
+			game.Quit();
+		}
+
+		[Fact]
 		public void EachTutorialScreenShowsOnTheFirstVisitOnly()
 		{
 			GameFixture game = new GameFixture();
