@@ -249,7 +249,9 @@ namespace Host
 			exitPopup.popup = Child("popup", exitPopup.gameObject);
 			exitPopup.popup.SetActive(false);
 			exitPopup.popupMessage = Add<UnityEngine.UI.Text>("popupMessage", exitPopup.popup);
-			GameObject gameManagerObject = Root("GameManager");
+			// Under the managers, after them: its Awake (which loads the language) runs before the
+			// world's and the canvas's parts wake; created last, it still starts last.
+			GameObject gameManagerObject = Child("GameManager", managers);
 			GameManager gm = gameManagerObject.AddComponent<GameManager>();
 			gm.playerScript = player;
 			gm.playerSkillManagerScript = playerSkillManager;

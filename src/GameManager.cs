@@ -19,6 +19,7 @@ namespace com.garlator
 	using com.garlator.model.item.miniheroe;
 	using com.garlator.model.fairy;
 	using com.garlator.model.chest;
+	using com.garlator.model.present;
 	using com.garlator.model.bank;
 	using com.garlator.model.shop;
 	using com.garlator.model.currency;
@@ -139,7 +140,8 @@ namespace com.garlator
 		public float dailyDungeonRoundTime = 30f;
 
 		/// <summary>
-		/// Coin pickups a payout is split into; the sprayer merges them once its pool is half used.
+		/// Coin pickups a payout is split into (fewer when the gold is small, as the sprayer raises a
+		/// coin under 1 to 1); the sprayer merges them once its pool is half used.
 		/// </summary>
 		public int coinsPerPayout = 5;
 
@@ -185,6 +187,7 @@ namespace com.garlator
 		private UnityEngine.Events.UnityAction onWispAttackListener;
 		private UnityEngine.Events.UnityAction onRestartGameListener;
 		private UnityEngine.Events.UnityAction onTapListener;
+		private UnityEngine.Events.UnityAction onMegaShootFiredListener;
 
 		#endregion
 
@@ -197,6 +200,10 @@ namespace com.garlator
 			paused = false;
 			inited = false;
 			quitting = false;
+
+			// GameManager comes first in the scene's execution order: the language is loaded
+			// before any other part's Awake, OnEnable or Start reads a label.
+			optionsScript.LoadOptions();
 		}
 
 		/// <summary>
@@ -207,7 +214,6 @@ namespace com.garlator
 		{
 			CreateGameManagerListeners();
 
-			// Options first: they load the language every label below reads.
 			if (optionsScript != null)
 			{
 				optionsScript.Init();
@@ -316,6 +322,7 @@ namespace com.garlator
 			// QuitApplication already saved before asking to quit.
 			if (inited && !quitting)
 			{
+				quitting = true;
 				SaveGame();
 			}
 		}
@@ -422,6 +429,8 @@ namespace com.garlator
 			miniHeroesManager.SetStage(stageScript);
 			miniHeroesManager.GameManagerListeners = gameManagerListeners;
 			miniHeroesManager.Init();
+			// Init ignores the damage updates of the heroes it re-hires, so the total is asked now.
+			miniHeroesManager.UpdateDamage();
 		}
 
 		private void InitItemsAndCraft()
@@ -452,19 +461,21 @@ namespace com.garlator
 				inGameHUDScript.AddStrategyListener(MiniHeroesManager.Instance);
 			}
 
-			if (PotionManager.Instance != null)
-			{
-				PotionManager.Instance.Init();
-			}
-
 			if (IngredientManager.Instance != null)
 			{
 				IngredientManager.Instance.Init();
+				IngredientManager.Instance.CurrentZoneNumber = stageScript.ZoneId;
 			}
 
 			if (RecipesManager.Instance != null)
 			{
 				RecipesManager.Instance.Init();
+			}
+
+			// Potions read their bonus from the recipes.
+			if (PotionManager.Instance != null)
+			{
+				PotionManager.Instance.Init();
 			}
 		}
 
@@ -531,6 +542,8 @@ namespace com.garlator
 				if (FindObjectOfType(typeof(SocialServices)) != null)
 				{
 					achievementManagerScript.AddAchievementListener(SocialServices.Instance);
+					// The proxy tells the manager which reported achievements it took.
+					SocialServices.Instance.ProxyImpl.AddListener(achievementManagerScript);
 				}
 			}
 		}
@@ -572,6 +585,7 @@ namespace com.garlator
 				fairyScript.SetStageScript(stageScript);
 				fairyScript.SetPlayerSkillManager(playerSkillManagerScript);
 				fairyScript.SetPresentListener(playerSkillManagerScript);
+				SetCriticalHitSkill(fairyScript.presents);
 				fairyScript.GameManagerListeners = gameManagerListeners;
 				fairyScript.Init();
 			}
@@ -581,8 +595,24 @@ namespace com.garlator
 				chestScript.SetStageScript(stageScript);
 				chestScript.SetPlayerSkillManager(playerSkillManagerScript);
 				chestScript.SetPresentListener(playerSkillManagerScript);
+				SetCriticalHitSkill(chestScript.presents);
 				chestScript.GameManagerListeners = gameManagerListeners;
 				chestScript.Init();
+			}
+		}
+
+		/// <summary>
+		/// The fairy and the chest hand the rage, clone and golden time skills to their presents;
+		/// the critical chance present gets the critical hit skill here.
+		/// </summary>
+		private void SetCriticalHitSkill(List<Present> presents)
+		{
+			foreach (Present present in presents)
+			{
+				if (present is CriticalChancePresent)
+				{
+					((CriticalChancePresent)present).CriticalHitSkill = playerSkillManagerScript.GetCriticalStrikeSkill();
+				}
 			}
 		}
 
@@ -707,8 +737,8 @@ namespace com.garlator
 		}
 
 		/// <summary>
-		/// Taps reach this object, the hero, the camera, the sprayer and the tap bonus; held and
-		/// swiped fingers reach the hero, the camera and the tap bonus.
+		/// Taps reach this object, the hero, the camera and the sprayer; the touch input's taps,
+		/// held and swiped fingers reach the hero, the camera and the tap bonus.
 		/// </summary>
 		private void InitInput()
 		{
@@ -729,10 +759,6 @@ namespace com.garlator
 				if (currencySprayerScript != null)
 				{
 					tapControlScript.AddTapListener(currencySprayerScript);
-				}
-				if (bonificationManager != null)
-				{
-					tapControlScript.AddTapListener(bonificationManager);
 				}
 			}
 
@@ -793,6 +819,8 @@ namespace com.garlator
 			EventManager.StartListening("onRestartGame", onRestartGameListener);
 			onTapListener = OnTapEvent;
 			EventManager.StartListening("onTap", onTapListener);
+			onMegaShootFiredListener = OnMegaShootFired;
+			EventManager.StartListening("onMegaShootFired", onMegaShootFiredListener);
 		}
 
 		private void StopListeningEvents()
@@ -803,6 +831,7 @@ namespace com.garlator
 			EventManager.StopListening("onWispAttack", onWispAttackListener);
 			EventManager.StopListening("onRestartGame", onRestartGameListener);
 			EventManager.StopListening("onTap", onTapListener);
+			EventManager.StopListening("onMegaShootFired", onMegaShootFiredListener);
 		}
 
 		/// <summary>
@@ -1008,7 +1037,7 @@ namespace com.garlator
 		{
 			if (currencySprayerScript != null)
 			{
-				int coinCount = Mathf.Max(1, coinsPerPayout);
+				int coinCount = (int)Math.Max(1, Math.Min(coinsPerPayout, Math.Floor(gold)));
 				currencySprayerScript.SpawnCoins(coinCount, gold / coinCount);
 			}
 			BroadcastCoinsSpawned(gold);
@@ -1219,10 +1248,22 @@ namespace com.garlator
 				return;
 			}
 
+			float second = Mathf.Floor(bossRoundTotalTime - bossRoundTimeLeft);
 			bossRoundTimeLeft -= Time.deltaTime;
 			if (bossRoundTimeLeft < 0)
 			{
 				bossRoundTimeLeft = 0;
+			}
+
+			// At each new second of a stage boss round a hired hero may die, with the late death
+			// chance of a boss or a mini boss (from second 5 to 25). Its panel offers the revive.
+			if (battleState == BattleState.STAGE_BOSS && Mathf.Floor(bossRoundTotalTime - bossRoundTimeLeft) > second)
+			{
+				float chance = stageScript.IsBossStage() ? Calculator.HeroeDeathChanceLateForMegaBoss(second + 1) : Calculator.HeroeDeathChanceLateForMiniBoss(second + 1);
+				if (UnityEngine.Random.value < chance)
+				{
+					MiniHeroesManager.Instance.KillRandomMiniHeroe();
+				}
 			}
 
 			if (gameManagerHUDScript != null)
@@ -1713,6 +1754,17 @@ namespace com.garlator
 			}
 		}
 
+		/// <summary>
+		/// The hero raises onMegaShootFired when a held finger's charge fires the mega shot.
+		/// </summary>
+		private void OnMegaShootFired()
+		{
+			foreach (IGameManager listener in gameManagerListeners)
+			{
+				listener.OnMegaShootFired();
+			}
+		}
+
 		#endregion
 
 		#region ITapControl
@@ -2197,16 +2249,9 @@ namespace com.garlator
 			if (descriptionPanelScript != null)
 			{
 				descriptionPanelScript.HideRestartGamePopup();
-				StartCoroutine(WaitAndHideRestartScreen(2f));
 			}
 
 			StartBattle();
-		}
-
-		private IEnumerator WaitAndHideRestartScreen(float waitTime)
-		{
-			yield return new WaitForSeconds(waitTime);
-			descriptionPanelScript.HideRestartScreen();
 		}
 
 		#endregion
@@ -2304,9 +2349,15 @@ namespace com.garlator
 					sessionData.QuestTimer = questManagerScript.QuestCurrentTimer;
 				}
 			}
-			if (sessionData != null)
+			// Save adds the session's time and gold to the totals, so it runs once, on quit; the
+			// other saves only store the session (GameSessionData.Load writes it).
+			if (sessionData != null && quitting)
 			{
 				sessionData.Save();
+			}
+			else if (sessionData != null)
+			{
+				sessionData.Load();
 			}
 		}
 
@@ -2315,8 +2366,8 @@ namespace com.garlator
 		/// </summary>
 		public void QuitApplication()
 		{
-			SaveGame();
 			quitting = true;
+			SaveGame();
 			Application.Quit();
 		}
 

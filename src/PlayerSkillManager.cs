@@ -236,6 +236,7 @@ public class PlayerSkillManager : MonoBehaviour, IVideoPresent, ISpecialEvents, 
             if(gameManagerScript != null)
             {
                 gameManagerScript.OnSkillUsed();
+                OnSkillActivated(skillToUse);
                 if(Player.instance != null)
                 {
                     Player.instance.UseSkill(skillToUse.SkillId);

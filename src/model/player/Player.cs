@@ -152,7 +152,7 @@ namespace com.garlator.model.player
             if (dpsHUD != null)
             {
                 dpsHUD.UpdatePlayerDPS(CurrencyHelper.instance.ConvertCurrency(GetCurrentDamage(), false));
-                dpsHUD.UpdateMiniHeroesDPS(CurrencyHelper.instance.ConvertCurrency(MiniHeroesManager.Instance.TotalDamageMadeByMiniHeroes, false));
+                dpsHUD.UpdateMiniHeroesDPS(CurrencyHelper.instance.ConvertCurrency(MiniHeroesManager.Instance.TotalDamageMadeByMiniHeroesForShop(), false));
             }
         }
 

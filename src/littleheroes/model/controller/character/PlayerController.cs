@@ -311,6 +311,7 @@ namespace com.garlator.littleheroes.model.controller.character
             {
                 currentMegaShot.Shoot();
                 SoundManager.instance.PlayAttackSFX(currentMegaShot.shootSound);
+                EventManager.TriggerEvent("onMegaShootFired");
             }
         }
 

@@ -841,6 +841,7 @@ namespace com.zentedor.commons.model.achievements
 		
 		public void OnPlayerSkillUsed()
 		{
+			AddValue(AchievementProperty.AchievementPropertyType.PLAYER_SKILL, 1);				
 		}
 		
 		public void OnPlatinumCoinsSpawned()
