@@ -354,8 +354,7 @@ namespace com.garlator
 
 		private void AddGameManagerListener(IGameManager theListener)
 		{
-			// Unity objects that are missing compare equal to null only through UnityEngine.Object.
-			if (theListener != null && !(theListener is UnityEngine.Object && (UnityEngine.Object)theListener == null))
+			if (theListener != null)
 			{
 				gameManagerListeners.Add(theListener);
 			}
@@ -382,7 +381,7 @@ namespace com.garlator
 
 		private void AddStageListener(IStage theListener)
 		{
-			if (theListener != null && !(theListener is UnityEngine.Object && (UnityEngine.Object)theListener == null))
+			if (theListener != null)
 			{
 				stageScript.AddStageListener(theListener);
 				stageListeners.Add(theListener);
@@ -886,7 +885,7 @@ namespace com.garlator
 
 		private void AddPausable(IPausable thePausable)
 		{
-			if (thePausable != null && !(thePausable is UnityEngine.Object && (UnityEngine.Object)thePausable == null))
+			if (thePausable != null)
 			{
 				pauseGameScript.AddPausable(thePausable);
 			}
@@ -1803,7 +1802,7 @@ namespace com.garlator
 		/// </summary>
 		public void OnTapOverCurrency()
 		{
-			LogDebug("GameManager: tap over a currency");
+			LoggerUtils.Instance.LogDebug("GameManager: tap over a currency");
 		}
 
 		/// <summary>
@@ -2003,7 +2002,7 @@ namespace com.garlator
 
 		public void OnAllQuestsUnlocked()
 		{
-			LogDebug("GameManager: every quest is complete");
+			LoggerUtils.Instance.LogDebug("GameManager: every quest is complete");
 		}
 
 		/// <summary>
@@ -2060,7 +2059,7 @@ namespace com.garlator
 
 		public void OnSocialAchievementUnlocked(AchievementProperty theAchievementProperty)
 		{
-			LogDebug("GameManager: social achievement unlocked " + theAchievementProperty);
+			LoggerUtils.Instance.LogDebug("GameManager: social achievement unlocked " + theAchievementProperty);
 		}
 
 		/// <summary>
@@ -2136,7 +2135,7 @@ namespace com.garlator
 		/// </summary>
 		public void OnMoreThanADayPassedSinceLastSession(int daysPassed)
 		{
-			LogDebug(string.Format("GameManager: {0} days since the last session", daysPassed));
+			LoggerUtils.Instance.LogDebug(string.Format("GameManager: {0} days since the last session", daysPassed));
 		}
 
 		#endregion
@@ -2369,14 +2368,6 @@ namespace com.garlator
 			quitting = true;
 			SaveGame();
 			Application.Quit();
-		}
-
-		private void LogDebug(string message)
-		{
-			if (LoggerUtils.Instance != null)
-			{
-				LoggerUtils.Instance.LogDebug(message);
-			}
 		}
 
 		#endregion
