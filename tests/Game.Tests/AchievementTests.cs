@@ -1,5 +1,6 @@
 using System.IO;
 using com.garlator;
+using com.garlator.storage;
 using com.zentedor.commons.model.achievements;
 using GooglePlayGames;
 using UnityEngine;
@@ -37,6 +38,8 @@ namespace Game.Tests
             string reported = System.IO.Path.Combine(game.SaveFolder, "social", "achievements.txt");
             Assert.True(File.Exists(reported), "no achievement reported to Google Play");
             Assert.Contains("ACHIEVEMENT_ID_CLICKS_1\t100", File.ReadAllText(reported));
+            // Google Play took it: it is marked so in the save.
+            Assert.True(StorageManager.Instance.DaoManager.AchievementDao.LoadAllSocial().Find(a => a.achievementId == 1).rewardClaimed);
 
             int leaderboards = PlayGamesPlatform.Instance.LeaderboardUIShown;
             int achievementScreens = PlayGamesPlatform.Instance.AchievementsUIShown;

@@ -238,6 +238,7 @@ namespace Game.Tests
 
             Assert.True(game.Click("DailyDungeon", "ShowDailyDungeonPanel"));
             const string panel = "Canvas/Panels/DailyDungeonPanel/thePanel/";
+            Assert.Equal("Daily dungeon", game.TextAt(panel + "dungeonTitle"));
             Assert.StartsWith("Time left ", game.TextAt(panel + "timeLeftText"));
             Assert.Null(game.TextAt(panel + "dungeonNameText"));
             Assert.Equal("Day 1: 10", game.TextAt(panel + "itemContainer/DailyDungeonRewardItem(Clone)/rewardLabel"));

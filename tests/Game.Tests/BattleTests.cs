@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using com.garlator;
 using com.garlator.clicker.minigame;
+using com.garlator.clicker.model.craft.potion.ingredient;
 using com.garlator.clicker.space.model.controller.enemy;
 using com.garlator.model.enemy;
 using com.garlator.model.manager.ingredient;
@@ -9,6 +10,7 @@ using com.garlator.model.manager;
 using com.garlator.model.miniheroe;
 using com.garlator.model.chest;
 using com.garlator.model.fairy;
+using com.garlator.model.present;
 using com.garlator.model.session;
 using com.garlator.model.stage;
 using com.garlator.pool;
@@ -157,6 +159,7 @@ namespace Game.Tests
                 }
             }
             Assert.True(matches, "long hold hit " + hit + " for a shot of " + damage);
+            Assert.Equal(1, GameSessionData.Instance.MegaShootCount);
             Assert.Equal(0, UnityEngine.Debug.errorCount);
             game.Quit();
         }
@@ -172,10 +175,12 @@ namespace Game.Tests
             double coins = game.Player.Coins;
 
             KillCurrentEnemy(game);
-            // The gold drops as coins that fly to the coin bag, and is credited there.
+            // The gold drops as coins that fly to the coin bag, and is credited there: what the
+            // game computed (1.08 at stage 1), as the session records it.
             Assert.Equal(coins, game.Player.Coins);
             game.Run(4f);
             Assert.True(game.Player.Coins > coins, "no gold from the kill");
+            Assert.Equal(coins + GameSessionData.Instance.CurrentGold, game.Player.Coins, 6);
             Assert.Equal(2, stage.SubStageNumber);
             Assert.Equal("2 / 10", game.TextAt(SubStage));
 
@@ -330,12 +335,27 @@ namespace Game.Tests
             }
             int zone = stage.ZoneId;
             Assert.Equal(0d, game.Player.Amulets);
+            game.Click("ShopAndSkillHUD", "ShowMiniHeroesShop");
+            game.Click("MiniHeroesShop/Scroller/Cell 0", "OnActionButtonClick");
+            game.Click("ShopAndSkillHUD", "HideMiniHeroesShop");
+            MiniHeroe hero = MiniHeroesManager.Instance.GetMiniHeroe(1);
 
             KillCurrentEnemy(game);
             Assert.IsType<BossEnemy>(WaitForEnemy(game).GetComponent<Enemy>());
+            // Past second 6 of the round the boss kills a hero; its panel revives it for diamonds.
+            Assert.False(hero.IsDead());
+            game.Run(7f);
+            Assert.True(hero.IsDead());
+            Assert.Equal("Ava has fallen", game.TextAt("Canvas/Panels/DescriptionPanel/MiniHeroeDeadPanel/infoText"));
+            game.Player.AddJewels(30);
+            Assert.True(game.Click("MiniHeroeDeadPanel", "OnReviveButtonClick"));
+            Assert.False(hero.IsDead());
+            Assert.True(game.Player.Jewels < 30);
             KillCurrentEnemy(game);
             game.Run(6f);
             Assert.Equal(1d, game.Player.Amulets);
+            // The boss of stage 80 drops the ingredients of its zone (7).
+            Assert.InRange(Count(typeof(OreSilver)), 5, 50);
             Assert.Equal(Stage.START_DROP_AMULET_STAGE + 1, stage.StageNumber);
             // The stage past the boss lies in the next zone: the enemies come from its pool.
             Assert.Equal(zone + 1, stage.ZoneId);
@@ -380,6 +400,16 @@ namespace Game.Tests
             game.Game.Touch("Chest", Console.Out);
             Assert.Equal(fairies + 2, session.FairyCount);
             Assert.Equal(Chest.ChestState.IDLE, chest.state);
+
+            // With the critical hit skill bought, the critical chance present raises the chance.
+            game.Player.AddCoins(1e25);
+            game.Player.LevelUp(200);
+            game.Click("PlayerShop", "OnPlayerSkillActionButtonClick", "3");
+            fairy.presents = fairy.presents.FindAll(present => present is CriticalChancePresent);
+            fairy.waitTimeInternal = 0f;
+            game.Run(1f);
+            Assert.True(game.Game.Touch("Fairy", Console.Out));
+            Assert.True(PlayerSkillManager.Instance.CriticalChancePresentFactor > 0, "no critical chance present");
             Assert.Equal(0, UnityEngine.Debug.errorCount);
             game.Quit();
         }
@@ -430,6 +460,8 @@ namespace Game.Tests
             Assert.True(heroHit > 0);
             Assert.Equal(CurrencyHelper.instance.ConvertCurrency(MiniHeroesManager.Instance.TotalDamageMadeByMiniHeroes, false), game.TextAt("Canvas/HUD/DpsHUD/miniHeroesDPSText"));
             Assert.Equal(CurrencyHelper.instance.ConvertCurrency(game.Player.GetCurrentDamage(), false), game.TextAt("Canvas/HUD/DpsHUD/playerDPSText"));
+            Assert.Equal("Tap damage", game.TextAt("Canvas/HUD/DpsHUD/playerDPSLabel"));
+            Assert.Equal("Heroes damage", game.TextAt("Canvas/HUD/DpsHUD/miniheroesDamageLabel"));
 
             double hp = enemy.hp;
             game.Run((float)hero.AttackRate + 0.1f);
@@ -443,6 +475,15 @@ namespace Game.Tests
             double wisp = game.Player.GetWispDamage();
             Assert.True(hits >= wisp - 1e-6, "no wisp hit: " + hits);
             Assert.Equal(0, (hits - wisp) % heroHit, 6);
+
+            // With an all-damage skill bought the HUD shows the heroes' damage as the shop does.
+            game.Player.AddCoins(1e40);
+            game.Click("ShopAndSkillHUD", "ShowMiniHeroesShop");
+            for (int i = 0; i < 3; i++) game.Click("MiniHeroesShop/Scroller/Cell 0", "OnHundredTimesButtonClick");
+            game.Click("MiniHeroesShop", "OnBuyAllSkillsButtonClick");
+            game.Run(0.1f);
+            Assert.True(MiniHeroesManager.Instance.AllDamageFactor > 0);
+            Assert.Equal(CurrencyHelper.instance.ConvertCurrency(MiniHeroesManager.Instance.TotalDamageMadeByMiniHeroesForShop(), false), game.TextAt("Canvas/HUD/DpsHUD/miniHeroesDPSText"));
             Assert.Equal(0, UnityEngine.Debug.errorCount);
             game.Quit();
         }
@@ -466,6 +507,11 @@ namespace Game.Tests
             Assert.Equal("1 / 10", game.TextAt(SubStage));
             Assert.Equal(0, UnityEngine.Debug.errorCount);
             game.Quit();
+        }
+
+        private static int Count(Type ingredient)
+        {
+            return IngredientManager.Instance.GetIngredients().Find(pair => pair.Ingredient.GetType() == ingredient).Count;
         }
 
         private static int Total(IngredientManager ingredients)

@@ -11,6 +11,7 @@ namespace Game.Tests
         public void RestoringTheCloudSaveReloadsTheSceneWithTheSavedGame()
         {
             GameFixture game = new GameFixture();
+            Assert.Equal("Gold", game.TextAt("Canvas/Panels/OptionPanel/RestoreGamePopup/goldLabel"));
             game.Player.AddCoins(1234);
             // The game saves locally when it goes to the background (as it does when the saved-game picker opens).
             game.Click("GameManager", "SaveGame");

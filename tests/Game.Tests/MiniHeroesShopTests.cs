@@ -129,6 +129,8 @@ namespace Game.Tests
             bram = Hero(2);
             Assert.True(bram.IsDead());
             Assert.True(bram.OffLineTimeInternal > 7000f);
+            // The living heroes' damage is there from the start.
+            Assert.True(MiniHeroesManager.Instance.TotalDamageMadeByMiniHeroes > 0);
             MiniHeroesManager.Instance.OnElapsedOffLineTimeVerified(7200);
             again.Run(0.1f);
             Assert.False(bram.IsDead());

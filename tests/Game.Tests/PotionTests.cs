@@ -67,17 +67,20 @@ namespace Game.Tests
             game.Run(16f);
             Assert.Equal(0, PotionManager.Instance.AllDamageFactor, 6);
 
-            // Saved with one potion left (the game went to the background), then the last one is drunk.
-            game.Click("GameManager", "SaveGame");
-            game.Click("PotionShop", "ShowShop");
-            game.Click("PotionShop", "OnPotionActionButtonClicked", "1");
-            Assert.Equal(0, Potions());
+            // Saved with one potion left: the next start shows it with its bonus; the last one is
+            // drunk and stays drunk.
             Assert.Equal(0, UnityEngine.Debug.errorCount);
             game.Quit();
-
             GameFixture again = new GameFixture(game.SaveFolder);
+            again.Click("PotionShop", "ShowShop");
+            Assert.EndsWith(" +10% all damage", again.TextAt("Canvas/Shops/PotionShop/Scroller/Cell 0/itemDescriptionText"));
+            again.Click("PotionShop", "OnPotionActionButtonClicked", "1");
             Assert.Equal(0, Potions());
             again.Quit();
+
+            GameFixture last = new GameFixture(game.SaveFolder);
+            Assert.Equal(0, Potions());
+            last.Quit();
         }
 
         [Fact]

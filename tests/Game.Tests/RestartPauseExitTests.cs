@@ -1,5 +1,6 @@
 using com.garlator;
 using com.garlator.model.artifact;
+using com.garlator.model.session;
 using com.garlator.model.skill.player;
 using com.garlator.model.stage;
 using com.garlator.storage;
@@ -59,6 +60,10 @@ namespace Game.Tests
             Assert.False(PlayerSkillManager.Instance.GetPlayerSkill(5).IsSkillUnlocked());
             game.Run(3f);
             Assert.Equal("Stage 1", game.TextAt("Canvas/HUD/StageHUD/stageText"));
+            // The restart screen goes after 5 s.
+            Assert.NotNull(PlayerLoop.Find("RestartScreen"));
+            game.Run(2.5f);
+            Assert.Null(PlayerLoop.Find("RestartScreen"));
             Assert.Equal(0, Debug.errorCount);
             game.Quit();
 
@@ -112,9 +117,12 @@ namespace Game.Tests
             game.Tap();
             Assert.Equal(hp, game.TextAt(EnemyHP));
             PlayerLoop.SendApplicationPause(false);
+            float played = GameSessionData.Instance.CurrentTimePlayed;
             game.Quit();
 
+            // The session's time is added to the total once, on quit.
             GameFixture again = new GameFixture(game.SaveFolder);
+            Assert.Equal(played, GameSessionData.Instance.TotalTimePlayed, 3);
             Assert.Equal(coins, again.Player.Coins);
             Assert.Equal(101, again.Player.Level);
             Assert.Equal("Stage 2", again.TextAt("Canvas/HUD/StageHUD/stageText"));

@@ -1,9 +1,13 @@
 using com.garlator;
 using com.garlator.model.helper;
+using com.garlator.model.controller.tap;
 using com.garlator.model.manager;
+using com.garlator.model.session;
 using com.garlator.model.skill.player;
 using com.garlator.util.languaje;
+using com.zentedor.commons.model.achievements;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 using State = com.garlator.model.skill.player.PlayerSkill.PlayerSkillState;
 
@@ -104,6 +108,9 @@ namespace Game.Tests
             game.Run(3f);
             Assert.Equal(State.ACTIVE, clon.SkillState);
             Assert.NotEqual(subStage, game.TextAt(SubStage));
+            // The uses are counted: the clone's, and the sixth skill used unlocks "Use skills 5 times".
+            Assert.Equal(1, GameSessionData.Instance.ClonSkillCount);
+            Assert.True(UnityEngine.Object.FindObjectOfType<AchievementManager>().HasUnclaimedReward(AchievementProperty.AchievementPropertyType.PLAYER_SKILL));
 
             // After 30 s every effect is gone and the skills reload; a reloading skill can't be used.
             game.Run(28f);
@@ -264,14 +271,14 @@ namespace Game.Tests
             while (stage.StageNumber < BonificationManager.STAGE_TO_BONIFICATION_LEVEL_1) stage.NextStage();
             game.Run(1f);
 
-            // Fast taps fill the bar to x1.2, then to the cap of 3, which holds x1.2 for 15 s.
+            // Fast taps fill the bar (once a tap) to x1.2, then to the cap of 3, which holds x1.2 for 15 s.
             int taps = 0;
             while (bonus.bonificationHUD.MaxTimer <= 0 && taps < 500)
             {
                 QuickTap();
                 taps++;
             }
-            Assert.InRange(taps, 100, 499);
+            Assert.InRange(taps, 200, 300);
             Assert.Equal(1.2f, bonus.BonificationMultiplier, 3);
             game.Run(10f);
             Assert.Equal(1.2f, bonus.BonificationMultiplier, 3);
@@ -284,12 +291,20 @@ namespace Game.Tests
             game.Quit();
         }
 
-        /// <summary>A quick finger on the enemy through the touch handler: down, then up.</summary>
+        /// <summary>
+        /// A quick finger on the enemy, down then up, as a device delivers it: to the touch handler
+        /// and to the tap area's pointer handlers.
+        /// </summary>
         private static void QuickTap()
         {
+            TapControl tapArea = UnityEngine.Object.FindObjectOfType<TapControl>();
+            PointerEventData pointer = new PointerEventData(EventSystem.current) { position = new Vector2(540f, 960f), pressPosition = new Vector2(540f, 960f) };
             Input.SetTouches(new Touch { fingerId = 0, position = new Vector2(540f, 960f), phase = TouchPhase.Began });
+            tapArea.OnPointerDown(pointer);
             PlayerLoop.Step(Host.Game.FrameTime);
             Input.SetTouches(new Touch { fingerId = 0, position = new Vector2(540f, 960f), phase = TouchPhase.Ended });
+            tapArea.OnPointerUp(pointer);
+            tapArea.OnPointerClick(pointer);
             PlayerLoop.Step(Host.Game.FrameTime);
         }
     }
