@@ -201,8 +201,8 @@ namespace com.garlator
 			inited = false;
 			quitting = false;
 
-			// GameManager comes first in the scene's execution order: the language is loaded
-			// before any other part's Awake, OnEnable or Start reads a label.
+			// The scene wakes this object before its HUDs and panels, so the language is loaded
+			// before any of them reads a label; Init, in Start, loads it again with the options.
 			optionsScript.LoadOptions();
 		}
 
