@@ -229,7 +229,9 @@ namespace Host
 		{
 			ConfirmationPopup exitPopup = Add<ConfirmationPopup>("ExitPopup", panels);
 			PopupPanel(exitPopup, "popup", "popupMessage");
-			GameObject gameManagerObject = Root("GameManager");
+			// Under the managers, after them: its Awake (which loads the language) runs before the
+			// world's and the canvas's parts wake; created last, it still starts last.
+			GameObject gameManagerObject = Child("GameManager", managers);
 			GameManager gm = gameManagerObject.AddComponent<GameManager>();
 			gm.playerScript = player;
 			gm.playerSkillManagerScript = playerSkillManager;

@@ -1,4 +1,5 @@
 using com.garlator;
+using com.garlator.storage;
 using com.zentedor.commons.model.achievements;
 using UnityEngine;
 using Xunit;
@@ -32,7 +33,8 @@ namespace Game.Tests
                 gameManager.OnTap();
             }
             game.Run(0.1f);
-            // Reported while signed in: no error logged.
+            // Reported while signed in, Google Play took it: it is marked so in the save.
+            Assert.True(StorageManager.Instance.DaoManager.AchievementDao.LoadAllSocial().Find(a => a.achievementId == 1).rewardClaimed);
             Assert.Equal(0, UnityEngine.Debug.errorCount);
             game.Quit();
         }
