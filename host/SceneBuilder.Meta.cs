@@ -199,6 +199,7 @@ namespace Host
 			optionHUD.saveOnCloudConfirmationPopup = Add<ConfirmationPopup>("SaveOnCloudPopup", optionHUD.gameObject);
 			PopupPanel(optionHUD.saveOnCloudConfirmationPopup, "popup", "popupMessage");
 			optionHUD.restoreFromCloudConfirmationPopup = Add<RestoreGamePopup>("RestoreGamePopup", optionHUD.gameObject);
+			PopupPanel(optionHUD.restoreFromCloudConfirmationPopup, "popup", "restoreMessageText", "dateLabel", "goldLabel", "amuletsLabel", "diamondsLabel", "stageLabel", "dateValue", "goldValue", "amuletsValue", "diamondsValue", "stageValue");
 
 			SessionHUD sessionHUD = Add<SessionHUD>("SessionPanel", panels);
 			sessionHUD.cellViewPrefab = Cell<SessionViewRow>("SessionCell");
