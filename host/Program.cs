@@ -82,9 +82,10 @@ namespace Host
 		/// <summary>
 		/// A finger on the enemy: it goes down in one frame and up in the next. Like a touch on the
 		/// device, it reaches both the touch input (HandInput reads it as a tap) and, through the event
-		/// system, the pointer handlers of the tap area under it (TapControl); then the shot flies.
+		/// system, the pointer handlers of the tap area under it (TapControl); then the shot flies for
+		/// <paramref name="shotFlight"/> seconds (0: quick taps one after another).
 		/// </summary>
-		public void Tap()
+		public void Tap(float shotFlight = 0.5f)
 		{
 			TapControl tapArea = UnityEngine.Object.FindObjectOfType<TapControl>();
 			PointerEventData pointer = new PointerEventData(EventSystem.current) { position = TouchPosition, pressPosition = TouchPosition };
@@ -98,7 +99,7 @@ namespace Host
 				tapArea.OnPointerClick(pointer);
 			}
 			PlayerLoop.Step(FrameTime);
-			PlayerLoop.Run(0.5f, FrameTime);
+			PlayerLoop.Run(shotFlight, FrameTime);
 		}
 
 		/// <summary>

@@ -1,13 +1,11 @@
 using com.garlator;
 using com.garlator.model.helper;
-using com.garlator.model.controller.tap;
 using com.garlator.model.manager;
 using com.garlator.model.session;
 using com.garlator.model.skill.player;
 using com.garlator.util.languaje;
 using com.zentedor.commons.model.achievements;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using Xunit;
 using State = com.garlator.model.skill.player.PlayerSkill.PlayerSkillState;
 
@@ -246,7 +244,7 @@ namespace Game.Tests
             const string label = "Canvas/HUD/BonificationHUD/bonificationMultiplierText";
 
             // Before stage 26 taps fill nothing.
-            for (int i = 0; i < 20; i++) QuickTap();
+            for (int i = 0; i < 20; i++) game.Game.Tap(0f);
             Assert.Equal(0f, bonus.bonificationHUD.CurrentFactor);
             Assert.Equal(1f, bonus.BonificationMultiplier, 3);
 
@@ -258,7 +256,7 @@ namespace Game.Tests
             int taps = 0;
             while (bonus.bonificationHUD.MaxTimer <= 0 && taps < 500)
             {
-                QuickTap();
+                game.Game.Tap(0f);
                 taps++;
             }
             Assert.InRange(taps, 200, 300);
@@ -272,23 +270,6 @@ namespace Game.Tests
             Assert.Equal("x1", game.TextAt(label));
             Assert.Equal(0, Debug.errorCount);
             game.Quit();
-        }
-
-        /// <summary>
-        /// A quick finger on the enemy, down then up, as a device delivers it: to the touch handler
-        /// and to the tap area's pointer handlers.
-        /// </summary>
-        private static void QuickTap()
-        {
-            TapControl tapArea = UnityEngine.Object.FindObjectOfType<TapControl>();
-            PointerEventData pointer = new PointerEventData(EventSystem.current) { position = new Vector2(540f, 960f), pressPosition = new Vector2(540f, 960f) };
-            Input.SetTouches(new Touch { fingerId = 0, position = new Vector2(540f, 960f), phase = TouchPhase.Began });
-            tapArea.OnPointerDown(pointer);
-            PlayerLoop.Step(Host.Game.FrameTime);
-            Input.SetTouches(new Touch { fingerId = 0, position = new Vector2(540f, 960f), phase = TouchPhase.Ended });
-            tapArea.OnPointerUp(pointer);
-            tapArea.OnPointerClick(pointer);
-            PlayerLoop.Step(Host.Game.FrameTime);
         }
     }
 }
