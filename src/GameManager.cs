@@ -2350,13 +2350,16 @@ namespace com.garlator
 			}
 			// Save adds the session's time and gold to the totals, so it runs once, on quit; the
 			// other saves only store the session (GameSessionData.Load writes it).
-			if (sessionData != null && quitting)
+			if (sessionData != null)
 			{
-				sessionData.Save();
-			}
-			else if (sessionData != null)
-			{
-				sessionData.Load();
+				if (quitting)
+				{
+					sessionData.Save();
+				}
+				else
+				{
+					sessionData.Load();
+				}
 			}
 		}
 
