@@ -31,6 +31,7 @@ using com.garlator.retroclicker.model.helmet;
 using com.garlator.spawner.enemy;
 using com.garlator.storage;
 using com.garlator.ui;
+using com.garlator.ui.panel.label;
 using com.garlator.util.languaje;
 using com.garlator.utils.logger;
 using UnityEngine;
@@ -171,11 +172,19 @@ namespace Host
 			gameManagerHUD.timerPanel.AddComponent<CanvasGroup>();
 			gameManagerHUD.stageBossTimerText = Add<UnityEngine.UI.Text>("TimerText", gameManagerHUD.timerPanel);
 			presentPanel = Add<PresentPanel>("PresentPanel", hud);
+			PopupPanel(presentPanel, "presentPanelGO", "presentText");
 			gameManagerHUD.presentPanelScript = presentPanel;
 
 			inGameHUD = Add<InGameHUD>("InGameHUD", hud);
 			dpsHUD = Add<DpsHUD>("DpsHUD", hud);
 			dpsHUD.gameObject.AddComponent<CanvasGroup>();
+			// Each readout's value and label sit in the panel that its CanvasGroup shows and hides.
+			foreach (string[] readout in new string[][] { new[] { "playerDPSPanel", "playerDPSText", "playerDPSLabel" }, new[] { "heroesDPSPanel", "miniHeroesDPSText", "miniheroesDamageLabel" }, new[] { "fairyDPSPanel", "fairyDPSText", "fairyDamageLabel" }, new[] { "currentDPSPanel", "currentDPSText", "currentDPSLabel" } })
+			{
+				GameObject readoutPanel = PopupPanel(dpsHUD, readout[0], readout[1], readout[2]);
+				readoutPanel.AddComponent<CanvasGroup>();
+				readoutPanel.SetActive(true);
+			}
 
 			coinHUD = Add<CoinCurrencyHUD>("CoinHUD", hud);
 			coinHUD.gameObject.AddComponent<CanvasGroup>();
@@ -198,7 +207,7 @@ namespace Host
 			stage.stageHUD = stageHUD;
 			stage.stageBossAlertPanel = Add<StageBossPanel>("StageBossPanel", Find(canvas, "HUD"));
 			stage.unlockZonePanel = Child("UnlockZonePanel", Find(canvas, "HUD"));
-			stage.unlockZonePanel.AddComponent<UnlockZonePanel>();
+			Labels<ZonePanelLabels>(stage.unlockZonePanel, stage.unlockZonePanel.AddComponent<UnlockZonePanel>(), "unlockedText", "unlockedLabel");
 			stage.unlockZonePanel.AddComponent<Animator>();
 			stage.unlockZonePanel.AddComponent<CanvasGroup>();
 
@@ -307,6 +316,12 @@ namespace Host
 
 			GameObject bullet = BulletPrefab("Bullet", "PlayerBullet");
 			GameObject megaBullet = BulletPrefab("MegaShotBullet", "MegaShotBullet");
+			// Each potion body brings its own weapons, as its prefab does.
+			for (int i = 1; i < bodies.Count; i++)
+			{
+				Set(bodies[i], "simpleAttack", Wand("Wand", bodies[i].gameObject, 0, Color.white, bullet));
+				Set(bodies[i], "megaAttack", Wand("MegaShot", bodies[i].gameObject, 100, Color.white, megaBullet));
+			}
 
 			// Wand 0 is the hero's own; 10-12 are the attack items.
 			controller.wands = new Weapon[]

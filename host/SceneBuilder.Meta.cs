@@ -69,6 +69,8 @@ namespace Host
 			DiamondBankInfoPanel bankPanel = Shop<DiamondBankInfoPanel>("BankShop");
 			bankPanel.itemPrefab = Cell<ShopItemInfoPanel>("BankItemCell");
 			bankPanel.scroller = Add<EnhancedScroller>("Scroller", bankPanel.gameObject);
+			bankPanel.infoPanel = Child("infoPanel", bankPanel.gameObject);
+			Labels<BankPanelLabels>(bankPanel.infoPanel);
 			bankPanel.confirmationPopup = confirmationPopup;
 			diamondBank.bankInfoPanel = bankPanel;
 
@@ -94,6 +96,7 @@ namespace Host
 			GameObject loginPanel = Child("consecutiveLoginRewardPanel", loginHUD.gameObject);
 			loginPanel.SetActive(false);
 			loginHUD.consecutiveLoginRewardPanel = loginPanel;
+			Labels<ConsecutiveLoginRewardLabels>(loginPanel);
 			loginHUD.timeLeftText = Add<UnityEngine.UI.Text>("timeLeftText", loginPanel);
 			loginHUD.rewardListPanel01 = Child("rewardListPanel01", loginPanel).transform;
 			loginHUD.rewardListPanel02 = Child("rewardListPanel02", loginPanel).transform;
@@ -112,6 +115,7 @@ namespace Host
 			GameObject dungeonPanel = Child("thePanel", dungeonHUD.gameObject);
 			dungeonPanel.SetActive(false);
 			dungeonHUD.thePanel = dungeonPanel;
+			Labels<DailyDungeonPanelLabels>(dungeonPanel);
 			dungeonHUD.dungeonTitle = Add<UnityEngine.UI.Text>("dungeonTitle", dungeonPanel);
 			dungeonHUD.dungeonNameText = Add<UnityEngine.UI.Text>("dungeonNameText", dungeonPanel);
 			dungeonHUD.timeLeftText = Add<UnityEngine.UI.Text>("timeLeftText", dungeonPanel);
@@ -151,12 +155,14 @@ namespace Host
 			QuestHUD questHUD = Add<QuestHUD>("QuestPanel", panels);
 			questHUD.cellViewPrefab = Cell<QuestItemHUD>("QuestCell");
 			questHUD.scroller = Add<EnhancedScroller>("Scroller", PopupPanel(questHUD, "questListPanel", "diamondCurrencyText", "amuletCurrencyText", "timerText"));
+			Labels<QuestPanelLabels>(questHUD.questListPanel);
 			questManager.questHUDScript = questHUD;
 
 			achievementManager = Add<AchievementManager>("AchievementManager", managers);
 			AchievementHUD achievementHUD = Add<AchievementHUD>("AchievementPanel", panels);
 			achievementHUD.cellViewPrefab = Cell<AchievementItem>("AchievementCell");
 			achievementHUD.scroller = Add<EnhancedScroller>("Scroller", PopupPanel(achievementHUD, "achievementListPanel", "totalAchievementText", "currencyText"));
+			Labels<AchievementPanelLabels>(achievementHUD.achievementListPanel);
 			achievementManager.achievementHUDScript = achievementHUD;
 
 			GPServicesProxy gpProxy = Add<GPServicesProxy>("GPServicesProxy", managers);
@@ -169,6 +175,7 @@ namespace Host
 		{
 			OptionHUD optionHUD = Add<OptionHUD>("OptionPanel", panels);
 			options.optionHUD = optionHUD;
+			Labels<OptionPanelLabels>(PopupPanel(optionHUD, "optionPanel"));
 
 			MoreAppsHUD moreApps = Add<MoreAppsHUD>("MoreAppsPanel", optionHUD.gameObject);
 			MoreAppViewRow moreAppRow = Cell<MoreAppViewRow>("MoreAppCell");
@@ -185,6 +192,7 @@ namespace Host
 			// The lists sit inside the panels that their Show/Hide methods switch.
 			moreApps.cloudPanel = Child("cloudPanel", moreApps.gameObject);
 			moreApps.scroller = Add<EnhancedScroller>("Scroller", moreApps.cloudPanel);
+			Labels<MoreAppsPanelLabels>(moreApps.cloudPanel);
 			ShareUtils share = Add<ShareUtils>("ShareUtils", managers);
 			moreApps.shareUtils = share;
 			optionHUD.moreAppsPanel = moreApps;
@@ -194,6 +202,7 @@ namespace Host
 			help.cellViewPrefab = Cell<HelpViewRow>("HelpCell");
 			help.helpPanel = Child("helpPanel", help.gameObject);
 			help.scroller = Add<EnhancedScroller>("Scroller", help.helpPanel);
+			Labels<HelpPanelLabels>(help.helpPanel);
 			optionHUD.helpScript = help;
 			optionHUD.sessionData = gameSessionData;
 			optionHUD.saveOnCloudConfirmationPopup = Add<ConfirmationPopup>("SaveOnCloudPopup", optionHUD.gameObject);
@@ -205,12 +214,15 @@ namespace Host
 			sessionHUD.cellViewPrefab = Cell<SessionViewRow>("SessionCell");
 			sessionHUD.sessionDataPanel = Child("sessionDataPanel", sessionHUD.gameObject);
 			sessionHUD.scroller = Add<EnhancedScroller>("Scroller", sessionHUD.sessionDataPanel);
+			Labels<SessionPanelLabels>(sessionHUD.sessionDataPanel);
 			sessionHUD.currentTimePlayed = Add<UnityEngine.UI.Text>("currentTimePlayed", sessionHUD.sessionDataPanel);
 			gameSessionData.sessionDataHUD = sessionHUD;
 
 			gameUnitsHUD = Add<GameUnitsHUD>("UnitsPanel", panels);
 			gameUnitsHUD.cellViewPrefab = Cell<UnitViewRow>("UnitCell");
 			gameUnitsHUD.scroller = Add<EnhancedScroller>("Scroller", gameUnitsHUD.gameObject);
+			gameUnitsHUD.gameUnitsDataPanel = Child("gameUnitsDataPanel", gameUnitsHUD.gameObject);
+			Labels<UnitPanelLabels>(gameUnitsHUD.gameUnitsDataPanel, gameUnitsHUD, "gameUnitsLabel", "unitsTitle");
 		}
 
 		private void BuildTutorialAndBonus()

@@ -14,6 +14,7 @@ using com.garlator.model.miniheroe;
 using com.garlator.model.shop;
 using com.garlator.model.skill.player;
 using com.garlator.ui;
+using com.garlator.ui.panel.label;
 using EnhancedUI.EnhancedScroller;
 using UnityEngine;
 
@@ -95,6 +96,8 @@ namespace Host
 			GameObject panel = Child(panelField, owner.gameObject);
 			panel.SetActive(false);
 			Set(owner, panelField, panel);
+			// A popup's OK and Cancel buttons are captioned by its PopupLabels.
+			if (owner is ConfirmationPopup || owner is RestoreGamePopup) panel.AddComponent<PopupLabels>();
 			foreach (string field in textFields)
 			{
 				Set(owner, field, Add<UnityEngine.UI.Text>(field, panel));
@@ -137,6 +140,13 @@ namespace Host
 			descriptionPanel.miniHeroesRevivedPanel.GetComponent<MiniHeroesRevivedDescriptionPanel>().descriptionPanel = descriptionPanel.miniHeroesRevivedPanel;
 			descriptionPanel.weaponFullInfoPanel.GetComponent<WeaponFullInfoPanel>().infoPanel = descriptionPanel.weaponFullInfoPanel;
 			descriptionPanel.artifactInfoPanel.GetComponent<ArtifactFullInfoPanel>().artifactInfoPanel = descriptionPanel.artifactInfoPanel;
+			Labels<MiniHeroeFullPanelLabels>(descriptionPanel.miniHeroeFullInfoPanel);
+			Labels<MiniHeroesDeadPanelLabels>(descriptionPanel.miniHeroeDeadInfoPanel, descriptionPanel.miniHeroeDeadInfoPanel.GetComponent<MiniHeroeDeadDescriptionPanel>(), "reviveButtonText", "reviveButtonText");
+			Labels<MiniHeroesRevivedPanelLabels>(descriptionPanel.miniHeroesRevivedPanel, descriptionPanel.miniHeroesRevivedPanel.GetComponent<MiniHeroesRevivedDescriptionPanel>(), "title", "descriptionText");
+			Labels<WeaponFullPanelLabels>(descriptionPanel.weaponFullInfoPanel);
+			Labels<PlayerFullPanelLabels>(descriptionPanel.playerFullInfoPanel);
+			Labels<RestartGameDescriptionPanelLabels>(restartPopup.gameObject, restartPopup, "amuletCountText", "amuletCountText");
+			Labels<RestartGamePanelLabels>(restartPopup.restartPanel);
 
 			MiniHeroeFullInfoPanel heroPanel = descriptionPanel.miniHeroeFullInfoPanel.GetComponent<MiniHeroeFullInfoPanel>();
 			heroPanel.cellViewPrefab = Cell<MiniHeroeSkillHUD>("MiniHeroeSkillCell");
@@ -155,6 +165,7 @@ namespace Host
 			};
 			recipePanel.cellViewPrefab = ingredientRow;
 			recipePanel.scroller = Add<EnhancedScroller>("Scroller", recipePanel.gameObject);
+			Labels<PotionFullPanelLabels>(PopupPanel(recipePanel, "thePanel"), recipePanel, "title", "potionTitle", "potionDurationLabel", "durationLabel", "craftPotionButtonLabel", "createPotionLabel");
 
 			PlayerFullInfoPanel playerPanel = descriptionPanel.playerFullInfoPanel.GetComponent<PlayerFullInfoPanel>();
 			ItemHUD itemHUD = Add<ItemHUD>("ItemHUD", playerPanel.gameObject);
@@ -262,7 +273,7 @@ namespace Host
 			Artifact.ArtifactType.AMULET_BONUS, Artifact.ArtifactType.MINI_HEROE_REVIVE_TIME,
 			Artifact.ArtifactType.UPGRADE_COST, Artifact.ArtifactType.TAP_DAMAGE,
 			Artifact.ArtifactType.PLAYER_CRITICAL_HIT, Artifact.ArtifactType.ENEMY_GOLD,
-			Artifact.ArtifactType.BOSS_HP, Artifact.ArtifactType.CHANCE_OF_TEN_TIMES_GOLD,
+			Artifact.ArtifactType.MINI_HEROE_DEATH_CHANCE, Artifact.ArtifactType.CHANCE_OF_TEN_TIMES_GOLD,
 			Artifact.ArtifactType.BOSS_GOLD,
 		};
 
@@ -357,10 +368,14 @@ namespace Host
 			potionShop = Shop<PotionShopScrolled>("PotionShop");
 			potionShop.cellViewPrefab = Cell<ShopItemInfoPanel>("PotionCell");
 			potionShop.scroller = Add<EnhancedScroller>("Scroller", potionShop.gameObject);
+			potionShop.shopPanel = Child("shopPanel", potionShop.gameObject);
+			Labels<PotionShopPanelLabels>(potionShop.shopPanel);
 
 			ingredientShop = Shop<IngredientShopScrolled>("IngredientShop");
 			ingredientShop.cellViewPrefab = Cell<IngredientInfoPanel>("IngredientCell");
 			ingredientShop.scroller = Add<EnhancedScroller>("Scroller", ingredientShop.gameObject);
+			ingredientShop.thePanel = Child("thePanel", ingredientShop.gameObject);
+			Labels<IngredientPanelLabels>(ingredientShop.thePanel, ingredientShop, "title", "panelTitle", "description", "panelDescription");
 
 			recipesShop = Shop<RecipesShopScrolled>("RecipesShop");
 			RecipesRowInfoPanel recipeRow = Cell<RecipesRowInfoPanel>("RecipeRowCell");
@@ -371,6 +386,8 @@ namespace Host
 			}
 			recipesShop.cellViewPrefab = recipeRow;
 			recipesShop.scroller = Add<EnhancedScroller>("Scroller", recipesShop.gameObject);
+			recipesShop.shopPanel = Child("shopPanel", recipesShop.gameObject);
+			Labels<RecipeFullPanelLabels>(recipesShop.shopPanel, recipesShop, "title", "recipeTitle", "description", "descriptionLabel");
 			recipesShop.recipeFullInfoPanel = descriptionPanel.recipeFullInfoPanel.GetComponent<RecipeFullInfoPanel>();
 			recipesShop.ingredientsShop = ingredientShop;
 

@@ -428,8 +428,6 @@ namespace com.garlator
 			miniHeroesManager.SetStage(stageScript);
 			miniHeroesManager.GameManagerListeners = gameManagerListeners;
 			miniHeroesManager.Init();
-			// Init ignores the damage updates of the heroes it re-hires, so the total is asked now.
-			miniHeroesManager.UpdateDamage();
 		}
 
 		private void InitItemsAndCraft()
@@ -1255,10 +1253,11 @@ namespace com.garlator
 			}
 
 			// At each new second of a stage boss round a hired hero may die, with the late death
-			// chance of a boss or a mini boss (from second 5 to 25). Its panel offers the revive.
+			// chance of a boss or a mini boss (from second 5 to 25), times the artifacts' death
+			// chance factor. Its panel offers the revive.
 			if (battleState == BattleState.STAGE_BOSS && Mathf.Floor(bossRoundTotalTime - bossRoundTimeLeft) > second)
 			{
-				float chance = stageScript.IsBossStage() ? Calculator.HeroeDeathChanceLateForMegaBoss(second + 1) : Calculator.HeroeDeathChanceLateForMiniBoss(second + 1);
+				float chance = (stageScript.IsBossStage() ? Calculator.HeroeDeathChanceLateForMegaBoss(second + 1) : Calculator.HeroeDeathChanceLateForMiniBoss(second + 1)) * (float)(1 + ArtifactManager.Instance.miniheroeDeathChance);
 				if (UnityEngine.Random.value < chance)
 				{
 					MiniHeroesManager.Instance.KillRandomMiniHeroe();

@@ -8,6 +8,7 @@ using com.garlator.model.enemy;
 using com.garlator.model.manager.ingredient;
 using com.garlator.model.manager;
 using com.garlator.model.miniheroe;
+using com.garlator.model.artifact;
 using com.garlator.model.chest;
 using com.garlator.model.fairy;
 using com.garlator.model.present;
@@ -29,6 +30,7 @@ namespace Game.Tests
         private const string EnemyHP = "Canvas/HUD/EnemyHUD/enemyHPText";
         private const string SubStage = "Canvas/HUD/StageHUD/subStageText";
         private const string StageText = "Canvas/HUD/StageHUD/stageText";
+        private const string PresentText = "Canvas/HUD/PresentPanel/presentPanelGO/presentText";
         private const string ComboNumber = "Canvas/HUD/ComboPanel/numberText";
 
         /// <summary>The enemy on screen that is still alive.</summary>
@@ -327,11 +329,18 @@ namespace Game.Tests
             game.Click("ShopAndSkillHUD", "HideMiniHeroesShop");
             MiniHeroe hero = MiniHeroesManager.Instance.GetMiniHeroe(1);
 
+            // Artifact 28 at its top level halves the heroes' death chance.
+            ArtifactManager.Instance.UnlockArtifact(28);
+            for (int i = 0; i < 10; i++) ArtifactManager.Instance.UpgradeArtifact(28);
+
             KillCurrentEnemy(game);
             Assert.IsType<BossEnemy>(WaitForEnemy(game).GetComponent<Enemy>());
-            // Past second 6 of the round the boss kills a hero; its panel revives it for diamonds.
-            Assert.False(hero.IsDead());
+            // Without the artifact the boss kills a hero by second 7 of the round; with it (and
+            // these rolls) not before second 9. The hero's panel revives it for diamonds.
+            UnityEngine.Random.InitState(9);
             game.Run(7f);
+            Assert.False(hero.IsDead());
+            game.Run(2f);
             Assert.True(hero.IsDead());
             Assert.Equal("Ava has fallen", game.TextAt("Canvas/Panels/DescriptionPanel/MiniHeroeDeadPanel/infoText"));
             game.Player.AddJewels(30);
@@ -339,7 +348,9 @@ namespace Game.Tests
             Assert.False(hero.IsDead());
             Assert.True(game.Player.Jewels < 30);
             KillCurrentEnemy(game);
+            Assert.Equal("You found ingredients!", game.TextAt(PresentText));
             game.Run(6f);
+            Assert.Null(game.TextAt(PresentText));
             Assert.Equal(1d, game.Player.Amulets);
             // The boss of stage 80 drops the ingredients of its zone (7).
             Assert.InRange(Count(typeof(OreSilver)), 5, 50);
@@ -452,10 +463,10 @@ namespace Game.Tests
             Assert.True(hero.IsUnlocked());
             double heroHit = hero.GetDamageForShop();
             Assert.True(heroHit > 0);
-            Assert.Equal(CurrencyHelper.instance.ConvertCurrency(MiniHeroesManager.Instance.TotalDamageMadeByMiniHeroes, false), game.TextAt("Canvas/HUD/DpsHUD/miniHeroesDPSText"));
-            Assert.Equal(CurrencyHelper.instance.ConvertCurrency(game.Player.GetCurrentDamage(), false), game.TextAt("Canvas/HUD/DpsHUD/playerDPSText"));
-            Assert.Equal("Tap damage", game.TextAt("Canvas/HUD/DpsHUD/playerDPSLabel"));
-            Assert.Equal("Heroes damage", game.TextAt("Canvas/HUD/DpsHUD/miniheroesDamageLabel"));
+            Assert.Equal(CurrencyHelper.instance.ConvertCurrency(MiniHeroesManager.Instance.TotalDamageMadeByMiniHeroes, false), game.TextAt("Canvas/HUD/DpsHUD/heroesDPSPanel/miniHeroesDPSText"));
+            Assert.Equal(CurrencyHelper.instance.ConvertCurrency(game.Player.GetCurrentDamage(), false), game.TextAt("Canvas/HUD/DpsHUD/playerDPSPanel/playerDPSText"));
+            Assert.Equal("Tap damage", game.TextAt("Canvas/HUD/DpsHUD/playerDPSPanel/playerDPSLabel"));
+            Assert.Equal("Heroes damage", game.TextAt("Canvas/HUD/DpsHUD/heroesDPSPanel/miniheroesDamageLabel"));
 
             double hp = enemy.hp;
             game.Run((float)hero.AttackRate + 0.1f);
@@ -477,9 +488,15 @@ namespace Game.Tests
             game.Click("MiniHeroesShop", "OnBuyAllSkillsButtonClick");
             game.Run(0.1f);
             Assert.True(MiniHeroesManager.Instance.AllDamageFactor > 0);
-            Assert.Equal(CurrencyHelper.instance.ConvertCurrency(MiniHeroesManager.Instance.TotalDamageMadeByMiniHeroesForShop(), false), game.TextAt("Canvas/HUD/DpsHUD/miniHeroesDPSText"));
+            Assert.Equal(CurrencyHelper.instance.ConvertCurrency(MiniHeroesManager.Instance.TotalDamageMadeByMiniHeroesForShop(), false), game.TextAt("Canvas/HUD/DpsHUD/heroesDPSPanel/miniHeroesDPSText"));
             Assert.Equal(0, UnityEngine.Debug.errorCount);
+            double tapDamage = game.Player.GetCurrentDamage();
             game.Quit();
+
+            // The heroes' all-damage skill reaches the tap damage from the next start on.
+            GameFixture again = new GameFixture(game.SaveFolder);
+            Assert.Equal(tapDamage, again.Player.GetCurrentDamage());
+            again.Quit();
         }
 
         private static int Count(Type ingredient)

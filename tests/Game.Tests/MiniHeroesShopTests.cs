@@ -109,6 +109,7 @@ namespace Game.Tests
             game.Run(0.1f);
             Assert.True(bram.IsDead());
             Assert.Equal("Bram has fallen", game.TextAt("Canvas/Panels/DescriptionPanel/MiniHeroeDeadPanel/infoText"));
+            Assert.Equal("Revive", game.TextAt("Canvas/Panels/DescriptionPanel/MiniHeroeDeadPanel/reviveButtonText"));
             Assert.Null(game.TextAt(Percent(1)));
             game.Player.AddJewels(20);
             game.Click(HeroCell(1), "OnReviveButtonClick");

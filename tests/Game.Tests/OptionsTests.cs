@@ -81,6 +81,8 @@ namespace Game.Tests
 			GameFixture game = new GameFixture();
 			System.Environment.SetEnvironmentVariable("LANG", "en_US.UTF-8");
 			Assert.Equal("Fase 1", game.TextAt("Canvas/HUD/StageHUD/stageText"));
+			game.Click("UnitsPanel", "ShowUnitsDataPanel");
+			Assert.Equal("Unidades", game.TextAt("Canvas/Panels/UnitsPanel/gameUnitsDataPanel/gameUnitsLabel"));
 			game.Quit();
 		}
 

@@ -37,6 +37,9 @@ namespace Game.Tests
             Assert.True(IngredientManager.Instance.HasTheIngredientsForRecipe(bat));
 
             game.Click("RecipesShop", "OnImageButtonClicked", "1");
+            // The shop and the recipe panel carry their captions.
+            Assert.Equal("Recipes", game.TextAt("Canvas/Shops/RecipesShop/shopPanel/title"));
+            Assert.Equal("Create", game.TextAt("Canvas/Panels/DescriptionPanel/RecipeFullInfoPanel/thePanel/craftPotionButtonLabel"));
             game.Click("RecipeFullInfoPanel", "BuildPotionButtonClicked");
             Assert.Equal(1, Potions());
             Assert.False(IngredientManager.Instance.HasTheIngredientsForRecipe(bat));
@@ -60,6 +63,10 @@ namespace Game.Tests
             game.Click("PotionShop", "OnPotionActionButtonClicked", "1");
             Assert.Equal(1, Potions());
             Assert.Equal(0.1, PotionManager.Instance.AllDamageFactor, 6);
+            // The hero, turned into the potion's body, shoots with that body's weapon.
+            string hp = game.TextAt("Canvas/HUD/EnemyHUD/enemyHPText");
+            game.Tap();
+            Assert.NotEqual(hp, game.TextAt("Canvas/HUD/EnemyHUD/enemyHPText"));
             game.Click("PotionShop", "ShowShop");
             game.Click("PotionShop", "OnPotionActionButtonClicked", "1");
             Assert.Equal(1, Potions());

@@ -63,6 +63,8 @@ namespace Game.Tests
             Assert.Equal(1, game.Player.Level);
             Assert.Equal(1, stage.StageNumber);
             Assert.False(PlayerSkillManager.Instance.GetPlayerSkill(5).IsSkillUnlocked());
+            // Heroes go back to their seeded level.
+            Assert.Equal("0", game.TextAt("Canvas/Shops/MiniHeroesShop/Scroller/Cell 0/miniHeroeLevelText"));
             game.Run(3f);
             Assert.Equal("Stage 1", game.TextAt("Canvas/HUD/StageHUD/stageText"));
             // The restart screen goes after 5 s.

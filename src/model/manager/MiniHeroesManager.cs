@@ -149,6 +149,9 @@ namespace com.garlator.model.manager {
         HideDps();
       }
       inited = true;
+      // The restored heroes' skill factors reach the player once Init no longer ignores updates.
+      UpdateDamage();
+      BroadCastAllDamageFactor();
     }
 
     public void HireOrImproveMiniHeroe(int miniHeroeId) {

@@ -398,7 +398,7 @@ namespace com.garlator.model.miniheroe
 		}
 
 		/// <summary>
-		/// Back to locked at level 1, not evolved, with fresh skills. The factors of its active
+		/// Back to locked at level 0, as seeded, not evolved, with fresh skills. The factors of its active
 		/// skills are taken back first. Nothing is saved until SaveMiniHeroe is called.
 		/// </summary>
 		public void RestartMiniHeroe ()
@@ -406,7 +406,7 @@ namespace com.garlator.model.miniheroe
 			if (miniHeroeModel.unlocked && state != MiniHeroeState.DEATH) {
 				BroadCastRemoveSkillFactors ();
 			}
-			miniHeroeModel.level = 1;
+			miniHeroeModel.level = 0;
 			miniHeroeModel.unlocked = false;
 			miniHeroeModel.evolved = false;
 			state = MiniHeroeState.LOCKED;
