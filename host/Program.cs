@@ -90,14 +90,11 @@ namespace Host
 			TapControl tapArea = UnityEngine.Object.FindObjectOfType<TapControl>();
 			PointerEventData pointer = new PointerEventData(EventSystem.current) { position = TouchPosition, pressPosition = TouchPosition };
 			Input.SetTouches(new Touch { fingerId = 0, position = TouchPosition, phase = TouchPhase.Began });
-			if (tapArea != null) tapArea.OnPointerDown(pointer);
+			tapArea.OnPointerDown(pointer);
 			PlayerLoop.Step(FrameTime);
 			Input.SetTouches(new Touch { fingerId = 0, position = TouchPosition, phase = TouchPhase.Ended });
-			if (tapArea != null)
-			{
-				tapArea.OnPointerUp(pointer);
-				tapArea.OnPointerClick(pointer);
-			}
+			tapArea.OnPointerUp(pointer);
+			tapArea.OnPointerClick(pointer);
 			PlayerLoop.Step(FrameTime);
 			PlayerLoop.Run(shotFlight, FrameTime);
 		}
@@ -113,7 +110,7 @@ namespace Host
 			TapControl tapArea = UnityEngine.Object.FindObjectOfType<TapControl>();
 			PointerEventData pointer = new PointerEventData(EventSystem.current) { position = TouchPosition, pressPosition = TouchPosition };
 			Input.SetTouches(new Touch { fingerId = 0, position = TouchPosition, phase = TouchPhase.Began });
-			if (tapArea != null) tapArea.OnPointerDown(pointer);
+			tapArea.OnPointerDown(pointer);
 			PlayerLoop.Step(FrameTime);
 			for (float held = 0f; held < seconds; held += FrameTime)
 			{
@@ -121,11 +118,8 @@ namespace Host
 				PlayerLoop.Step(FrameTime);
 			}
 			Input.SetTouches(new Touch { fingerId = 0, position = TouchPosition, phase = TouchPhase.Ended });
-			if (tapArea != null)
-			{
-				tapArea.OnPointerUp(pointer);
-				tapArea.OnPointerClick(pointer);
-			}
+			tapArea.OnPointerUp(pointer);
+			tapArea.OnPointerClick(pointer);
 			PlayerLoop.Step(FrameTime);
 			PlayerLoop.Run(0.5f, FrameTime);
 		}
