@@ -264,7 +264,6 @@ namespace Host
 			prefab.tag = "Enemy";
 			prefab.transform.position = EnemyPosition;
 			BoxCollider box = prefab.AddComponent<BoxCollider>();
-			box.isTrigger = true;
 			box.size = new Vector3(2f, 2f, 2f);
 			EnemySingleController controller = prefab.AddComponent<EnemySingleController>();
 			controller.isChest = chest;
@@ -369,8 +368,7 @@ namespace Host
 			GameObject prefab = Prefab(name);
 			prefab.tag = tag;
 			prefab.AddComponent<AudioSource>();
-			BoxCollider box = prefab.AddComponent<BoxCollider>();
-			box.isTrigger = true;
+			prefab.AddComponent<BoxCollider>();
 			Bullet bullet = prefab.AddComponent<Bullet>();
 			bullet.speed = 15;
 			bullet.lifeTime = 1f;
@@ -418,7 +416,7 @@ namespace Host
 			CurrencyPooler pool = Add<CurrencyPooler>(name, parent);
 			GameObject prefab = Prefab(tag);
 			prefab.tag = tag;
-			prefab.AddComponent<BoxCollider>().isTrigger = true;
+			prefab.AddComponent<BoxCollider>();
 			prefab.AddComponent<T>();
 			pool.pooledGameObject = prefab;
 			pool.pooledAmount = 20;
@@ -432,7 +430,7 @@ namespace Host
 			GameObject bag = Child(name, world);
 			bag.tag = name;
 			bag.transform.position = position;
-			bag.AddComponent<BoxCollider>().isTrigger = true;
+			bag.AddComponent<BoxCollider>();
 			return bag.AddComponent<T>();
 		}
 

@@ -47,10 +47,6 @@ namespace UnityEngine
 		public bool IsName(string name) { return state == name; }
 	}
 
-	public class AudioClip : Object
-	{
-	}
-
 	/// <summary>Playing only sets isPlaying (until Stop).</summary>
 	public class AudioSource : Behaviour
 	{
@@ -108,32 +104,28 @@ namespace UnityEngine
 	public class Collider : Component, IBoxShape
 	{
 		public bool enabled { get; set; } = true;
-		public bool isTrigger { get; set; }
 
 		void IBoxShape.GetBox(out Vector3 center, out Vector3 size)
 		{
-			Vector3 offset, extent;
-			LocalBox(out offset, out extent);
+			Vector3 extent;
+			LocalBox(out extent);
 			Vector3 scale = transform.lossyScale;
-			center = transform.TransformPoint(offset);
+			center = transform.position;
 			size = new Vector3(Math.Abs(extent.x * scale.x), Math.Abs(extent.y * scale.y), Math.Abs(extent.z * scale.z));
 		}
 
-		internal virtual void LocalBox(out Vector3 center, out Vector3 size)
+		internal virtual void LocalBox(out Vector3 size)
 		{
-			center = Vector3.zero;
 			size = Vector3.one;
 		}
 	}
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center { get; set; } = Vector3.zero;
 		public Vector3 size { get; set; } = Vector3.one;
 
-		internal override void LocalBox(out Vector3 c, out Vector3 s)
+		internal override void LocalBox(out Vector3 s)
 		{
-			c = center;
 			s = size;
 		}
 	}
@@ -143,28 +135,25 @@ namespace UnityEngine
 	{
 		void IBoxShape.GetBox(out Vector3 center, out Vector3 size)
 		{
-			Vector2 offset, extent;
-			LocalBox(out offset, out extent);
+			Vector2 extent;
+			LocalBox(out extent);
 			Vector3 scale = transform.lossyScale;
-			center = transform.TransformPoint(offset);
+			center = transform.position;
 			size = new Vector3(Math.Abs(extent.x * scale.x), Math.Abs(extent.y * scale.y), 0f);
 		}
 
-		internal virtual void LocalBox(out Vector2 center, out Vector2 size)
+		internal virtual void LocalBox(out Vector2 size)
 		{
-			center = Vector2.zero;
 			size = Vector2.one;
 		}
 	}
 
 	public class BoxCollider2D : Collider2D
 	{
-		public Vector2 offset { get; set; } = Vector2.zero;
 		public Vector2 size { get; set; } = Vector2.one;
 
-		internal override void LocalBox(out Vector2 c, out Vector2 s)
+		internal override void LocalBox(out Vector2 s)
 		{
-			c = offset;
 			s = size;
 		}
 	}
