@@ -81,7 +81,7 @@ namespace com.garlator.clicker.tutorial
 
 		public void SaveTutorial()
 		{
-			if (tutorialModel != null && tutorialDao != null)
+			if (tutorialModel != null)
 			{
 				tutorialDao.Update(tutorialModel);
 			}
@@ -276,19 +276,12 @@ namespace com.garlator.clicker.tutorial
 
 		private string GetText(string key)
 		{
-			if (LanguajeManager.Instance != null)
-			{
-				return LanguajeManager.Instance.GetTutorialText(key);
-			}
-			return string.Empty;
+			return LanguajeManager.Instance.GetTutorialText(key);
 		}
 
 		private void SetText(UnityEngine.UI.Text theText, string value)
 		{
-			if (theText != null)
-			{
-				theText.text = value;
-			}
+			theText.text = value;
 		}
 
 		private void CloseScreen()

@@ -174,19 +174,14 @@ namespace com.garlator.model.miniheroe
 		}
 
 		/// <summary>
-		/// A missing or unknown state falls back to NORMAL for an unlocked hero; a locked hero is
-		/// always LOCKED.
+		/// A locked hero is always LOCKED.
 		/// </summary>
 		MiniHeroeState ParseState (string theState)
 		{
 			if (!miniHeroeModel.unlocked) {
 				return MiniHeroeState.LOCKED;
 			}
-			MiniHeroeState parsed;
-			if (!string.IsNullOrEmpty (theState) && Enum.TryParse (theState, true, out parsed) && parsed != MiniHeroeState.LOCKED) {
-				return parsed;
-			}
-			return MiniHeroeState.NORMAL;
+			return (MiniHeroeState)Enum.Parse (typeof (MiniHeroeState), theState);
 		}
 
 		/// <summary>
@@ -550,7 +545,7 @@ namespace com.garlator.model.miniheroe
 			MiniHeroeSkill evolveSkill = MiniHeroeHelper.CreateEvolveSkill (miniHeroeModel.level);
 			skills.Add (evolveSkill);
 
-			if (miniHeroeModel.unlocked && miniHeroeModel.skills != null) {
+			if (miniHeroeModel.unlocked) {
 				for (int i = 0; i < miniHeroeModel.skills.Count; i++) {
 					MiniHeroeSkill theSkill = FindSkillById (miniHeroeModel.skills [i].skillId);
 					if (theSkill != null && theSkill.IsUnlocked) {

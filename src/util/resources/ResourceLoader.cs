@@ -7,7 +7,7 @@ namespace com.garlator
 {
 	/// <summary>
 	/// Scene-wide lookup of the sprites the game asks for by id or by type. The lists are filled in
-	/// the scene; an id or type with no sprite set gets one blank sprite, created once.
+	/// the scene.
 	/// </summary>
 	public class ResourceLoader : MonoBehaviour
 	{
@@ -56,9 +56,6 @@ namespace com.garlator
 		}
 
 		public Sprite GetBankItemSprite(BankItem bankItem) {
-			if (bankItem == null) {
-				return GetBlankSprite();
-			}
 			return GetSpriteById(bankItemSprites, bankItem.BankItemID);
 		}
 
@@ -94,53 +91,38 @@ namespace com.garlator
 		}
 
 		public Sprite GetDiamondRewardSprite() {
-			return OrBlank(diamondRewardSprite);
+			return diamondRewardSprite;
 		}
 
 		public Sprite GetKillEnemySprite() {
-			return OrBlank(killEnemySprite);
+			return killEnemySprite;
 		}
 
 		public Sprite GetAmuletSprite() {
-			return OrBlank(amuletSprite);
+			return amuletSprite;
 		}
 
 		public Sprite GetPlatinumCoinSprite() {
-			return OrBlank(platinumCoinSprite);
+			return platinumCoinSprite;
 		}
 
 		/// <summary>
 		/// Gives the item its locked and unlocked sprites, found by the names the item carries.
 		/// </summary>
 		public void SetMiniheroeItemSprites(com.garlator.model.item.miniheroe.MiniHeroeItem item) {
-			if (item == null) {
-				return;
-			}
 			item.UnlockedSprite = GetSpriteByName(miniheroeItemSprites, item.UnlockedSpriteName);
 			item.LockedSprite = GetSpriteByName(miniheroeItemSprites, item.LockedSpriteName);
 		}
 
 		private Sprite GetSpriteById(List<Sprite> sprites, int id) {
-			if (sprites != null && id >= 1 && id <= sprites.Count) {
-				return OrBlank(sprites[id - 1]);
-			}
-			return GetBlankSprite();
+			return sprites[id - 1];
 		}
 
 		private Sprite GetSpriteByName(List<Sprite> sprites, string spriteName) {
-			if (sprites != null && !string.IsNullOrEmpty(spriteName)) {
-				foreach (Sprite sprite in sprites) {
-					if (sprite != null && sprite.name == spriteName) {
-						return sprite;
-					}
+			foreach (Sprite sprite in sprites) {
+				if (sprite.name == spriteName) {
+					return sprite;
 				}
-			}
-			return GetBlankSprite();
-		}
-
-		private Sprite OrBlank(Sprite sprite) {
-			if (sprite != null) {
-				return sprite;
 			}
 			return GetBlankSprite();
 		}
