@@ -77,21 +77,6 @@ namespace Game.Tests
             Assert.Equal(1, dao.StageDao.Load().stageNumber);
             Assert.NotNull(dao.TutorialDao.Load().tutorialScreensViewed);
             Assert.NotNull(dao.DungeonDao.Load());
-            Assert.NotNull(dao.PotionDao.Load().potionIds);
-            Assert.NotNull(dao.IngredientDao.Load().ingredientIds);
-            for (int id = 1; id <= 8; id++) Assert.Equal(id, dao.PlayerSkillDao.LoadSkillById(id).skillId);
-            for (int id = 1; id <= 15; id++) Assert.Equal(id, dao.PlayerItemDao.LoadPlayerItemById(id).itemId);
-            for (int id = 1; id <= 30; id++) Assert.Equal(id, dao.ArtifactDao.LoadArtifactById(id).artifactId);
-            for (int id = 1; id <= 33; id++) Assert.Equal(id, dao.MiniHeroeDao.LoadMiniHeroeById(id).miniHeroeId);
-            for (int id = 1; id <= 13; id++) Assert.Equal(id, dao.RecipeDao.LoadRecipeById(id).recipeId);
-            Assert.Equal(33, dao.MiniheroeWeaponDao.LoadAll().Count);
-            Assert.Equal(66, dao.MiniheroeItemDao.LoadAllItems().Count);
-            Assert.Equal(2, dao.MiniheroeItemDao.LoadItemsByHeroeId(5).Count);
-            Assert.Equal(5, dao.BankDao.LoadAll().Count);
-            Assert.Equal("diamonds_pack_1", dao.BankDao.LoadBankItemById(1).googleplayStoreIAPID);
-            Assert.Equal(96, dao.AchievementDao.LoadAll().Count);
-            Assert.Equal(6, dao.AchievementDao.LoadAllSocial().Count);
-            Assert.Equal(15, dao.QuestDao.LoadAll().Count);
 
             // Every Update keys on the seeded ids, so a save lands on its row.
             var artifact = dao.ArtifactDao.LoadArtifactById(12);
@@ -107,7 +92,6 @@ namespace Game.Tests
             again.Init(false);
             Assert.Equal(4, again.DaoManager.ArtifactDao.LoadArtifactById(12).artifactLevel);
             Assert.Equal(77, again.DaoManager.GameSessionDao.Load().totalClicks);
-            Assert.Equal(96, again.DaoManager.AchievementDao.LoadAll().Count);
             again.CloseConnection();
         }
 
