@@ -132,15 +132,15 @@ namespace Game.Tests
 			}
 			// Only critical shots count as critical taps (5% at the start).
 			int hits = ComboHelper.instance.MaxCombo;
-			Assert.True(hits >= 5, "the shots missed");
-			Assert.True(session.TotalCriticalHitClicks < hits);
+			Assert.Equal(10, hits);
+			Assert.Equal(1d, session.TotalCriticalHitClicks);
 			double criticals = session.TotalCriticalHitClicks;
 			Player.instance.IncreaseCriticalHitChance(1);
 			for (int i = 0; i < 5; i++)
 			{
 				game.Tap();
 			}
-			Assert.InRange(session.TotalCriticalHitClicks - criticals, 3, 5);
+			Assert.Equal(5d, session.TotalCriticalHitClicks - criticals);
 
 			Assert.True(game.Click("GameManager", "KillEnemy"));
 			game.Run(5f);
@@ -158,8 +158,8 @@ namespace Game.Tests
 			Assert.Equal(gold, session.TotalGold);
 			Assert.Equal(0d, session.CurrentGold);
 			Assert.Equal(1f, session.DeadEnemies);
-			Assert.True(session.TotalTimePlayed >= played);
-			Assert.True(session.MaxCombo >= hits);
+			Assert.Equal(played, session.TotalTimePlayed);
+			Assert.Equal(15, session.MaxCombo);
 			Assert.True(again.Click("GameSessionData", "ShowSessionData"));
 			Assert.Equal("Enemies defeated: 1", again.TextAt(SessionRows + "[Row_6]/rowText"));
 			Assert.Equal("Best combo: " + session.MaxCombo, again.TextAt(SessionRows + "[Row_12]/rowText"));
