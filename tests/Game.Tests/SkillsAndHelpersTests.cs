@@ -144,7 +144,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SkillsAreRefusedBelowTheirLevelAndWarCryWithoutHeroes()
+        public void ALockedSkillDoesNothingAndWarCryIsRefusedWithoutHeroes()
         {
             GameFixture game = new GameFixture();
             PlayerSkillManager skills = PlayerSkillManager.Instance;
