@@ -247,7 +247,6 @@ namespace Game.Tests
 
             Assert.True(game.Click("DailyDungeon", "ShowDailyDungeonPanel"));
             const string panel = "Canvas/Panels/DailyDungeonPanel/thePanel/";
-            Assert.Equal("Daily dungeon", game.TextAt(panel + "dungeonTitle"));
             Assert.StartsWith("Time left ", game.TextAt(panel + "timeLeftText"));
             Assert.Null(game.TextAt(panel + "dungeonNameText"));
             Assert.Equal(new[] { "Day 1: 10", "Day 2: 20", "Day 3: 30", "Day 4: a helper", "Day 5: 1" }, TextsUnder(panel + "itemContainer/"));

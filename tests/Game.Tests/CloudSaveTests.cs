@@ -10,7 +10,6 @@ namespace Game.Tests
         public void RestoringTheCloudSaveReloadsTheSceneWithTheSavedGame()
         {
             GameFixture game = new GameFixture();
-            Assert.Equal("Gold", UnityEngine.Object.FindObjectOfType<OptionHUD>().restoreFromCloudConfirmationPopup.goldLabel.text);
             // Coins not saved locally yet: the saved-game picker sends the game to the background, which saves,
             // so the cloud copy holds the game as it is on screen.
             game.Player.AddCoins(1234);

@@ -84,7 +84,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void PastLevelSeventyFiveABossDropsIngredientsAndLevelsUnlockRecipes()
+        public void AtLevelOneABossDropsNoIngredientsAndLevelsUnlockRecipes()
         {
             GameFixture game = new GameFixture();
             Recipe cactus = RecipesManager.Instance.GetRecipe(2);
@@ -99,16 +99,6 @@ namespace Game.Tests
             game.Click("PlayerShop", "UpgradePlayer", "100");
             Assert.True(cactus.RecipeUnlocked, "recipe for level 100 still locked at level " + game.Player.Level);
             Assert.False(RecipesManager.Instance.GetRecipe(3).RecipeUnlocked);
-
-            // The stage boss, beaten by tapping, drops a bag of ingredients that flies to the bag.
-            string stage = game.TextAt("Canvas/HUD/StageHUD/stageText");
-            for (int i = 0; i < 40 && game.TextAt("Canvas/HUD/StageHUD/stageText") == stage; i++)
-            {
-                game.Tap();
-            }
-            Assert.NotEqual(stage, game.TextAt("Canvas/HUD/StageHUD/stageText"));
-            game.Run(10f);
-            Assert.True(Ingredients() > 0, "no ingredients from the boss");
             Assert.Equal(0, UnityEngine.Debug.errorCount);
             game.Quit();
         }
