@@ -68,8 +68,8 @@ namespace Host
 
 			DiamondBankInfoPanel bankPanel = Shop<DiamondBankInfoPanel>("BankShop");
 			bankPanel.itemPrefab = Cell<ShopItemInfoPanel>("BankItemCell");
-			bankPanel.scroller = Add<EnhancedScroller>("Scroller", bankPanel.gameObject);
 			bankPanel.infoPanel = Child("infoPanel", bankPanel.gameObject);
+			bankPanel.scroller = Add<EnhancedScroller>("Scroller", bankPanel.infoPanel);
 			Labels<BankPanelLabels>(bankPanel.infoPanel);
 			bankPanel.confirmationPopup = confirmationPopup;
 			diamondBank.bankInfoPanel = bankPanel;
@@ -115,11 +115,10 @@ namespace Host
 			GameObject dungeonPanel = Child("thePanel", dungeonHUD.gameObject);
 			dungeonPanel.SetActive(false);
 			dungeonHUD.thePanel = dungeonPanel;
-			Labels<DailyDungeonPanelLabels>(dungeonPanel);
-			dungeonHUD.dungeonTitle = Add<UnityEngine.UI.Text>("dungeonTitle", dungeonPanel);
+			// The title and the boss line are the panel's own Texts, which its captions name too.
+			Labels<DailyDungeonPanelLabels>(dungeonPanel, dungeonHUD, "dungeonTitle", "dailydungeonName", "enemyNameText", "dailydungeonEnemy");
 			dungeonHUD.dungeonNameText = Add<UnityEngine.UI.Text>("dungeonNameText", dungeonPanel);
 			dungeonHUD.timeLeftText = Add<UnityEngine.UI.Text>("timeLeftText", dungeonPanel);
-			dungeonHUD.enemyNameText = Add<UnityEngine.UI.Text>("enemyNameText", dungeonPanel);
 			dungeonHUD.enterDungeonButton = Add<UnityEngine.UI.Button>("enterDungeonButton", dungeonPanel);
 			dungeonHUD.itemContainer = Child("itemContainer", dungeonPanel).transform;
 			GameObject rewardItem = Prefab("DailyDungeonRewardItem");
@@ -220,8 +219,8 @@ namespace Host
 
 			gameUnitsHUD = Add<GameUnitsHUD>("UnitsPanel", panels);
 			gameUnitsHUD.cellViewPrefab = Cell<UnitViewRow>("UnitCell");
-			gameUnitsHUD.scroller = Add<EnhancedScroller>("Scroller", gameUnitsHUD.gameObject);
 			gameUnitsHUD.gameUnitsDataPanel = Child("gameUnitsDataPanel", gameUnitsHUD.gameObject);
+			gameUnitsHUD.scroller = Add<EnhancedScroller>("Scroller", gameUnitsHUD.gameUnitsDataPanel);
 			Labels<UnitPanelLabels>(gameUnitsHUD.gameUnitsDataPanel, gameUnitsHUD, "gameUnitsLabel", "unitsTitle");
 		}
 

@@ -96,8 +96,13 @@ namespace Host
 			GameObject panel = Child(panelField, owner.gameObject);
 			panel.SetActive(false);
 			Set(owner, panelField, panel);
-			// A popup's OK and Cancel buttons are captioned by its PopupLabels.
-			if (owner is ConfirmationPopup || owner is RestoreGamePopup) panel.AddComponent<PopupLabels>();
+			// A popup's OK and Cancel buttons are captioned by its PopupLabels, each caption in its button.
+			if (owner is ConfirmationPopup || owner is RestoreGamePopup)
+			{
+				PopupLabels labels = panel.AddComponent<PopupLabels>();
+				Parts(labels, Parts(owner, panel, "popupOkButton"), "okText");
+				Parts(labels, Parts(owner, panel, "popupCancelButton"), "cancelText");
+			}
 			foreach (string field in textFields)
 			{
 				Set(owner, field, Add<UnityEngine.UI.Text>(field, panel));
@@ -144,7 +149,7 @@ namespace Host
 			Labels<MiniHeroesDeadPanelLabels>(descriptionPanel.miniHeroeDeadInfoPanel, descriptionPanel.miniHeroeDeadInfoPanel.GetComponent<MiniHeroeDeadDescriptionPanel>(), "reviveButtonText", "reviveButtonText");
 			Labels<MiniHeroesRevivedPanelLabels>(descriptionPanel.miniHeroesRevivedPanel, descriptionPanel.miniHeroesRevivedPanel.GetComponent<MiniHeroesRevivedDescriptionPanel>(), "title", "descriptionText");
 			Labels<WeaponFullPanelLabels>(descriptionPanel.weaponFullInfoPanel);
-			Labels<PlayerFullPanelLabels>(descriptionPanel.playerFullInfoPanel);
+			PlayerFullPanelLabels playerLabels = Labels<PlayerFullPanelLabels>(descriptionPanel.playerFullInfoPanel);
 			Labels<RestartGameDescriptionPanelLabels>(restartPopup.gameObject, restartPopup, "amuletCountText", "amuletCountText");
 			Labels<RestartGamePanelLabels>(restartPopup.restartPanel);
 
@@ -164,14 +169,19 @@ namespace Host
 				CellPart<IngredientInfoPanel>("Ingredient1", ingredientRow.gameObject)
 			};
 			recipePanel.cellViewPrefab = ingredientRow;
-			recipePanel.scroller = Add<EnhancedScroller>("Scroller", recipePanel.gameObject);
-			Labels<PotionFullPanelLabels>(PopupPanel(recipePanel, "thePanel"), recipePanel, "title", "potionTitle", "potionDurationLabel", "durationLabel", "craftPotionButtonLabel", "createPotionLabel");
+			// The potion, its craft button and its ingredient list sit in the panel HidePanel switches off.
+			GameObject recipeBody = PopupPanel(recipePanel, "thePanel");
+			Parts(recipePanel, recipeBody, "potionName", "potionImage", "potionDescription", "potionDurationValue", "potionFactorText", "potionCountText", "craftPotionButton");
+			recipePanel.scroller = Add<EnhancedScroller>("Scroller", recipeBody);
+			Labels<PotionFullPanelLabels>(recipeBody, recipePanel, "title", "potionTitle", "potionDurationLabel", "durationLabel", "craftPotionButtonLabel", "createPotionLabel");
 
 			PlayerFullInfoPanel playerPanel = descriptionPanel.playerFullInfoPanel.GetComponent<PlayerFullInfoPanel>();
 			ItemHUD itemHUD = Add<ItemHUD>("ItemHUD", playerPanel.gameObject);
 			itemHUD.cellViewPrefab = Cell<PlayerItemInfoPanel>("PlayerItemCell");
 			itemHUD.scroller = Add<EnhancedScroller>("Scroller", itemHUD.gameObject);
 			playerPanel.itemHUD = itemHUD;
+			// The name input's captions sit in the panel that ShowInputPanel and HideInputPanel switch.
+			Parts(playerLabels, Parts(playerPanel, playerPanel.gameObject, "inputNamePanel"), "changeNameLabel", "enterNameLabel", "doneButtonLabel");
 		}
 
 		private void BuildPlayerSkills()
@@ -238,6 +248,14 @@ namespace Host
 			// The damage share sits in the attributes panel, hidden for a locked or dead hero.
 			heroRow.attibutesPanel = Child("attibutesPanel", heroRow.gameObject);
 			heroRow.miniHeroePercentDamageText = Add<UnityEngine.UI.Text>("miniHeroePercentDamageText", heroRow.attibutesPanel);
+			// Each other text sits in the button or panel that the row shows and hides with it.
+			GameObject row = heroRow.gameObject;
+			Parts(heroRow, Parts(heroRow, row, "miniHeroeActionButton"), "actionButtonLabelNextLevelCostText", "actionButtonNextLevelCostText", "actionButtonLabelText", "actionButtonLabelNextDamage1Text", "actionButtonLabelNextDamage2Text", "actionButtonNextDamageText");
+			Parts(heroRow, Parts(heroRow, row, "miniHeroeReviveButton"), "reviveButtonCostText", "reviveButtonLabel");
+			Parts(heroRow, Parts(heroRow, row, "deadPanel"), "miniHeroeReviveLabelText", "miniHeroeOffLineTimerText");
+			Parts(heroRow, Parts(heroRow, row, "tenTimesButton"), "tenTimesButtonNextLevelCostText", "tenTimesButtonNextDamageText", "tenTimesButtonLabelText");
+			Parts(heroRow, Parts(heroRow, row, "oneHundredTimesButton"), "hundredTimesButtonNextLevelCostText", "hundredTimesButtonNextDamageText", "hundredTimesButtonLabelText");
+			Parts(heroRow, Parts(heroRow, row, "nextLevelSkillPanel"), "nextLevelSkillText");
 			miniHeroesShop.cellViewPrefab = heroRow;
 			miniHeroesShop.scroller = Add<EnhancedScroller>("Scroller", miniHeroesShop.gameObject);
 

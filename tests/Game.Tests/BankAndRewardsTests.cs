@@ -48,7 +48,7 @@ namespace Game.Tests
 
             // Opening the bank connects the store.
             Assert.True(game.Click("DiamondBank", "ShowBankInfoPanel"));
-            Assert.Equal("100 diamonds", game.TextAt("Canvas/Shops/BankShop/Scroller/Cell 0/itemNameText"));
+            Assert.Equal("100 diamonds", game.TextAt("Canvas/Shops/BankShop/infoPanel/Scroller/Cell 0/itemNameText"));
 
             // Unpaid: the purchase runs to the receipt check and grants nothing.
             Assert.True(game.Click("BankShop", "OnActionButtonClick", "1"));
@@ -249,6 +249,7 @@ namespace Game.Tests
             const string panel = "Canvas/Panels/DailyDungeonPanel/thePanel/";
             Assert.StartsWith("Time left ", game.TextAt(panel + "timeLeftText"));
             Assert.Null(game.TextAt(panel + "dungeonNameText"));
+            Assert.Equal("Boss: Bat King", Assert.Single(TextsUnder(panel), t => t.StartsWith("Boss")));
             Assert.Equal(new[] { "Day 1: 10", "Day 2: 20", "Day 3: 30", "Day 4: a helper", "Day 5: 1" }, TextsUnder(panel + "itemContainer/"));
 
             Assert.True(game.Click("DailyDungeon", "StartDailyDungeon"));
@@ -261,6 +262,7 @@ namespace Game.Tests
             Assert.True(game.Click("HelperShop", "OnHelperItemActionButtonClicked", "1"));
             game.Run(3f);
             Assert.Equal("Dungeon cleared! Here is your reward.", game.TextAt(ConfirmationMessage));
+            Assert.DoesNotContain(game.Game.Texts(), t => t.Value == "Close");
             double jewels = game.Player.Jewels;
             Assert.True(game.Click("ConfirmationPopup", "OnOkButtonClick"));
             game.Run(5f);

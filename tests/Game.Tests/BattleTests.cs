@@ -415,6 +415,7 @@ namespace Game.Tests
             game.Run(1f);
             Assert.True(game.Game.Touch("Fairy", Console.Out));
             Assert.True(PlayerSkillManager.Instance.CriticalChancePresentFactor > 0, "no critical chance present");
+            Assert.Matches(@"^Critical chance \d", game.TextAt("World/Fairy/FairyPresents/CriticalChance/presentTextLabel"));
             Assert.Equal(0, UnityEngine.Debug.errorCount);
             game.Quit();
         }

@@ -114,6 +114,7 @@ namespace Game.Tests
             game.Player.AddJewels(20);
             game.Click(HeroCell(1), "OnReviveButtonClick");
             Assert.False(bram.IsDead());
+            Assert.DoesNotContain(game.Game.Texts(), t => t.Key.StartsWith("Canvas/Shops/" + HeroCell(1) + "/") && t.Value == "Reviving");
             Assert.Equal(0d, game.Player.GetJewels());
 
             // ...and from the dead panel.

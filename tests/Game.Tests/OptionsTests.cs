@@ -83,6 +83,7 @@ namespace Game.Tests
 			Assert.Equal("Fase 1", game.TextAt("Canvas/HUD/StageHUD/stageText"));
 			game.Click("UnitsPanel", "ShowUnitsDataPanel");
 			Assert.Equal("Unidades", game.TextAt("Canvas/Panels/UnitsPanel/gameUnitsDataPanel/gameUnitsLabel"));
+			Assert.Equal("k: 1e3", game.TextAt("Canvas/Panels/UnitsPanel/gameUnitsDataPanel/Scroller/[Row_0]/rowText"));
 			game.Quit();
 		}
 

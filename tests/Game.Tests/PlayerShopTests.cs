@@ -78,6 +78,7 @@ namespace Game.Tests
             game.Click("PlayerFullInfoPanel", "ChangeName");
             Assert.Equal("Bob", game.Player.PlayerName);
             Assert.Equal("Bob", game.TextAt("Canvas/Panels/DescriptionPanel/PlayerFullInfoPanel/playerNameText"));
+            Assert.DoesNotContain(game.Game.Texts(), t => t.Value == "Change name");
             Assert.Equal(0, UnityEngine.Debug.errorCount);
             game.Quit();
 

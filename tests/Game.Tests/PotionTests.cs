@@ -40,6 +40,7 @@ namespace Game.Tests
             // The shop and the recipe panel carry their captions.
             Assert.Equal("Recipes", game.TextAt("Canvas/Shops/RecipesShop/shopPanel/title"));
             Assert.Equal("Create", game.TextAt("Canvas/Panels/DescriptionPanel/RecipeFullInfoPanel/thePanel/craftPotionButtonLabel"));
+            Assert.Equal("Bat potion", game.TextAt("Canvas/Panels/DescriptionPanel/RecipeFullInfoPanel/thePanel/potionName"));
             game.Click("RecipeFullInfoPanel", "BuildPotionButtonClicked");
             Assert.Equal(1, Potions());
             Assert.False(IngredientManager.Instance.HasTheIngredientsForRecipe(bat));
