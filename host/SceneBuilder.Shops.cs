@@ -103,10 +103,7 @@ namespace Host
 				Parts(labels, Parts(owner, panel, "popupOkButton"), "okText");
 				Parts(labels, Parts(owner, panel, "popupCancelButton"), "cancelText");
 			}
-			foreach (string field in textFields)
-			{
-				Set(owner, field, Add<UnityEngine.UI.Text>(field, panel));
-			}
+			Parts(owner, panel, textFields);
 			return panel;
 		}
 
@@ -245,11 +242,10 @@ namespace Host
 
 			miniHeroesShop = Shop<MiniHeroesShopScrolled>("MiniHeroesShop");
 			MinHeroeInfoPanel heroRow = Cell<MinHeroeInfoPanel>("MiniHeroeCell");
-			// The damage share sits in the attributes panel, hidden for a locked or dead hero.
-			heroRow.attibutesPanel = Child("attibutesPanel", heroRow.gameObject);
-			heroRow.miniHeroePercentDamageText = Add<UnityEngine.UI.Text>("miniHeroePercentDamageText", heroRow.attibutesPanel);
-			// Each other text sits in the button or panel that the row shows and hides with it.
+			// Each text sits in the button or panel that the row shows and hides with it (the damage
+			// share in the attributes panel, hidden for a locked or dead hero).
 			GameObject row = heroRow.gameObject;
+			Parts(heroRow, Parts(heroRow, row, "attibutesPanel"), "miniHeroePercentDamageText");
 			Parts(heroRow, Parts(heroRow, row, "miniHeroeActionButton"), "actionButtonLabelNextLevelCostText", "actionButtonNextLevelCostText", "actionButtonLabelText", "actionButtonLabelNextDamage1Text", "actionButtonLabelNextDamage2Text", "actionButtonNextDamageText");
 			Parts(heroRow, Parts(heroRow, row, "miniHeroeReviveButton"), "reviveButtonCostText", "reviveButtonLabel");
 			Parts(heroRow, Parts(heroRow, row, "deadPanel"), "miniHeroeReviveLabelText", "miniHeroeOffLineTimerText");
