@@ -276,6 +276,7 @@ namespace com.garlator
         {
             RestartPool(coinPool);
             RestartPool(diamondPool);
+            RestartPool(amuletPool);
             RestartPool(platinumCoinPool);
             RestartPool(ingredientPool);
 
