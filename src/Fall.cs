@@ -29,7 +29,7 @@ namespace com.garlator
             // 2]. Later enables use [2, 3].
             speed = UnityEngine.Random.value * 2;
 
-            move = false;
+            move = true;
 		}
 
         void Update ()
