@@ -44,8 +44,8 @@ namespace com.garlator
 
         public void Init()
         {
-            // Clears the flag so the next Show runs LoadData again. _data is not cleared, so a
-            // reload appends the rows a second time.
+            // Clears the flag so the next Show runs LoadData again. LoadData clears _data before
+            // adding the rows.
             textLoaded = false;
         }
 
@@ -121,6 +121,7 @@ namespace com.garlator
             {
                 _data = new SmallList<UnitData>();
             }
+            _data.Clear();
             
             if(helpArray != null && helpArray.Length > 0)
             {
