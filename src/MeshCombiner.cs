@@ -20,7 +20,7 @@ public class MeshCombiner : MonoBehaviour {
 	//Method to combine the meshes of childen in one single mesh, this way I can apply one render in a batch
 	public void CombineMeshes(){
 		// GetComponentsInChildren also returns this object's own MeshFilter, so its current mesh
-		// is included and the object itself is deactivated.
+		// is included and the object itself is deactivated in the loop, then reactivated afterwards.
 		MeshFilter[] meshFilters = base.GetComponentsInChildren<MeshFilter>();
 		CombineInstance[] combine = new CombineInstance[meshFilters.Length];
 		int i = 0;
@@ -40,6 +40,7 @@ public class MeshCombiner : MonoBehaviour {
 		// vertices will not fit.
 		transform.GetComponent<MeshFilter>().sharedMesh = new Mesh();
 		transform.GetComponent<MeshFilter>().sharedMesh.CombineMeshes(combine);
+		gameObject.SetActive(true);
 	}
 
 }
