@@ -502,7 +502,7 @@ namespace com.garlator
                 // next-skill panel, so a locked row shows an empty skill strip.
                 HideSkillsImages();
 
-                this.newSkillIcon.enabled = false;
+                HideNewSkillIcon();
                 if (this.deadPanel.activeInHierarchy)
                 {
                     this.deadPanel.gameObject.SetActive(false);
