@@ -181,11 +181,11 @@ namespace com.garlator
 		static string dpsToTapLabel = LanguajeManager.Instance.GetMiniHeroesSkillText("dpsToTapLabel");
 		/// <summary>
 		/// These three take floats rather than whole numbers, so how they print depends on the
-		/// template's format and the current culture. DPS_TO_TAP_10 passes 0.1, not 1.0.
+		/// template's format and the current culture. DPS_TO_TAP_10 passes 1.0.
 		/// </summary>
 		public static string DPS_TO_TAP_04 = string.Format(dpsToTapLabel, 0.4f);
 		public static string DPS_TO_TAP_05 = string.Format(dpsToTapLabel, 0.5f);
-		public static string DPS_TO_TAP_10 = string.Format(dpsToTapLabel, 0.1f);
+		public static string DPS_TO_TAP_10 = string.Format(dpsToTapLabel, 1.0f);
 
 		static string tapDamageLabel = LanguajeManager.Instance.GetMiniHeroesSkillText("tapDamageLabel");
 		public static string TAP_DAMAGE_05 = string.Format(tapDamageLabel, 5);
