@@ -114,7 +114,7 @@ namespace com.garlator {
 		public void SetPath(Path newPath) {
 			path = newPath;
 			pathLength = path.Length;
-			if (pathUsedLength <= 0) {
+			if (pathUsedLength <= 0 || pathUsedLength > pathLength) {
 				pathUsedLength = pathLength;
 			}
 			curPathIndex = 0;
