@@ -6,12 +6,16 @@ namespace com.garlator
 	public class PauseGame : MonoBehaviour 
 	{
 		/// <summary>
-		/// Null until AddPausable or the setter runs; Pause and Resume throw on a null list.
+		/// Null until AddPausable or the setter runs; Pause and Resume do nothing on a null list.
 		/// </summary>
 		private List<IPausable> objectsToPause;
 
 		public void Pause()
 		{
+			if(objectsToPause == null)
+			{
+				return;
+			}
 			foreach(IPausable pausableObject in objectsToPause)
 			{
 				pausableObject.OnPauseGame();
@@ -20,6 +24,10 @@ namespace com.garlator
 
 		public void Resume()
 		{
+			if(objectsToPause == null)
+			{
+				return;
+			}
 			foreach(IPausable pausableObject in objectsToPause)
 			{
 				pausableObject.OnResumeGame();
