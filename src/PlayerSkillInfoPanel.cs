@@ -114,12 +114,11 @@ namespace com.garlator
             {
                 if (skillScript.SkillLevel <= 0 && !skillScript.SkillUnlocked)
                 {
+                    skillUnlockLevelText.gameObject.SetActive(true);
                     skillUnlockLevelText.text = string.Format(LanguajeManager.Instance.GetText("player.panel.skill.unlocked.stage"), skillScript.SkillUnlockedLevel);
                 }
                 else
                 {
-                    // The unlock text is deactivated here and never reactivated on this path, so a
-                    // reused cell keeps it hidden until the player overload activates it.
                     skillUnlockLevelText.gameObject.SetActive(false);
                 }
 
@@ -135,6 +134,7 @@ namespace com.garlator
                 if (skillScript.SkillLevel <= 0 && !skillScript.SkillUnlocked)
                 {
                     skillLevelText.text = string.Empty;
+                    skillUnlockLevelText.gameObject.SetActive(true);
                     skillUnlockLevelText.text = string.Format(LanguajeManager.Instance.GetText("player.panel.skill.unlocked.stage"), skillScript.SkillUnlockedLevel);
                 }
                 else
