@@ -68,9 +68,8 @@ namespace com.garlator
                 _data.Clear();
             }
 
-            // Hours is the hours component only, so a total of 25 h 3 min shows as 1:03 unless the
-            // text format adds Days.
-            _data.Add(new SessionData() { dataText = string.Format(LanguajeManager.Instance.GetText("session.panel.info.totalTimePlayed"), totalTime.Hours, totalTime.Minutes, totalTime.Seconds) });
+            // Whole hours include full days, so a total of 25 h 3 min shows as 25:03.
+            _data.Add(new SessionData() { dataText = string.Format(LanguajeManager.Instance.GetText("session.panel.info.totalTimePlayed"), (int)totalTime.TotalHours, totalTime.Minutes, totalTime.Seconds) });
             _data.Add(new SessionData() { dataText = string.Format(LanguajeManager.Instance.GetText("session.panel.info.restartPoints"), sessionData.RestartPoints) });
             _data.Add(new SessionData() { dataText = string.Format(LanguajeManager.Instance.GetText("session.panel.info.questPoints"), sessionData.QuestPoints) });
             _data.Add(new SessionData() { dataText = string.Format(LanguajeManager.Instance.GetText("session.panel.info.dailydungeonPoints"), sessionData.DungeonPoints) });
