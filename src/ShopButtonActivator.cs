@@ -102,6 +102,10 @@ namespace com.garlator
 
 		private void DeActivateAllButtons()
 		{
+			playerShopButtonActive = false;
+			miniheroeShopButtonActive = false;
+			helperShopButtonActive = false;
+			artifactShopButtonActive = false;
 			if (playerShop != null)
 			{
 				playerShop.HideShopButton();
