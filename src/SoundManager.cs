@@ -250,8 +250,8 @@ namespace com.garlator
 
         public void StopSFX(AudioSource theSFX)
         {
-            // Does nothing while sound is off, so a source started earlier keeps playing.
-            if(soundActive && theSFX != null && theSFX.isPlaying)
+            // Stops the source whether or not sound is on, so a source started earlier can be halted.
+            if(theSFX != null && theSFX.isPlaying)
             {
                 theSFX.Stop();
             }
