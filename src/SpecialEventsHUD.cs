@@ -269,13 +269,19 @@ namespace com.garlator {
 
 		private void BroadcastGoldMultiplier(float factor) {
 			// listeners stays null until the first AddListener, so a reward broadcast with no
-			// listener registered throws here.
+			// listener registered notifies nobody.
+			if (listeners == null) {
+				return;
+			}
 			foreach (ISpecialEvents speciaEventListener in listeners) {
 				speciaEventListener.OnVideoGoldMultiplierGained(factor);
 			}
 		}
 
 		private void BroadcastDiamondReward() {
+			if (listeners == null) {
+				return;
+			}
 			foreach (ISpecialEvents speciaEventListener in listeners) {
 				// Each listener is told 5 diamonds, the value of DIAMOND_REWARD_COUNT.
 				speciaEventListener.OnVideoDiamondGained(DIAMOND_REWARD_COUNT);
