@@ -32,7 +32,7 @@ namespace com.garlator.clicker.model.craft.potion.ingredient {
 		}
 		
 		public override int GetHashCode() {
-			return base.GetHashCode();
+			return ingredienId.GetHashCode();
 		}
 		
 		public int IngredienId {
