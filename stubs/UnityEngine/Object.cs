@@ -152,6 +152,11 @@ namespace UnityEngine
 			return PlayerLoop.StartCoroutine(this, routine);
 		}
 
+		public void StopCoroutine(Coroutine routine)
+		{
+			if (routine != null) PlayerLoop.Finish(routine);
+		}
+
 		/// <summary>Calls the named method of this script after <paramref name="time"/> seconds.</summary>
 		public void Invoke(string methodName, float time) { PlayerLoop.AddInvoke(this, methodName, time, -1f); }
 

@@ -469,7 +469,7 @@ namespace UnityEngine
 			}
 		}
 
-		private static void Finish(Coroutine co)
+		internal static void Finish(Coroutine co)
 		{
 			co.finished = true;
 			coroutines.Remove(co);

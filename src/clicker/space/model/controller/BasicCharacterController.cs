@@ -47,6 +47,8 @@ namespace com.garlator.clicker.space.model.controller {
         private AudioSource reviveSound;
         private AudioSource unlockSkillSound;
 
+        private Dictionary<ParticleSystem, Coroutine> hideRoutines = new Dictionary<ParticleSystem, Coroutine>();
+
         void Awake() {
         }
 
@@ -206,8 +208,13 @@ namespace com.garlator.clicker.space.model.controller {
         /// </summary>
         protected void ShowVFX(ParticleSystem vfx) {
             if (vfx != null && !vfx.isPlaying) {
+                Coroutine pending;
+                if (hideRoutines.TryGetValue(vfx, out pending) && pending != null) {
+                    StopCoroutine(pending);
+                }
+                vfx.gameObject.SetActive(false);
                 vfx.gameObject.SetActive(true);
-                StartCoroutine(WaitAndHideVFX(vfx));
+                hideRoutines[vfx] = StartCoroutine(WaitAndHideVFX(vfx));
             }
         }
 
