@@ -268,6 +268,7 @@ namespace com.garlator.clicker.space.model.controller.player {
 		public void SetDefaultWeapon() {
 			this.CloseCurrentWeapon();
 			this.currentWeapon = this.weapons[0];
+			this.UpdateBulletSpawnPoint();
 			this.currentWeapon.Init();
 			this.currentWeapon.gameObject.SetActive(true);
 		}
@@ -349,8 +350,10 @@ namespace com.garlator.clicker.space.model.controller.player {
 			if (this.currentBody != null) {
 				this.currentBody.gameObject.SetActive(false);
 			}
-			// Unlike ChangeBody, this does not update spawn points or move speed.
+			// Like ChangeBody, this updates spawn points and move speed.
 			this.currentBody = this.bodies[0];
+			this.moveSpeed = this.currentBody.bodyId + 1;
+			this.UpdateBulletSpawnPoint();
 			this.currentBody.gameObject.SetActive(true);
 		}
 
@@ -391,9 +394,10 @@ namespace com.garlator.clicker.space.model.controller.player {
 
 		public void ActivateWisp() {
 			this.RemoveWisp();
-			// Always picks wispIndex, which Init resets to 0, and does not activate the wisp's
+			// Always picks wispIndex, which Init resets to 0, and activates the wisp's
 			// weapons.
 			this.currentWisp = this.wisps[this.wispIndex];
+			this.currentWisp.ActivateWeapons();
 			this.currentWisp.gameObject.SetActive(true);
 		}
 
