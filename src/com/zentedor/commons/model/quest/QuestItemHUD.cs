@@ -164,6 +164,8 @@ namespace com.zentedor.commons.model.quest
                 questProgressBar.fillAmount = (float)(theAchievement.AchievementCurrentValue / theAchievement.ActivationValue);
                 questRewardText.text = string.Format(LanguajeManager.Instance.GetQuestText("quest.item.reward"), theAchievement.AchievementReward);
                 currencyImage.enabled = true;
+                questCurrentProgressText.enabled = true;
+                questRewardText.enabled = true;
                 // When a reward is pending, the reward panel is hidden and the claim button is
                 // shown. Otherwise the panel and the end-quest button are shown.
                 if (unclaimedReward)
