@@ -101,6 +101,10 @@ namespace com.garlator.help
 				_data = new SmallList<HelpData>();
 				
 			}
+			else
+			{
+				_data.Clear();
+			}
 
 
 			//	============================================================
