@@ -187,6 +187,8 @@ namespace com.garlator.littleheroes.model.controller.character
         {
             yield return new WaitForSeconds(2);
 
+            SetAnimatorBoolValue(drinkPotionAnimation, false);
+
             ShowVFX(evolveVFX);
 
             isEvolving = false;
