@@ -1089,8 +1089,17 @@ namespace com.garlator.littleheroes.model.controller.character
                 {
                     // Other bodies bring their own weapons, so the base body's items are put away
                     // and saved first.
+                    var keptWand = prevWand;
+                    var keptMegaShot = prevMegaShot;
+                    var keptChargeVFX = prevChargeVFX;
                     PutWandAway();
                     PutMegaShotAway();
+                    if (transformed)
+                    {
+                        prevWand = keptWand;
+                        prevMegaShot = keptMegaShot;
+                        prevChargeVFX = keptChargeVFX;
+                    }
 
                     currentController.gameObject.SetActive(true);
 
