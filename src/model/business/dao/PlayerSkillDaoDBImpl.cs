@@ -40,9 +40,8 @@ namespace com.garlator.model.business.dao
 
         public int Insert(PlayerSkillModel thePlayerSkillModel)
         {
-            // Unlike Update, the row is built without skillId, so the stored id may differ from
-            // the model's skillId.
-            PlayerSkillRow skillRow = new PlayerSkillRow( CryptoUtils.EncryptData(JsonUtility.ToJson(thePlayerSkillModel)));
+            // As in Update, the row is built with skillId, so the stored id matches the model's skillId.
+            PlayerSkillRow skillRow = new PlayerSkillRow(thePlayerSkillModel.skillId, CryptoUtils.EncryptData(JsonUtility.ToJson(thePlayerSkillModel)));
 
             int insertId = -1;
             try
