@@ -239,6 +239,8 @@ public class HandInput : MonoBehaviour,IPausable {
 
 						fingerMovingRight[touch.fingerId] = false; 
 						fingerMovingLeft[touch.fingerId] = false;
+						fingerHolding[touch.fingerId] = false;
+						timeHolding = 0.0f;
 					}else{
 
 						//This finger was holding?
@@ -266,8 +268,8 @@ public class HandInput : MonoBehaviour,IPausable {
 						fingerMovingRight[ touch.fingerId ] = false;
 						fingerMovingLeft[ touch.fingerId ] = false;
 
-						// Cleared only on a short release. A swipe release leaves the accumulated
-						// hold time in place.
+						// Cleared on a short release. A swipe release clears the accumulated
+						// hold time as well.
 						timeHolding = 0.0f;
 					}				
 				}
