@@ -153,6 +153,15 @@ namespace com.garlator.model.present
 
 		public override void Restart ()
 		{
+			if (presentState == PresentState.OPENED) {
+				if (presentOpenedListener != null) {
+					presentOpenedListener.TapDamagePresentClose (presentValue);
+				}
+				//unblocking the skill
+				if (rageSkill != null) {
+					rageSkill.UnBlockSkill ();
+				}
+			}
 			ResetTimers ();
 			HidePresentPanel ();
 			ClosePresent ();
