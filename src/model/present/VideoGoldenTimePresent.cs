@@ -181,6 +181,9 @@ namespace com.garlator.model.present{
 		 * Video play response method when the video is skipped
 		 **/
 		public void OnVideoPresentSkipped(){
+			if (presentState == PresentState.OPENED) {
+				return;
+			}
 			ResetTimers ();
 			ClosePresent ();
 		}
@@ -188,6 +191,9 @@ namespace com.garlator.model.present{
 		 * Video play response method when the video is canceled
 		 **/
 		public void OnVideoPresentCanceled(){
+			if (presentState == PresentState.OPENED) {
+				return;
+			}
 			ResetTimers ();
 			ClosePresent ();
 		}
@@ -195,6 +201,9 @@ namespace com.garlator.model.present{
 		 * Video play response method when the video fails
 		 **/
 		public void OnVideoPresentError(){
+			if (presentState == PresentState.OPENED) {
+				return;
+			}
 			ResetTimers ();
 			ClosePresent ();
 		}
