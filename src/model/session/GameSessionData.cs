@@ -36,7 +36,7 @@ namespace com.garlator.model.session
 		
 		/// <summary>
 		/// Created in Start, but AddGameSessionListener also creates it lazily, so listeners
-		/// registered before Start are kept only if Start has not yet overwritten the list.
+		/// registered before Start are kept.
 		/// </summary>
 		private List<IGameSession> gameSessionListeners;
 		private DateUtils dateUtils;
@@ -82,7 +82,10 @@ namespace com.garlator.model.session
 
 		private void Start()
 		{
-			gameSessionListeners = new List<IGameSession>();
+			if (gameSessionListeners == null)
+			{
+				gameSessionListeners = new List<IGameSession>();
+			}
 		}
 
 		/// <summary>
