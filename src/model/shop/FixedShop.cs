@@ -157,7 +157,7 @@ namespace com.garlator.model.shop {
 		/// </summary>
 		protected void Paginate () {
 		
-			for(int i = 0; i < itemsPerPage; i++) {
+			for(int i = 0; i < itemsPerPage && i < items.Count; i++) {
 				if(items[i] != null) {
 					items[i].gameObject.SetActive(true);
 				}
@@ -295,6 +295,8 @@ namespace com.garlator.model.shop {
 				items[i].gameObject.SetActive(false);
 			}
 			
+			currentPage = pageNumber;
+			
 			int itemIndex = 0;
 			// Activa los items de la página indicada
 			for(int i = 0; i < itemsPerPage; i++) {
@@ -306,6 +308,7 @@ namespace com.garlator.model.shop {
 					items[itemIndex].gameObject.SetActive(true);
 				}
 			}
+			UpdateScrollButtons();
 		}
 		
 		/// <summary>
