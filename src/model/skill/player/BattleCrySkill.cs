@@ -25,7 +25,18 @@ namespace com.garlator.model.skill.player {
     public override void UpgradeSkill() {
 
       if(SkillUnlocked) {
+        bool active = skillState == PlayerSkillState.ACTIVE && skillListeners != null;
+        if(active) {
+          foreach(IPlayerSkillListener listener in skillListeners) {
+            listener.DecreaseMiniHeroesAttackRate(skillCurrentFactor);
+          }
+        }
         LevelUp();
+        if(active) {
+          foreach(IPlayerSkillListener listener in skillListeners) {
+            listener.IncreaseMiniHeroesAttackRate(skillCurrentFactor);
+          }
+        }
       }
 
     }
@@ -86,8 +97,8 @@ namespace com.garlator.model.skill.player {
 
         if(skillListeners != null) {
           foreach(IPlayerSkillListener listener in skillListeners) {
-            // The same skillCurrentFactor is subtracted in SkillExecutionEnd; levelling up while
-            // active would make the two amounts differ.
+            // The same skillCurrentFactor is subtracted in SkillExecutionEnd; UpgradeSkill swaps the
+            // applied amount when levelling up while active.
             listener.IncreaseMiniHeroesAttackRate(skillCurrentFactor);
           }
         }
@@ -101,8 +112,8 @@ namespace com.garlator.model.skill.player {
       // decrease factors
       if(skillListeners != null) {
         foreach(IPlayerSkillListener listener in skillListeners) {
-          // Undoes exactly the amount added in UseSkill, as long as the level has not changed in
-          // between.
+          // Undoes exactly the amount currently applied; UpgradeSkill keeps it in step with the
+          // level.
           listener.DecreaseMiniHeroesAttackRate(skillCurrentFactor);
         }
       }
