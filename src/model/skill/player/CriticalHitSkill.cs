@@ -7,6 +7,8 @@ namespace com.garlator.model.skill.player {
   /// </summary>
   public class CriticalHitSkill : PlayerSkill, IArtifactListener {
 
+    private double appliedCriticalChance = 0.0;
+
     public CriticalHitSkill() {
       
     }
@@ -77,11 +79,13 @@ namespace com.garlator.model.skill.player {
         // activation.
         SkillDurationTimeInternal = GetDurationTime();
 
+        appliedCriticalChance = skillCurrentFactor;
+
         if(skillListeners != null) {
           foreach(IPlayerSkillListener listener in skillListeners) {
-            // Must match the amount removed in SkillExecutionEnd, so the level should not change
-            // during activation.
-            listener.IncreaseCriticalHitChance(skillCurrentFactor);
+            // The amount added is stored so SkillExecutionEnd removes the same amount even if
+            // the level changes during activation.
+            listener.IncreaseCriticalHitChance(appliedCriticalChance);
           }
         }
 
@@ -95,7 +99,7 @@ namespace com.garlator.model.skill.player {
       if(skillListeners != null) {
         foreach(IPlayerSkillListener listener in skillListeners) {
           // Removes the chance added at activation before listeners hear the skill is recharging.
-          listener.DecreaseCriticalHitChance(skillCurrentFactor);
+          listener.DecreaseCriticalHitChance(appliedCriticalChance);
         }
       }
 
