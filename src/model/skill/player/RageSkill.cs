@@ -9,6 +9,9 @@ namespace com.garlator.model.skill.player
 	/// </summary>
 	public class RageSkill : PlayerSkill, IArtifactListener 
 	{
+		// Factor added to the damage multiplier at the last use.
+		private double appliedFactor;
+
 		// Use this for initialization
 		void Start ()
 		{
@@ -84,15 +87,16 @@ namespace com.garlator.model.skill.player
 				// Uses the duration with durationFactor applied, so duration bonuses take effect
 				// at each use.
 				SkillDurationTimeInternal = GetDurationTime();
+				appliedFactor = skillCurrentFactor;
 				
 				//Notify All listener
 				if(skillListeners != null)
 				{
 					foreach(IPlayerSkillListener skillListener in skillListeners)
 					{
-						// Raised at use and lowered by the same skillCurrentFactor at the end; a
-						// level change while active would make the two amounts differ.
-						skillListener.IncreaseDamageMultiplier(skillCurrentFactor);
+						// Raised at use and lowered by the same appliedFactor at the end, even if
+						// the level changes while active.
+						skillListener.IncreaseDamageMultiplier(appliedFactor);
 					}
 				}
 
@@ -108,7 +112,7 @@ namespace com.garlator.model.skill.player
 				foreach(IPlayerSkillListener skillListener in skillListeners)
 				{
 					// Undoes the increase made in UseSkill.
-					skillListener.DecreaseDamageMultiplier(skillCurrentFactor);
+					skillListener.DecreaseDamageMultiplier(appliedFactor);
 				}
 			}
 
