@@ -114,9 +114,9 @@ namespace com.garlator.model.skill.player
                 {
                     foreach(IPlayerSkillListener listener in skillListeners)
                     {
-                        // Listeners get the level duration plus SkillFactor, e.g. a current factor
-                        // of 5 and SkillFactor 2 stops time for 7.
-                        listener.StopTime(SkillDurationTime + (float)SkillFactor);
+                        // Listeners get the level duration, so time stops for as long as the
+                        // skill is active.
+                        listener.StopTime(SkillDurationTime);
                     }
                 }
                                             
