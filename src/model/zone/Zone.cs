@@ -169,6 +169,8 @@ namespace com.garlator.model.zone
                     zoneMeshRenders[i].enabled = true;
                 }
             }
+            SetColorVariables();
+            ResetColor();
             isZoneActive = true;
         }
 	}
