@@ -53,9 +53,9 @@ namespace com.garlator.storage
                     // Blocks the calling thread until the download ends or the timer, which fires
                     // on another thread, sets timerDone.
                     while (!loadDb.isDone && !timerDone) {}
-                    // On timeout, or on any exception, the path is returned with no file written
-                    // there.
-                    if (timerDone) {return path;}    
+                    // On timeout, a failed download, or any exception, the path is returned with
+                    // no file written there.
+                    if (timerDone || !string.IsNullOrEmpty(loadDb.error)) {return path;}    
                     // then save to Application.persistentDataPath
                     File.WriteAllBytes(path, loadDb.bytes);
                 } catch( Exception )
