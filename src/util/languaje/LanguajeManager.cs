@@ -214,9 +214,8 @@ namespace com.garlator.util.languaje {
 						// dropped. For example "a=b=c" is lost.
 						string[] splitedLine = line.Split(new char[]{'='});
 						if(splitedLine.Length == 2){
-							// Add throws on a repeated key, which stops filling that table and
-							// every table loaded after it.
-							theDictionaryToFill.Add(splitedLine[0], splitedLine[1]);
+							// A repeated key keeps the value from the last line that holds it.
+							theDictionaryToFill[splitedLine[0]] = splitedLine[1];
 						}
 					}
 				}
