@@ -45,6 +45,7 @@ namespace com.garlator.utils.logger {
 			if (this.sw != null) {
 				this.sw.Flush();
 				this.sw.Close();
+				this.sw = null;
 			}
 		}
 	}
