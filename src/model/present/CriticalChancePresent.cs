@@ -165,6 +165,15 @@ namespace com.garlator.model.present
 
 		public override void Restart ()
 		{
+			if (presentState == PresentState.OPENED) {
+				if (presentOpenedListener != null) {
+					presentOpenedListener.CriticalChancePresentClose (presentValue);
+				}
+				//unlocking the critical hit skill
+				if (criticalHitSkill != null) {
+					criticalHitSkill.UnBlockSkill ();
+				}
+			}
 			ResetTimers ();
 			HidePresentPanel ();
 			ClosePresent ();

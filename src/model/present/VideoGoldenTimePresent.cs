@@ -144,6 +144,15 @@ namespace com.garlator.model.present{
 
 		public override void Restart ()
 		{
+			if (presentState == PresentState.OPENED) {
+				if (presentOpenedListener != null) {
+					presentOpenedListener.VideoGoldenTimePresentClosed (PresentValue());
+				}
+				//unblocking the player skill
+				if (playerSkill != null) {
+					playerSkill.UnBlockSkill ();
+				}
+			}
 			ResetTimers ();
 			HidePresentPanel ();
 			ClosePresent ();
