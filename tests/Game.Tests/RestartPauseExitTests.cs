@@ -1,5 +1,7 @@
 using com.garlator;
 using com.garlator.model.artifact;
+using com.garlator.model.fairy;
+using com.garlator.model.present;
 using com.garlator.model.session;
 using com.garlator.model.skill.player;
 using com.garlator.model.stage;
@@ -38,6 +40,11 @@ namespace Game.Tests
             for (int i = 0; i < 99; i++) stage.NextStage();
             game.Click("PlayerShop", "OnPlayerSkillActionButtonClick", "5");
             Assert.True(PlayerSkillManager.Instance.GetPlayerSkill(5).IsSkillUnlocked());
+            // A tap damage present is running when the restart comes.
+            Present tapDamage = UnityEngine.Object.FindObjectOfType<Fairy>().presents.Find(p => p is TapDamagePresent);
+            tapDamage.gameObject.SetActive(true);
+            tapDamage.OpenPresent();
+            Assert.True(PlayerSkillManager.Instance.TapDamagePresentFactor > 0);
             int level = game.Player.Level;
             double amulets = Calculator.RestartGameAmuletCount(level, stage.StageNumber, ArtifactManager.Instance.amuletBonus);
             Assert.True(amulets >= 10);
@@ -63,6 +70,7 @@ namespace Game.Tests
             Assert.Equal(1, game.Player.Level);
             Assert.Equal(1, stage.StageNumber);
             Assert.False(PlayerSkillManager.Instance.GetPlayerSkill(5).IsSkillUnlocked());
+            Assert.Equal(0, PlayerSkillManager.Instance.TapDamagePresentFactor);
             // Heroes go back to their seeded level.
             Assert.Equal("0", game.TextAt("Canvas/Shops/MiniHeroesShop/Scroller/Cell 0/miniHeroeLevelText"));
             game.Run(3f);

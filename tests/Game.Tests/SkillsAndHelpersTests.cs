@@ -92,6 +92,11 @@ namespace Game.Tests
             Assert.True(gm.spawnCurrencyOnClick);
             Assert.Equal(State.ACTIVE, rage.SkillState);
             Assert.NotNull(game.TextAt("Canvas/HUD/SkillBar/RageSkillButton/skillDurationTime"));
+            // Upgrades while active: the end still takes back what the use gave.
+            foreach (int id in new[] { 3, 4, 5 })
+            {
+                game.Click("PlayerShop", "OnPlayerSkillActionButtonClick", id.ToString());
+            }
 
             // Mega hit strikes the enemy once, without a tap, and reloads at once.
             string subStage = game.TextAt(SubStage);
