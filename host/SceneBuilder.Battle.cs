@@ -119,8 +119,7 @@ namespace Host
 		{
 			Add<StorageManager>("StorageManager", managers);
 			Add<EventManager>("EventManager", managers);
-			GameObject currencyHelper = Child("CurrencyHelper", managers);
-			currencyHelper.AddComponent<CurrencyHelper>();
+			Add<CurrencyHelper>("CurrencyHelper", managers);
 			LanguajeManager languajes = Add<LanguajeManager>("LanguajeManager", managers);
 			Add<SoundManager>("SoundManager", managers);
 			Add<LoggerUtils>("LoggerUtils", managers);
@@ -241,8 +240,7 @@ namespace Host
 			enemySpawner = spawnerObject.AddComponent<EnemySpawner>();
 			GameObject container = Child("Enemies", world);
 			enemySpawner.enemyContainer = container.transform;
-			EnemyHUD enemyHUD = Add<EnemyHUD>("EnemyHUD", Find(canvas, "HUD"));
-			enemySpawner.enemyHUDScript = enemyHUD;
+			enemySpawner.enemyHUDScript = Add<EnemyHUD>("EnemyHUD", Find(canvas, "HUD"));
 
 			enemySpawner.simpleEnemyPool = EnemyPool<SimpleEnemy>("SimpleEnemyPool", spawnerObject, container, "enemy.simple", false);
 			enemySpawner.bossEnemyPool = EnemyPool<BossEnemy>("BossEnemyPool", spawnerObject, container, "enemy.boss", false);
@@ -272,8 +270,7 @@ namespace Host
 			GameObject prefab = Prefab(name);
 			prefab.tag = "Enemy";
 			prefab.transform.position = EnemyPosition;
-			BoxCollider box = prefab.AddComponent<BoxCollider>();
-			box.size = new Vector3(2f, 2f, 2f);
+			prefab.AddComponent<BoxCollider>().size = new Vector3(2f, 2f, 2f);
 			EnemySingleController controller = prefab.AddComponent<EnemySingleController>();
 			controller.isChest = chest;
 			controller.explosionSize = EnemyController.ExplosionSize.SMALL;
@@ -474,8 +471,7 @@ namespace Host
 			explosions.spellExplosionGreen = EffectPrefab("SpellExplosionGreen");
 
 			ComboHelper combo = Add<ComboHelper>("ComboHelper", effects);
-			ComboPanel comboPanel = Add<ComboPanel>("ComboPanel", Find(canvas, "HUD"));
-			combo.comboPanel = comboPanel.gameObject;
+			combo.comboPanel = Add<ComboPanel>("ComboPanel", Find(canvas, "HUD")).gameObject;
 
 			GameObject critical = Child("CriticalClickManager", effects);
 			NewObjectPoolerScript criticalPool = critical.AddComponent<NewObjectPoolerScript>();

@@ -192,8 +192,7 @@ namespace Host
 			moreApps.cloudPanel = Child("cloudPanel", moreApps.gameObject);
 			moreApps.scroller = Add<EnhancedScroller>("Scroller", moreApps.cloudPanel);
 			Labels<MoreAppsPanelLabels>(moreApps.cloudPanel);
-			ShareUtils share = Add<ShareUtils>("ShareUtils", managers);
-			moreApps.shareUtils = share;
+			moreApps.shareUtils = Add<ShareUtils>("ShareUtils", managers);
 			optionHUD.moreAppsPanel = moreApps;
 
 			optionHUD.cloudPanel = Add<CloudHUD>("CloudPanel", optionHUD.gameObject);

@@ -229,7 +229,7 @@ namespace Host
 
 			weaponManager.weaponScripts = new List<MiniHeroeWeapon>();
 			heroesManager.miniHeroesScripts = new List<MiniHeroe>();
-			for (int id = 1; id <= 33; id++)
+			for (int id = 1; id <= MiniHeroesManager.MAX_MINIHEROES; id++)
 			{
 				MiniHeroeWeapon weapon = Add<MiniHeroeWeapon>("Weapon" + id, weaponManager.weaponContainer);
 				weapon.weaponId = id;
