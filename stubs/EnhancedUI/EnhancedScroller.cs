@@ -60,10 +60,6 @@ namespace EnhancedUI.EnhancedScroller
 		}
 
 		/// <summary>
-		/// Rebuilds the rows: the current ones are set aside for reuse, then the delegate builds
-		/// one cell view per data index. The scroll position does not matter here.
-		/// </summary>
-		/// <summary>
 		/// A new delegate's cells are built on the scroller's next frame, unless ReloadData runs first.
 		/// </summary>
 		private void Update()
@@ -72,6 +68,10 @@ namespace EnhancedUI.EnhancedScroller
 				ReloadData();
 		}
 
+		/// <summary>
+		/// Rebuilds the rows: the current ones are set aside for reuse, then the delegate builds
+		/// one cell view per data index. The scroll position does not matter here.
+		/// </summary>
 		public void ReloadData(float scrollPositionFactor = 0)
 		{
 			reloadPending = false;
@@ -110,8 +110,7 @@ namespace EnhancedUI.EnhancedScroller
 
 			if (cellView == null)
 			{
-				GameObject go = Instantiate(cellPrefab.gameObject);
-				cellView = go.GetComponent<EnhancedScrollerCellView>();
+				cellView = Instantiate(cellPrefab.gameObject).GetComponent<EnhancedScrollerCellView>();
 				cellView.sourcePrefab = cellPrefab;
 			}
 

@@ -107,11 +107,11 @@ namespace UnityEngine
 
 		void IBoxShape.GetBox(out Vector3 center, out Vector3 size)
 		{
-			Vector3 extent;
-			LocalBox(out extent);
+			Vector3 localSize;
+			LocalBox(out localSize);
 			Vector3 scale = transform.lossyScale;
 			center = transform.position;
-			size = new Vector3(Math.Abs(extent.x * scale.x), Math.Abs(extent.y * scale.y), Math.Abs(extent.z * scale.z));
+			size = new Vector3(Math.Abs(localSize.x * scale.x), Math.Abs(localSize.y * scale.y), Math.Abs(localSize.z * scale.z));
 		}
 
 		internal virtual void LocalBox(out Vector3 size)
@@ -135,11 +135,11 @@ namespace UnityEngine
 	{
 		void IBoxShape.GetBox(out Vector3 center, out Vector3 size)
 		{
-			Vector2 extent;
-			LocalBox(out extent);
+			Vector2 localSize;
+			LocalBox(out localSize);
 			Vector3 scale = transform.lossyScale;
 			center = transform.position;
-			size = new Vector3(Math.Abs(extent.x * scale.x), Math.Abs(extent.y * scale.y), 0f);
+			size = new Vector3(Math.Abs(localSize.x * scale.x), Math.Abs(localSize.y * scale.y), 0f);
 		}
 
 		internal virtual void LocalBox(out Vector2 size)

@@ -239,8 +239,8 @@ namespace UnityEngine
 			{
 				position = worldPosition;
 				rotation = worldRotation;
-				Vector3 ps = parent == null ? Vector3.one : parent.lossyScale;
-				localScaleValue = new Vector3(Div(worldScale.x, ps.x), Div(worldScale.y, ps.y), Div(worldScale.z, ps.z));
+				Vector3 parentScale = parent == null ? Vector3.one : parent.lossyScale;
+				localScaleValue = new Vector3(Div(worldScale.x, parentScale.x), Div(worldScale.y, parentScale.y), Div(worldScale.z, parentScale.z));
 			}
 			if (owner != null && !owner.building)
 			{

@@ -57,11 +57,11 @@ namespace UnityEngine
 			foreach (Component c in source.components)
 			{
 				if (c is Transform || c.destroyed) continue;
-				Component cc = (Component)Activator.CreateInstance(c.GetType(), true);
-				copy.AttachComponent(cc);
+				Component componentCopy = (Component)Activator.CreateInstance(c.GetType(), true);
+				copy.AttachComponent(componentCopy);
 				Behaviour b = c as Behaviour;
-				if (b != null) ((Behaviour)cc).EnabledFlag = b.EnabledFlag;
-				map[c] = cc;
+				if (b != null) ((Behaviour)componentCopy).EnabledFlag = b.EnabledFlag;
+				map[c] = componentCopy;
 			}
 			foreach (Transform child in source.transform.children)
 			{

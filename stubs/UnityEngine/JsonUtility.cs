@@ -116,7 +116,7 @@ namespace UnityEngine
 			else if (type == typeof(float)) WriteFloat(w, (float)value);
 			else if (type == typeof(double)) WriteDouble(w, (double)value);
 			else if (type == typeof(ulong)) w.WriteNumberValue((ulong)value);
-			else if (type == typeof(char)) w.WriteNumberValue((int)(char)value);
+			else if (type == typeof(char)) w.WriteNumberValue((char)value);
 			else if (type.IsPrimitive) w.WriteNumberValue(Convert.ToInt64(value, CultureInfo.InvariantCulture));
 			else if (type.IsArray || IsList(type))
 			{

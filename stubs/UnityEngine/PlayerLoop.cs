@@ -365,8 +365,7 @@ namespace UnityEngine
 		{
 			try
 			{
-				object result = m.Invoke(mb, args);
-				IEnumerator routine = result as IEnumerator;
+				IEnumerator routine = m.Invoke(mb, args) as IEnumerator;
 				if (routine != null) StartCoroutine(mb, routine);
 			}
 			catch (TargetInvocationException e)
@@ -705,8 +704,7 @@ namespace UnityEngine
 			for (int i = 0; i < n; i++)
 			{
 				Vector3 center, size;
-				IBoxShape shape = (IBoxShape)colliders[i];
-				shape.GetBox(out center, out size);
+				((IBoxShape)colliders[i]).GetBox(out center, out size);
 				min[i] = center - size / 2f;
 				max[i] = center + size / 2f;
 			}
