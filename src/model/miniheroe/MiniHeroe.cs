@@ -614,11 +614,11 @@ namespace com.garlator.model.miniheroe
 
 		public bool HasAllSkillsActive ()
 		{
-			var state = true;
-			for (int i = 0; i < skills.Count && state; i++) {
-				state = skills [i].SkillActive;
+			var allActive = true;
+			for (int i = 0; i < skills.Count && allActive; i++) {
+				allActive = skills [i].SkillActive;
 			}
-			return state;
+			return allActive;
 		}
 
 		/// <summary>
@@ -626,13 +626,13 @@ namespace com.garlator.model.miniheroe
 		/// </summary>
 		public bool HasSkillsToBuy ()
 		{
-			var state = false;
+			var skillToBuy = false;
 			if (Player.instance != null) {
-				for (int i = 0; i < skills.Count && !state; i++) {
-					state = skills [i].IsUnlocked && !skills [i].SkillActive && !skills [i].IsEvolveSkill () && Player.instance.Coins >= skills [i].SkillCost;
+				for (int i = 0; i < skills.Count && !skillToBuy; i++) {
+					skillToBuy = skills [i].IsUnlocked && !skills [i].SkillActive && !skills [i].IsEvolveSkill () && Player.instance.Coins >= skills [i].SkillCost;
 				}
 			}
-			return state;
+			return skillToBuy;
 		}
 
 		void SetMiniHeroeSkillSprites ()
