@@ -15,7 +15,6 @@ namespace Game.Tests
         {
             GameFixture game = new GameFixture();
             ArtifactManager manager = ArtifactManager.Instance;
-            ArtifactShopScrolled shop = UnityEngine.Object.FindObjectOfType<ArtifactShopScrolled>();
 
             // The first visit gives the amulet the first artifact costs.
             Assert.Equal(0, game.Player.Amulets);

@@ -134,8 +134,7 @@ namespace Game.Tests
 				game.Tap();
 			}
 			// Only critical shots count as critical taps (5% at the start).
-			int hits = ComboHelper.instance.MaxCombo;
-			Assert.Equal(10, hits);
+			Assert.Equal(10, ComboHelper.instance.MaxCombo);
 			Assert.Equal(1d, session.TotalCriticalHitClicks);
 			double criticals = session.TotalCriticalHitClicks;
 			Player.instance.IncreaseCriticalHitChance(1);
