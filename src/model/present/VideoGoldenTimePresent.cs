@@ -144,6 +144,15 @@ namespace com.garlator.model.present{
 
 		public override void Restart ()
 		{
+			if (presentState == PresentState.OPENED) {
+				if (presentOpenedListener != null) {
+					presentOpenedListener.VideoGoldenTimePresentClosed (PresentValue());
+				}
+				//unblocking the player skill
+				if (playerSkill != null) {
+					playerSkill.UnBlockSkill ();
+				}
+			}
 			ResetTimers ();
 			HidePresentPanel ();
 			ClosePresent ();
@@ -181,6 +190,9 @@ namespace com.garlator.model.present{
 		 * Video play response method when the video is skipped
 		 **/
 		public void OnVideoPresentSkipped(){
+			if (presentState == PresentState.OPENED) {
+				return;
+			}
 			ResetTimers ();
 			ClosePresent ();
 		}
@@ -188,6 +200,9 @@ namespace com.garlator.model.present{
 		 * Video play response method when the video is canceled
 		 **/
 		public void OnVideoPresentCanceled(){
+			if (presentState == PresentState.OPENED) {
+				return;
+			}
 			ResetTimers ();
 			ClosePresent ();
 		}
@@ -195,6 +210,9 @@ namespace com.garlator.model.present{
 		 * Video play response method when the video fails
 		 **/
 		public void OnVideoPresentError(){
+			if (presentState == PresentState.OPENED) {
+				return;
+			}
 			ResetTimers ();
 			ClosePresent ();
 		}
