@@ -33,7 +33,7 @@ namespace com.garlator {
 		public Button videoGoldButton;
 		public Button videoDiamondButton;
 		public Sprite videoDiamondSprite;
-		private List<ISpecialEvents> listeners;
+		private List<ISpecialEvents> listeners = new List<ISpecialEvents> ();
 		public ConfirmationPopup confirmationPopup;
 
 		public void Init() {
@@ -261,27 +261,16 @@ namespace com.garlator {
 			if (theListener == null) {
 				return;
 			}
-			if (listeners == null) {
-				listeners = new List<ISpecialEvents> ();
-			}
 			listeners.Add (theListener);
 		}
 
 		private void BroadcastGoldMultiplier(float factor) {
-			// listeners stays null until the first AddListener, so a reward broadcast with no
-			// listener registered notifies nobody.
-			if (listeners == null) {
-				return;
-			}
 			foreach (ISpecialEvents speciaEventListener in listeners) {
 				speciaEventListener.OnVideoGoldMultiplierGained(factor);
 			}
 		}
 
 		private void BroadcastDiamondReward() {
-			if (listeners == null) {
-				return;
-			}
 			foreach (ISpecialEvents speciaEventListener in listeners) {
 				// Each listener is told 5 diamonds, the value of DIAMOND_REWARD_COUNT.
 				speciaEventListener.OnVideoDiamondGained(DIAMOND_REWARD_COUNT);
