@@ -459,7 +459,7 @@ namespace com.garlator
             }
 
             // A DPS of zero gives an infinite kill time under double division. The multiplier then
-            // becomes 0 and falls into the flat 10x branch.
+            // becomes 0, and so does the reward.
             double timeToKillACreep = enemyHPAtCurrentStage / miniheroesDPS;
 
             // For example, 100 HP at 10 DPS takes 10 s per creep, and 300 s offline then gives a
@@ -467,10 +467,9 @@ namespace com.garlator
             double effectiveMultiplier = elapsedOffLineTime / timeToKillACreep;
 
             double totalStageReward;
-            // A multiplier of 1 or less pays 10x, which is more than a multiplier between 1 and 10
-            // would pay.
+            // A multiplier of 1 or less pays its share of one creep's gold.
             if (effectiveMultiplier <= 1)
-                totalStageReward = goldAtCurrentStage * maxOfflineHours;
+                totalStageReward = goldAtCurrentStage * effectiveMultiplier;
             else if (effectiveMultiplier > 1 && effectiveMultiplier < maxOfflineMultiplier)
                 totalStageReward = goldAtCurrentStage * effectiveMultiplier;
             else

@@ -147,6 +147,8 @@ namespace Game.Tests
             Assert.False(bram.IsDead());
             Assert.StartsWith("Bram +", again.TextAt("Canvas/Panels/DescriptionPanel/MiniHeroesRevivedPanel/message"));
             Assert.Equal(1001, Hero(1).Level);
+            // The heroes' gold while away grows with the time: under one kill, a share of one creep's gold.
+            Assert.True(com.garlator.Calculator.Reward(10, 5, 100, 5) < com.garlator.Calculator.Reward(10, 5, 100, 20));
             Assert.Equal(0, UnityEngine.Debug.errorCount);
             again.Quit();
         }
