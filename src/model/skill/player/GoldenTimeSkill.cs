@@ -7,6 +7,8 @@ namespace com.garlator.model.skill.player {
   /// </summary>
   public class GoldenTimeSkill : PlayerSkill, IArtifactListener {
 
+    private double appliedTapGoldFactor = 0.0;
+
     public GoldenTimeSkill() {
       
     }
@@ -78,11 +80,13 @@ namespace com.garlator.model.skill.player {
         // extend it.
         SkillDurationTimeInternal = GetDurationTime();
 
+        appliedTapGoldFactor = skillCurrentFactor;
+
         if(skillListeners != null) {
           foreach(IPlayerSkillListener listener in skillListeners) {
-            // The same factor is taken away when the skill ends; a level-up while active leaves
-            // the two amounts unequal.
-            listener.IncreaseTapGoldMultiplier(skillCurrentFactor);
+            // The amount added is stored so the end takes away the same amount even if the level
+            // changes while active.
+            listener.IncreaseTapGoldMultiplier(appliedTapGoldFactor);
           }
         }
 
@@ -97,7 +101,7 @@ namespace com.garlator.model.skill.player {
         foreach(IPlayerSkillListener listener in skillListeners) {
           // Multiplier is reduced before the recharging event so listeners see the bonus already
           // gone.
-          listener.DecreaseTapGoldMultiplier(skillCurrentFactor);
+          listener.DecreaseTapGoldMultiplier(appliedTapGoldFactor);
         }
       }
 
