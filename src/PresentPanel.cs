@@ -52,15 +52,14 @@ namespace com.garlator{
 		}
 
 		/// <summary>
-		/// Text-only variant. ShowPresentPanel reactivates the image afterwards, so the picture
-		/// still shows if presentImage is set.
+		/// Text-only variant. The image is hidden after ShowPresentPanel, which reactivates it.
 		/// </summary>
 		public void ShowPresentText(string presentTextMessage) {
+			presentText.text = presentTextMessage;
+			ShowPresentPanel ();
 			if (presentImage != null) {
 				presentImage.gameObject.SetActive (false);
 			}
-			presentText.text = presentTextMessage;
-			ShowPresentPanel ();
 		}
 
 		public void ShowPresentPanel(){
