@@ -265,16 +265,15 @@ namespace com.garlator.model.manager
 
 		public void OnWeaponActive (int weaponId)
 		{
-			// Damage is recalculated before the minimum level, so it does not yet see the factor
-			// this event may change.
-			MiniHeroesManager.Instance.UpdateDamage();
+			// The minimum level comes first, so the damage sees the factor this event may change.
 			UpdateWeaponsMinLevel();
+			MiniHeroesManager.Instance.UpdateDamage();
 		}
 
 		public void OnWeaponLevelUp (int weaponId)
 		{
-			MiniHeroesManager.Instance.UpdateDamage();
 			UpdateWeaponsMinLevel();
+			MiniHeroesManager.Instance.UpdateDamage();
 		}
 		#endregion
 
