@@ -217,6 +217,9 @@ namespace com.garlator.utils {
 			if (e.SocketError == System.Net.Sockets.SocketError.Success)
 			{
 				var with3 = (System.Net.Sockets.Socket)e.UserToken;
+				// With no reply within requestTimeout the socket is closed, which ends the receive
+				// with an error.
+				System.Threading.Tasks.Task.Delay(requestTimeout).ContinueWith(t => CloseSocket(with3));
 				// This reuses the same event args and 48-byte buffer, so the reply overwrites the
 				// request.
 				var willRaiseEvent = with3.ReceiveAsync(e);
